@@ -1,0 +1,9 @@
+using UnityEngine;
+
+//
+//　GeoPaint試験
+//
+
+public class paintTest : MonoBehaviour
+{
+}
