@@ -1,9 +1,6 @@
 using UnityEngine;
-using UnityEngine.EventSystems;
-using UnityEngine.Networking;
 using UnityEngine.UI;
 using UnityEngine.Advertisements;
-using UnityEngine.SceneManagement;
 using System;
 using System.Diagnostics;
 namespace Yandere

@@ -4,9 +4,6 @@ using System.Collections.Generic;
 using System.IO;
 using UnityEngine;
 using UnityEngine.UI;
-using iRobi;
-using UnityEngine.SceneManagement;
-using UnityEngine.Networking;
 
 
 namespace Yandere

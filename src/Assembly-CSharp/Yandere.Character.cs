@@ -1,5 +1,4 @@
 using UnityEngine;
-using iRobi;
 using UnityEngine.UI;
 
 namespace Yandere

@@ -14,7 +14,7 @@ namespace Yandere
 			{
 				str = string.Empty;
 			}
-			if (this.Spanish)
+			if (Spanish)
 			{
 				if (this.day % 7 == 5 || this.day % 7 == 6)
 				{
@@ -61,7 +61,7 @@ namespace Yandere
 				}
 				this.StatusText.text = this.numberName(this.day + 1) + " day(" + this.weeklyE[this.day % 7] + ") " + str + " " + this.getDatetime();
 			}
-			else if (this.English)
+			else if (English)
 			{
 				if (this.day % 7 == 5 || this.day % 7 == 6)
 				{
@@ -188,78 +188,78 @@ namespace Yandere
 					this.getDatetime()
 				});
 			}
-			if (this.vr == 1)
+			if (vr == 1)
 			{
 				this.StatusText.text = string.Empty;
 			}
 			int num = 0;
-			this.teaCount = (this.stuCount = (this.polCount = (this.zomCount = 0)));
-			this.visibleCount = 0;
-			this.renderCount = 0;
-			this.meshAnimatorCount = 0;
-			for (int i = 0; i < this.ch.Count; i++)
+			teaCount = (stuCount = (polCount = (zomCount = 0)));
+			visibleCount = 0;
+			renderCount = 0;
+			meshAnimatorCount = 0;
+			for (int i = 0; i < ch.Count; i++)
 			{
-				if (!(this.chcc[i] == null))
+				if (!(chcc[i] == null))
 				{
-					if (!this.chcc[i].isDead)
+					if (!chcc[i].isDead)
 					{
-						if (!this.chcc[i].isExit)
+						if (!chcc[i].isExit)
 						{
-							if (this.chcc[i].state == 4)
+							if (chcc[i].state == 4)
 							{
 								num = 1;
 							}
-							if (this.chcc[i].type == 46 || this.chcc[i].type == 48)
+							if (chcc[i].type == 46 || chcc[i].type == 48)
 							{
-								this.stuCount++;
+								stuCount++;
 							}
 							else
 							{
-								if (this.chcc[i].type == 0 && (this.env1.studentMax == -1 || i <= this.env1.studentMax))
+								if (chcc[i].type == 0 && (this.env1.studentMax == -1 || i <= this.env1.studentMax))
 								{
-									this.stuCount++;
+									stuCount++;
 								}
 								else
 								{
-									if (this.chcc[i].type >= 1 && this.chcc[i].type <= 5)
+									if (chcc[i].type >= 1 && chcc[i].type <= 5)
 									{
-										this.teaCount++;
+										teaCount++;
 									}
 									else
 									{
-										if (this.chcc[i].type == 45)
+										if (chcc[i].type == 45)
 										{
-											this.polCount++;
+											polCount++;
 										}
 										else
 										{
-											if (this.chcc[i].type >= 50)
+											if (chcc[i].type >= 50)
 											{
-												this.zomCount++;
+												zomCount++;
 											}
 										}
 									}
 								}
 							}
-							if (this.chcc[i].isRendere)
+							if (chcc[i].isRendere)
 							{
-								this.visibleCount++;
+								visibleCount++;
 							}
-							if (this.chcc[i].skinRender && this.chcc[i].skinRender.enabled && this.chcc[i].myHair != null && !this.chcc[i].myHair.enabled)
+							if (chcc[i].skinRender && chcc[i].skinRender.enabled && chcc[i].myHair != null && !chcc[i].myHair.enabled)
 							{
-								this.meshAnimatorCount++;
+								meshAnimatorCount++;
 							}
-							if (this.chcc[i].skinRender && this.chcc[i].skinRender.enabled && this.chcc[i].myHair != null && this.chcc[i].myHair.enabled)
+							if (chcc[i].skinRender && chcc[i].skinRender.enabled && chcc[i].myHair != null && chcc[i].myHair.enabled)
 							{
-								this.renderCount++;
+								renderCount++;
 							}
-							if (this.chcc[i].skinRender && this.chcc[i].skinRender.enabled && this.chcc[i].myHair2 != null && !this.chcc[i].myHair2.enabled)
+							if (chcc[i].skinRender && chcc[i].skinRender.enabled && chcc[i].myHair2 != null && !chcc[i].myHair2.enabled)
 							{
-								this.meshAnimatorCount++;
+								meshAnimatorCount++;
 							}
-							if (this.chcc[i].skinRender && this.chcc[i].skinRender.enabled && this.chcc[i].myHair2 != null && this.chcc[i].myHair2.enabled)
+							if (chcc[i].skinRender && chcc[i].skinRender.enabled && chcc[i].myHair2 != null && chcc[i].myHair2.enabled)
 							{
-								this.renderCount++;
+								renderCount++;
 							}
 						}
 					}
@@ -269,7 +269,7 @@ namespace Yandere
 			{
 				num = 2;
 			}
-			if ((this.ch[2].transform.root.position.z <= -182f && this.ch[2].transform.root.position.y < 5f) || (this.chcc[2].isMobile && this.chcc[2].mobileNo == 2))
+			if ((ch[2].transform.root.position.z <= -182f && ch[2].transform.root.position.y < 5f) || (chcc[2].isMobile && chcc[2].mobileNo == 2))
 			{
 				num = 3;
 			}
@@ -277,7 +277,7 @@ namespace Yandere
 			{
 				num = 4;
 			}
-			if (this.isGameOver || this.chcc[2].isDead)
+			if (isGameOver || chcc[2].isDead)
 			{
 				num = 5;
 			}
@@ -309,53 +309,53 @@ namespace Yandere
 					this.playBGM(this.se20);
 				}
 			}
-			if (this.iOS)
+			if (iOS)
 			{
-				if (this.zomCount == 0 && this.polCount == 0)
+				if (zomCount == 0 && polCount == 0)
 				{
-					if (this.English)
+					if (English)
 					{
 						
-						this.StatusText.text += string.Format("\n学生{0} 老师{1}", this.stuCount, this.teaCount);
+						this.StatusText.text += string.Format("\n学生{0} 老师{1}", stuCount, teaCount);
 					}
 					else
 					{
-						this.StatusText.text += string.Format("\n生徒{0} 教{1}", this.stuCount, this.teaCount);
+						this.StatusText.text += string.Format("\n生徒{0} 教{1}", stuCount, teaCount);
 					}
 				}
 				else
 				{
-					if (this.zomCount != 0 && this.polCount == 0)
+					if (zomCount != 0 && polCount == 0)
 					{
-						if (this.English)
+						if (English)
 						{
-							this.StatusText.text += string.Format("\n学生{0} 老师{1} 僵尸{2}", this.stuCount, this.teaCount, this.zomCount);
+							this.StatusText.text += string.Format("\n学生{0} 老师{1} 僵尸{2}", stuCount, teaCount, zomCount);
 						}
 						else
 						{
-							this.StatusText.text += string.Format("\n生徒{0} 教{1} ゾンビ{2}", this.stuCount, this.teaCount, this.zomCount);
+							this.StatusText.text += string.Format("\n生徒{0} 教{1} ゾンビ{2}", stuCount, teaCount, zomCount);
 						}
 					}
 					else
 					{
-						if (this.English)
+						if (English)
 						{
 							this.StatusText.text += string.Format("\n学生{0} 老师{1} 警察{2} 僵尸{3}", new object[]
 							{
-								this.stuCount,
-								this.teaCount,
-								this.polCount,
-								this.zomCount
+								stuCount,
+								teaCount,
+								polCount,
+								zomCount
 							});
 						}
 						else
 						{
 							this.StatusText.text += string.Format("\n生徒{0} 教{1} 警{2} ゾンビ{3}", new object[]
 							{
-								this.stuCount,
-								this.teaCount,
-								this.polCount,
-								this.zomCount
+								stuCount,
+								teaCount,
+								polCount,
+								zomCount
 							});
 						}
 					}
@@ -363,70 +363,70 @@ namespace Yandere
 			}
 			else
 			{
-				if (this.zomCount == 0 && this.polCount == 0)
+				if (zomCount == 0 && polCount == 0)
 				{
-					if (this.English)
+					if (English)
 					{
-						this.StatusText.text += string.Format("\n学生{0} 老师{1}", this.stuCount, this.teaCount);
+						this.StatusText.text += string.Format("\n学生{0} 老师{1}", stuCount, teaCount);
 					}
 					else
 					{
-						this.StatusText.text += string.Format("\n生徒{0} 教{1}", this.stuCount, this.teaCount);
+						this.StatusText.text += string.Format("\n生徒{0} 教{1}", stuCount, teaCount);
 					}
 				}
 				else
 				{
-					if (this.zomCount == 0 && this.polCount != 0)
+					if (zomCount == 0 && polCount != 0)
 					{
-						if (this.English)
+						if (English)
 						{
-							this.StatusText.text += string.Format("\n学生{0} 老师{1} 警察{2}", this.stuCount, this.teaCount, this.polCount);
+							this.StatusText.text += string.Format("\n学生{0} 老师{1} 警察{2}", stuCount, teaCount, polCount);
 						}
 						else
 						{
-							this.StatusText.text += string.Format("\n生徒{0} 教{1} 警{2} ", this.stuCount, this.teaCount, this.polCount);
+							this.StatusText.text += string.Format("\n生徒{0} 教{1} 警{2} ", stuCount, teaCount, polCount);
 						}
 					}
 					else
 					{
-						if (this.zomCount != 0 && this.polCount == 0)
+						if (zomCount != 0 && polCount == 0)
 						{
-							if (this.English)
+							if (English)
 							{
-								this.StatusText.text += string.Format("\n学生{0} 老师{1} 僵尸{2}", this.stuCount, this.teaCount, this.zomCount);
+								this.StatusText.text += string.Format("\n学生{0} 老师{1} 僵尸{2}", stuCount, teaCount, zomCount);
 							}
 							else
 							{
-								this.StatusText.text += string.Format("\n生徒{0} 教{1} ゾンビ{2}", this.stuCount, this.teaCount, this.zomCount);
+								this.StatusText.text += string.Format("\n生徒{0} 教{1} ゾンビ{2}", stuCount, teaCount, zomCount);
 							}
 						}
 						else
 						{
-							if (this.English)
+							if (English)
 							{
 								this.StatusText.text += string.Format("\n学生{0} 老师{1} 警察{2} 僵尸{3}", new object[]
 								{
-									this.stuCount,
-									this.teaCount,
-									this.polCount,
-									this.zomCount
+									stuCount,
+									teaCount,
+									polCount,
+									zomCount
 								});
 							}
 							else
 							{
 								this.StatusText.text += string.Format("\n生徒{0} 教{1} 警{2} ゾンビ{3}", new object[]
 								{
-									this.stuCount,
-									this.teaCount,
-									this.polCount,
-									this.zomCount
+									stuCount,
+									teaCount,
+									polCount,
+									zomCount
 								});
 							}
 						}
 					}
 				}
 			}
-			if (this.vr == 1)
+			if (vr == 1)
 			{
 				this.StatusText.text = string.Empty;
 			}
@@ -440,13 +440,13 @@ namespace Yandere
 		{
 			SetActive(canvas, "LOADING", true);
 			gameInit();
-			while (this.chIndex < this.TeacherStartNo)
+			while (this.chIndex < TeacherStartNo)
 			{
 				yield return null;
 				this.spawn(0);
 			}
 			chcc[2].audioSource.volume = env1.vol2;
-			for (int i = this.TeacherStartNo; i < this.TeacherStartNo + this.classMax; i++)
+			for (int i = TeacherStartNo; i < TeacherStartNo + classMax; i++)
 			{
 				this.spawn(1);
 				
@@ -481,37 +481,37 @@ namespace Yandere
 			}		
 				this.setCharaStatus(3);
 				int no = 9;
-				this.chcc[no].hairNo = 15;
+				chcc[no].hairNo = 15;
 				no = 32;
-				this.chcc[no].hairNo = 15;
+				chcc[no].hairNo = 15;
 				no = 43;
-				this.chcc[no].hairNo = 15;
+				chcc[no].hairNo = 15;
 				no = 11;
-				this.chcc[no].hairNo = 16;
+				chcc[no].hairNo = 16;
 				no = 16;
-				this.chcc[no].hairNo = 16;
+				chcc[no].hairNo = 16;
 				no = 25;
-				this.chcc[no].hairColor = 9;
+				chcc[no].hairColor = 9;
 				no = 27;
-				this.chcc[no].hairColor = 9;
+				chcc[no].hairColor = 9;
 				no = 40;
-				this.chcc[no].hairColor = 9;
-				this.chcc[64].sex = 1;
-				this.chcc[64].hairNo = 1;
-				this.chcc[64].hairColor = 2;
-				this.chcc[64].eyeColor = 1;
-				this.chcc[64].cosNo = 11;
-				this.chcc[64].megane = 2;
-				this.chcc[64].isArmBand = false;
-				this.chcc[64].armBand = null;
-				this.chcc[64].clubNo = 0;
-				this.chcc[64].fname = 201;
-				this.chcc[64].lname = 1;
-				this.chcc[64].UpdateStatusName();
+				chcc[no].hairColor = 9;
+				chcc[64].sex = 1;
+				chcc[64].hairNo = 1;
+				chcc[64].hairColor = 2;
+				chcc[64].eyeColor = 1;
+				chcc[64].cosNo = 11;
+				chcc[64].megane = 2;
+				chcc[64].isArmBand = false;
+				chcc[64].armBand = null;
+				chcc[64].clubNo = 0;
+				chcc[64].fname = 201;
+				chcc[64].lname = 1;
+				chcc[64].UpdateStatusName();
 			
 				for (int k = 0; k < this.nameNo.Length / 2; k++)
 				{
-					if (!(this.ch[k] == null))
+					if (!(ch[k] == null))
 					{
 						if (2 * k >= this.nameNo.Length)
 						{
@@ -519,73 +519,73 @@ namespace Yandere
 						}
 						if (k != 31 && k != 37 && k != 41 && k != 47 && k != 66)
 						{
-							this.chcc[k].model = 1;
+							chcc[k].model = 1;
 						}
 						if (k != 7 && k != 14 && k != 22 && k != 30 && k != 45 && k != 34 && k != 36 && k != 40 && k != 44 && k != 38)
 						{
-							this.chcc[k].sex = 1;
+							chcc[k].sex = 1;
 						}
-						if (this.chcc[k].type == 5)
+						if (chcc[k].type == 5)
 						{
-							this.chcc[k].sex = 1;
+							chcc[k].sex = 1;
 						}
 						if (k != this.playerNo)
 						{
-							this.chcc[k].hairNo = this.hairNo[k];
-							this.chcc[k].hairColor = this.hairEyeColor[2 * k];
-							this.chcc[k].eyeColor = this.hairEyeColor[2 * k + 1];
-							this.chcc[k].fname = this.nameNo[2 * k];
-							this.chcc[k].lname = this.nameNo[2 * k + 1];
-							this.chcc[k].megane = this.revMeganeClubNo[3 * k + 1];
+							chcc[k].hairNo = this.hairNo[k];
+							chcc[k].hairColor = this.hairEyeColor[2 * k];
+							chcc[k].eyeColor = this.hairEyeColor[2 * k + 1];
+							chcc[k].fname = this.nameNo[2 * k];
+							chcc[k].lname = this.nameNo[2 * k + 1];
+							chcc[k].megane = this.revMeganeClubNo[3 * k + 1];
 							if (this.revMeganeClubNo[3 * k] == 1)
 							{
-								this.chcc[k].rev = true;
+								chcc[k].rev = true;
 							}
 							else
 							{
-								this.chcc[k].rev = false;
+								chcc[k].rev = false;
 							}
-							this.chcc[k].clubNo = this.revMeganeClubNo[3 * k + 2];
-							this.chcc[k].isArmBand = false;
-							this.chcc[k].armBand = null;
-							if ((this.chcc[k].clubNo >= 100 && this.chcc[k].clubNo <= 102) || this.chcc[k].clubNo == 110)
+							chcc[k].clubNo = this.revMeganeClubNo[3 * k + 2];
+							chcc[k].isArmBand = false;
+							chcc[k].armBand = null;
+							if ((chcc[k].clubNo >= 100 && chcc[k].clubNo <= 102) || chcc[k].clubNo == 110)
 							{
-								this.chcc[k].isArmBand = true;
+								chcc[k].isArmBand = true;
 							}
 						}
 						else
 						{
-							this.chcc[k].fname = 23;
-							this.chcc[k].lname = 103;
-							this.chcc[k].armBand = null;
-							if ((this.chcc[k].clubNo >= 100 && this.chcc[k].clubNo <= 102) || this.chcc[k].clubNo == 110)
+							chcc[k].fname = 23;
+							chcc[k].lname = 103;
+							chcc[k].armBand = null;
+							if ((chcc[k].clubNo >= 100 && chcc[k].clubNo <= 102) || chcc[k].clubNo == 110)
 							{
-								this.chcc[k].isArmBand = true;
+								chcc[k].isArmBand = true;
 							}
 						}
-						this.chcc[k].UpdateStatusName();
+						chcc[k].UpdateStatusName();
 
-						if (!(this.chcc[k].type == 50))
+						if (!(chcc[k].type == 50))
 						{
-							if (!(this.chcc[k].type == 45))
+							if (!(chcc[k].type == 45))
 							{
 								GameObject myDesk = this.getMyDesk(k);
 								if (myDesk != null)
 								{
-									if (this.chcc[k].type == 1)
+									if (chcc[k].type == 1)
 									{
 										this.SetTeacherDesk(myDesk.transform);
 									}
-									if (this.chcc[k].type == 0)
+									if (chcc[k].type == 0)
 									{
 										this.SetDeskChair(myDesk.transform, k);
 									}
-									if (this.chcc[k].type == 5)
+									if (chcc[k].type == 5)
 									{
 										this.SetTeacherDesk(myDesk.transform);
 									}
 								}
-								if (this.chcc[k].type == 0 && k != this.playerNo && !this.chcc[k].isDead && !this.chcc[k].isExit)
+								if (chcc[k].type == 0 && k != this.playerNo && !chcc[k].isDead && !chcc[k].isExit)
 								{
 									GameObject gameObject;
 									if (UnityEngine.Random.Range(0, 10000) < 8000)
@@ -597,15 +597,15 @@ namespace Yandere
 										gameObject = (GameObject)Instantiate(this.gameItems[2], Vector3.zero, Quaternion.identity);
 									}
 									gameObject.name = gameObject.name.Replace("(Clone)", string.Empty);
-									if (this.chcc[k].playerTorso == null)
+									if (chcc[k].playerTorso == null)
 									{
-										this.chcc[k].setupNPC(k, true);
+										chcc[k].setupNPC(k, true);
 									}
 								
-									this.chcc[k].itemEquipTorso(gameObject);
-									this.chcc[k].isItemHave2 = 14;
-									this.chcc[k].holdItem2 = gameObject;
-									this.chcc[k].myBag = gameObject;
+									chcc[k].itemEquipTorso(gameObject);
+									chcc[k].isItemHave2 = 14;
+									chcc[k].holdItem2 = gameObject;
+									chcc[k].myBag = gameObject;
 								}
 							}
 						}
@@ -617,25 +617,25 @@ namespace Yandere
 					this.leaders[l] = -1;
 				}
 				this.leaders[1] = 18;
-				this.chcc[18].isArmBand = true;
+				chcc[18].isArmBand = true;
 				this.leaders[2] = 7;
-				this.chcc[7].isArmBand = true;
+				chcc[7].isArmBand = true;
 				this.leaders[3] = 22;
-				this.chcc[22].isArmBand = true;
+				chcc[22].isArmBand = true;
 				this.leaders[4] = 21;
-				this.chcc[21].isArmBand = true;
+				chcc[21].isArmBand = true;
 				this.leaders[5] = 46;
-				this.chcc[46].isArmBand = true;
+				chcc[46].isArmBand = true;
 				this.leaders[6] = 12;
-				this.chcc[12].isArmBand = true;
+				chcc[12].isArmBand = true;
 				this.leaders[7] = 35;
-				this.chcc[35].isArmBand = true;
+				chcc[35].isArmBand = true;
 				this.leaders[8] = 16;
-				this.chcc[16].isArmBand = true;
+				chcc[16].isArmBand = true;
 				this.leaders[9] = 40;
-				this.chcc[40].isArmBand = true;
-				this.chcc[15].urine = 85f;
-			    this.chcc[16].hungry = 85f;
+				chcc[40].isArmBand = true;
+				chcc[15].urine = 85f;
+			    chcc[16].hungry = 85f;
 				if (this.env1.quality >= 1)
 				{
 					for (int m = 0; m <= 5; m++)
@@ -679,30 +679,30 @@ namespace Yandere
 				}
 				if (this.loadGameMode == 1 || this.noZombie)
 				{
-					for (int num4 = 0; num4 < this.ch.Count; num4++)
+					for (int num4 = 0; num4 < ch.Count; num4++)
 					{
-						if (this.ch[num4])
+						if (ch[num4])
 						{
-							if (this.chcc[num4].type == 50 || this.chcc[num4].type == 54)
+							if (chcc[num4].type == 50 || chcc[num4].type == 54)
 							{
-								this.chcc[num4].StopAllCoroutines();
-								UnityEngine.Object.Destroy(this.ch[num4]);
-								this.ch[num4] = null;
-								this.chcc[num4] = null;
+								chcc[num4].StopAllCoroutines();
+								UnityEngine.Object.Destroy(ch[num4]);
+								ch[num4] = null;
+								chcc[num4] = null;
 							}
 						}
 					}
 				}
-				for (int num5 = 0; num5 < this.chcc.Count; num5++)
+				for (int num5 = 0; num5 < chcc.Count; num5++)
 				{
-					if (this.chcc[num5] != null)
+					if (chcc[num5] != null)
 					{
-						this.chcc[num5].hairUndoNo = this.chcc[num5].hairNo;
+						chcc[num5].hairUndoNo = chcc[num5].hairNo;
 					}
 				}
 			this.loadComplete3 = true;
-			SetActive(this.canvas, "LOADING", false);
-			this.AdFlag = true;
+			SetActive(canvas, "LOADING", false);
+			AdFlag = true;
 			yield break;
 		}
 
@@ -741,11 +741,11 @@ namespace Yandere
 			{
 				this.paintTimer -= Time.deltaTime;
 			}
-			if (this.pause)
+			if (pause)
 			{
 				return;
 			}
-			if (this.isTopMenu)
+			if (isTopMenu)
 			{
 				if (this.buttonA())
 				{
@@ -758,7 +758,7 @@ namespace Yandere
 					return;
 				}
 			}
-			if (this.ch == null)
+			if (ch == null)
 			{
 				return;
 			}
@@ -781,12 +781,12 @@ namespace Yandere
 				this.frameCount = 0;
 				this.nextTime = Time.realtimeSinceStartup + 1f;
 				this.updateStatusText();
-				if (!this.pause)
+				if (!pause)
 				{
 					this.checkAfterSchool();
 				}
 			}
-			if (!this.isTopMenu && !this.pause)
+			if (!isTopMenu && !pause)
 			{
 				if (this.env1.greenTimer > 0f)
 				{
@@ -795,7 +795,7 @@ namespace Yandere
 				if (this.env1.greenTimer > 0f)
 				{
 					int num2 = (int)this.env1.greenTimer / 60;
-					if (this.English)
+					if (English)
 					{
 						if (num2 >= 1)
 						{
@@ -900,21 +900,21 @@ namespace Yandere
 						}
 					}
 				}
-				this.datetime += Time.deltaTime * 10f * this.speed3 * this.speed4;
+				this.datetime += Time.deltaTime * 10f * speed3 * speed4;
 			}
 			else
 			{
 				if (this.state == 11)
 				{
-					this.datetime += Time.deltaTime * 0.6f * this.speed3 * this.speed4 * 1f;
+					this.datetime += Time.deltaTime * 0.6f * speed3 * speed4 * 1f;
 				}
 				if (this.timeSchedule == 9f || this.timeSchedule == 0f)
 				{
-					this.datetime += Time.deltaTime * 10f * this.speed3 * this.speed4 * 2.5f;
+					this.datetime += Time.deltaTime * 10f * speed3 * speed4 * 2.5f;
 				}
 				else
 				{
-					this.datetime += Time.deltaTime * 10f * this.speed3 * this.speed4;
+					this.datetime += Time.deltaTime * 10f * speed3 * speed4;
 				}
 				if (this.datetime >= 68400f && this.timeSchedule <= 10f && this.timeSchedule >= 1f)
 				{
@@ -1070,76 +1070,76 @@ namespace Yandere
 						}
 					}
 				}
-				if (this.isDebug)
+				if (isDebug)
 				{
 					string text = string.Empty;
 					int num3 = 0;
-					for (int i = 0; i < this.ch.Count; i++)
+					for (int i = 0; i < ch.Count; i++)
 					{
-						if (this.ch[i] && this.chcc[i].clubNo == 1)
+						if (ch[i] && chcc[i].clubNo == 1)
 						{
 							num3++;
 						}
 					}
 					text = text + "tennis=" + num3;
 					num3 = 0;
-					for (int i = 0; i < this.ch.Count; i++)
+					for (int i = 0; i < ch.Count; i++)
 					{
-						if (this.ch[i] && this.chcc[i].clubNo == 2)
+						if (ch[i] && chcc[i].clubNo == 2)
 						{
 							num3++;
 						}
 					}
 					text = text + "swim=" + num3;
 					num3 = 0;
-					for (int i = 0; i < this.ch.Count; i++)
+					for (int i = 0; i < ch.Count; i++)
 					{
-						if (this.ch[i] && this.chcc[i].clubNo == 3)
+						if (ch[i] && chcc[i].clubNo == 3)
 						{
 							num3++;
 						}
 					}
 					text = text + "game=" + num3;
 					num3 = 0;
-					for (int i = 0; i < this.ch.Count; i++)
+					for (int i = 0; i < ch.Count; i++)
 					{
-						if (this.ch[i] && this.chcc[i].clubNo == 4)
+						if (ch[i] && chcc[i].clubNo == 4)
 						{
 							num3++;
 						}
 					}
 					text = text + "karate=" + num3;
 					num3 = 0;
-					for (int i = 0; i < this.ch.Count; i++)
+					for (int i = 0; i < ch.Count; i++)
 					{
-						if (this.ch[i] && this.chcc[i].clubNo == 5)
+						if (ch[i] && chcc[i].clubNo == 5)
 						{
 							num3++;
 						}
 					}
 					text = text + "baske=" + num3;
 					num3 = 0;
-					for (int i = 0; i < this.ch.Count; i++)
+					for (int i = 0; i < ch.Count; i++)
 					{
-						if (this.ch[i] && this.chcc[i].clubNo == 0)
+						if (ch[i] && chcc[i].clubNo == 0)
 						{
 							num3++;
 						}
 					}
 					text = text + "noclub=" + num3;
 					text += "\n";
-					for (int i = 0; i < this.ch.Count; i++)
+					for (int i = 0; i < ch.Count; i++)
 					{
-						if (!(this.ch[i] == null))
+						if (!(ch[i] == null))
 						{
-							float num4 = Vector3.Distance(this.ch[i].transform.position, this.chcc[i].goalPos);
+							float num4 = Vector3.Distance(ch[i].transform.position, chcc[i].goalPos);
 							text = string.Concat(new object[]
 							{
 								text,
 								" #",
 								i,
 								":cosNo=",
-								this.chcc[i].cosNo
+								chcc[i].cosNo
 							});
 							if (i % 4 == 3)
 							{
@@ -1154,7 +1154,7 @@ namespace Yandere
 
 		private void chatOff()
 		{
-			if (this.iOS)
+			if (iOS)
 			{
 				return;
 			}
@@ -1184,7 +1184,7 @@ namespace Yandere
 			{
 				return;
 			}
-			if (this.isAdOK && !this.isTopMenu && this.appTime <= 0f)
+			if (this.isAdOK && !isTopMenu && this.appTime <= 0f)
 			{
 				this.appTime = -10f;
 				this.ads.ShowAd();
@@ -1193,28 +1193,28 @@ namespace Yandere
 
 		public void setSakuraAttack()
 		{
-			for (int i = 0; i < this.ch.Count; i++)
+			for (int i = 0; i < ch.Count; i++)
 			{
-				if (!(this.ch[i] == null))
+				if (!(ch[i] == null))
 				{
-					if (!this.chcc[i].isDead)
+					if (!chcc[i].isDead)
 					{
-						if (!this.chcc[i].isExit)
+						if (!chcc[i].isExit)
 						{
-							if (this.chcc[i].type == 45 && this.chcc[i].state != 4)
+							if (chcc[i].type == 45 && chcc[i].state != 4)
 							{
-								this.chcc[i].murderNo = 2;
-								this.chcc[i].state = 4;
-								this.chcc[i].goal = null;
-								this.chcc[i].goalNo = 2;
-								this.chcc[i].newGoal();
-								if (this.English)
+								chcc[i].murderNo = 2;
+								chcc[i].state = 4;
+								chcc[i].goal = null;
+								chcc[i].goalNo = 2;
+								chcc[i].newGoal();
+								if (English)
 								{
-									this.chcc[i].showTalkText("我们正在攻击目标");
+									chcc[i].showTalkText("我们正在攻击目标");
 								}
 								else
 								{
-									this.chcc[i].showTalkText("ターゲット攻撃中");
+									chcc[i].showTalkText("ターゲット攻撃中");
 								}
 							}
 						}
@@ -1225,22 +1225,22 @@ namespace Yandere
 
 		public void setAllReputation(int no, float v)
 		{
-			if (no >= this.chcc[0].reputation.Length)
+			if (no >= chcc[0].reputation.Length)
 			{
 				return;
 			}
 			float num = 0f;
-			for (int i = 0; i < this.ch.Count; i++)
+			for (int i = 0; i < ch.Count; i++)
 			{
-				if (!(this.ch[i] == null))
+				if (!(ch[i] == null))
 				{
 					if (i != no)
 					{
-						if (this.chcc[i].type < 40)
+						if (chcc[i].type < 40)
 						{
-							if (!this.chcc[i].isDead)
+							if (!chcc[i].isDead)
 							{
-								this.chcc[i].reputation[no] += v;
+								chcc[i].reputation[no] += v;
 								num += v;
 							}
 						}
@@ -1249,11 +1249,11 @@ namespace Yandere
 			}
 			if (num > 0f)
 			{
-				this.chcc[no].pointText("+" + string.Format("{0:f0}", num) + "eval", Color.white);
+				chcc[no].pointText("+" + string.Format("{0:f0}", num) + "eval", Color.white);
 			}
 			if (num < 0f)
 			{
-				this.chcc[no].pointText(string.Format("{0:f0}", num) + "eval", Color.red);
+				chcc[no].pointText(string.Format("{0:f0}", num) + "eval", Color.red);
 			}
 		}
 	}

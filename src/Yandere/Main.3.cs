@@ -1063,7 +1063,7 @@ namespace Yandere
             audioSource2.Stop();
         }
 
-        private int getMyClassNo(int no2)
+        public static int getMyClassNo(int no2)
         {
             if (chcc[no2].type == 5)
             {
@@ -1117,7 +1117,7 @@ namespace Yandere
             return 6;
         }
 
-        private GameObject getMyDesk(int no)
+        public GameObject getMyDesk(int no)
         {
             GameObject desk = null;
             if (chcc[no].type == 2)

@@ -1,4 +1,3 @@
-using iRobi;
 using UnityEngine;
 using UnityEngine.UI;
 using System.IO;
@@ -63,6 +62,7 @@ namespace Yandere
 			public int polMax;
 			public string chatUserName;
 			public int chatRoomNo;
+			public string[] chatRoomName;
 			public string uniqueStr;
 			public int ghostMax;
 			public string loverName;
@@ -82,6 +82,7 @@ namespace Yandere
 			public int studentMax;
 			public int flyMode;
 			public int fpsMode;
+			public bool maleOn;
 
 			public envData()
 			{
@@ -126,6 +127,7 @@ namespace Yandere
 
 				chatUserName = string.Empty;
 				chatRoomNo = 0;
+				chatRoomName = new string[] {"全世界", "自国", "部屋 1", "部屋 2", "部屋 3"};
 				ghostMax = 5;
 				uniqueStr = string.Empty;
 				loverName = string.Empty;
@@ -149,6 +151,7 @@ namespace Yandere
 
 				flyMode = 0;
 				fpsMode = 0;
+				maleOn = false;
 			}
 		}
 

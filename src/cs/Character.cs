@@ -118,7 +118,7 @@ namespace Yandere
             if (sex == 0)
             {
                 cosNo = 4;
-                main.costumeEyeChange(no, cosNo, eyeColor);
+                main.costumeEyeChange(no, cosNo, eyeColor, 0);
                 if (Main.English)
                 {
                     showTalkText("I changed to bath towel");

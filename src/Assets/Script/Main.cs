@@ -2,7 +2,6 @@ using System;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.Advertisements;
-using iRobi;
 
 namespace Yandere
 {
@@ -635,6 +634,7 @@ namespace Yandere
         //メインデータ---------------------------
 
         //世界データ
+#if DUPLICATE_COPY // older save classes; the Yandere/Main.4.cs copies of envData, missionData, user, user2 are kept
         [System.Serializable]
         public class envData
         {
@@ -731,6 +731,7 @@ namespace Yandere
             public int totalAssistCount;
             public int[] lockItems;
         }
+#endif
 
 
         public void playLoad(int no)

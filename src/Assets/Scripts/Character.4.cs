@@ -9,12 +9,12 @@ using System.Security.Cryptography.X509Certificates;
 using System.Net.Security;
 
 
-using iRobiAPI2;
 
 namespace Yandere
 {
-	public class Character : MonoBehaviour {
+	public partial class Character : MonoBehaviour {
 
+#if DUPLICATE_COPY // repeats fields of Assets/Scripts/Character.cs; the Character.cs copies are kept
 		public int type;
 		public int no;
 		public int sex;
@@ -25,6 +25,7 @@ namespace Yandere
 
 		public GameObject playerHead;
 		public GameObject playerNeck;
+#endif
 
 		public void AcceEquip(GameObject ob)
 		{

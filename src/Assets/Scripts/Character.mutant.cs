@@ -4,9 +4,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.AI;
-using UnityEngine.SceneManagement;
 #if (!UNITY_WEBPLAYER) && (!UNITY_IOS)
-using UnityEngine.Advertisements.Android;
 #endif
 namespace Yandere
 {

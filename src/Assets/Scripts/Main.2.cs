@@ -3,8 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using LitJson;
-using iRobi;
 using UnityEngine.Advertisements;
 
 namespace Yandere

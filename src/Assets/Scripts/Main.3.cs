@@ -3,13 +3,13 @@ using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Text.RegularExpressions;
-using UniRx;
 using UnityEngine.UI;
 
 namespace Yandere
 {
 	public partial class Main : MonoBehaviour
     {
+#if DUPLICATE_COPY // repeats fields of Assets/Scripts/Main.cs; the Main.cs copies are kept
 		public AudioClip se29;
 		public static bool English;
 		public static bool Spanish;
@@ -50,6 +50,7 @@ namespace Yandere
 		private int missionMax;
 		private string[] missionJ;
 		private string[] missionE;
+#endif
 
 		public void costumeEyeChange(int no, int cosNo, int eyeColor, int LOD)
 		{
@@ -127,22 +128,22 @@ namespace Yandere
 
 			if (ob.type == 48 || ob.type == 55)
 			{
-				var array = ob.skinRender.materials;
-				array[0] = maleCos[12];
-				array[1] = maleHairFace[num];
+				var array2 = ob.skinRender.materials;
+				array2[0] = maleCos[12];
+				array2[1] = maleHairFace[num];
 
 				if (ob.isIced)
 				{
-					array[0] = iced;
-					array[1] = iced;
+					array2[0] = iced;
+					array2[1] = iced;
 				}
 				else if (ob.isRocked)
 				{
-					array[0] = petrify;
-					array[1] = petrify;
+					array2[0] = petrify;
+					array2[1] = petrify;
 				}
 
-				ob.skinRender.sharedMaterials = array;
+				ob.skinRender.sharedMaterials = array2;
 				return;
 			}
 
@@ -204,35 +205,35 @@ namespace Yandere
 
 			if (ob.sex == 1)
 			{
-				var array = ob.skinRender.materials;
+				var array2 = ob.skinRender.materials;
 				if (cosNo == 0 || cosNo == 5)
 				{
-					array[0] = maleHairFace[num];
-					array[1] = maleCos[cosNo];
+					array2[0] = maleHairFace[num];
+					array2[1] = maleCos[cosNo];
 				}
 				else if (cosNo >= 7 && cosNo <= 11)
 				{
-					array[0] = maleHairFace[num];
-					array[1] = maleCos[cosNo];
+					array2[0] = maleHairFace[num];
+					array2[1] = maleCos[cosNo];
 				}
 				else
 				{
-					array[0] = maleCos[cosNo];
-					array[1] = maleHairFace[num];
+					array2[0] = maleCos[cosNo];
+					array2[1] = maleHairFace[num];
 				}
 
 				if (ob.isIced)
 				{
-					array[0] = iced;
-					array[1] = iced;
+					array2[0] = iced;
+					array2[1] = iced;
 				}
 				else if (ob.isRocked)
 				{
-					array[0] = petrify;
-					array[1] = petrify;
+					array2[0] = petrify;
+					array2[1] = petrify;
 				}
 
-				ob.skinRender.sharedMaterials = array;
+				ob.skinRender.sharedMaterials = array2;
 
 				if (cosNo >= 7 && cosNo <= 11)
 				{
@@ -569,7 +570,7 @@ namespace Yandere
 			}
 		}
 
-		private void SetActive(GameObject parent, string name, bool b)
+		public static void SetActive(GameObject parent, string name, bool b)
 		{
 			foreach (Transform transform in parent.transform)
 			{
@@ -615,7 +616,7 @@ namespace Yandere
 			}
 		}
 
-		private GameObject FindDeep(GameObject self, string name)
+		public static GameObject FindDeep(GameObject self, string name)
 		{
 			Transform[] componentsInChildren = self.GetComponentsInChildren<Transform>();
 			foreach (Transform transform in componentsInChildren)
@@ -630,7 +631,7 @@ namespace Yandere
 			return null;
 		}
 
-		private GameObject FindDeep2(GameObject self, string name)
+		public static GameObject FindDeep2(GameObject self, string name)
 		{
 			Transform[] componentsInChildren = self.GetComponentsInChildren<Transform>();
 			foreach (Transform transform in componentsInChildren)

@@ -1,8 +1,5 @@
 using UnityEngine;
-using UnityEngine.SceneManagement;
 using UnityEngine.UI;
-using UnityEngine.SocialPlatforms;
-using UnityEngine.Networking;
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -255,7 +255,7 @@ namespace Yandere
         public UnityAdsScript ads;
         public AdMob admob;
         public bool unknown;
-        private int playerNo;
+        private int playerNo = 2;
         private Hashtable hensu;
         private int frameCount;
         private float nextTime;

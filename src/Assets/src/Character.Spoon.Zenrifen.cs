@@ -318,7 +318,7 @@ namespace Yandere {
 						if (!Main.ch[i]) { continue; }
 						if (Main.chcc[i].type>=40) { continue; }
 						Main.chcc[i].timer2 = 20.0f;
-						Main.chcc[i].newGoal0(0);
+						Main.chcc[i].newGoal0(0, null);
 					}
 					yield break;
 				} else {
@@ -485,7 +485,7 @@ namespace Yandere {
 						if (!Main.ch[i]) { continue; }
 						if (Main.chcc[i].type>=40) { continue; }
 						Main.chcc[i].timer2 = 20.0f;
-						Main.chcc[i].newGoal0(0);
+						Main.chcc[i].newGoal0(0, null);
 					}
 					yield break;
 				} else {

@@ -69,6 +69,7 @@ namespace Yandere
 			idle = 99
 		}
 
+#if DUPLICATE_COPY // stateInfo stands also in Assets/Scripts/Character.cs; that copy is kept
 		private struct stateInfo
 		{
 			public int state;
@@ -79,9 +80,12 @@ namespace Yandere
 
 			public int goalNo;
 		}
+#endif
 
 		private sealed partial class hf : IEnumerator, IDisposable, IEnumerator<object>
 		{
+			internal int bcw; internal object bcx; internal Character bcy; internal int no2;
+			void IDisposable.Dispose() { this.bcw = -1; }
 			object IEnumerator<object>.Current
 			{
 				[DebuggerHidden]

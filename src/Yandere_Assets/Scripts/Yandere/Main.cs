@@ -129,6 +129,7 @@ namespace Yandere
 
 		void Awake()
 		{
+			initTables();
 			loadComplete = false;
 			loadComplete2 = false;
 			loadComplete3 = false;

@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.Advertisements;
-using iRobi;
 
 namespace Yandere {
     public partial class Main : MonoBehaviour {

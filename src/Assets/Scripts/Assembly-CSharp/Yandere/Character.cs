@@ -10,6 +10,7 @@ namespace Yandere
 	{
 		private sealed partial class cg : IEnumerator, IDisposable, IEnumerator<object>
 		{
+			internal GameObject adf, adg; internal float adh, adi; internal Character adj; internal object adk; internal bool adl; internal int adm;
 			[DebuggerHidden]
 			public void Dispose()
 			{
@@ -1156,6 +1157,10 @@ namespace Yandere
 			internal bool afb;
 
 			internal int afc;
+			object IEnumerator<object>.Current { get { return this.afa; } }
+			object IEnumerator.Current { get { return this.afa; } }
+			public void Reset() { throw new NotSupportedException(); }
+			public void Dispose() { this.afb = true; this.afc = -1; }
 
 			public bool MoveNext()
 			{

@@ -5,6 +5,9 @@ using UnityEngine;
 namespace Yandere {
     public partial class Character : MonoBehaviour {
         private sealed partial class ey : System.Collections.Generic.IEnumerator<object>, System.Collections.IEnumerator, System.IDisposable {
+            private object atc;
+            bool System.Collections.IEnumerator.MoveNext() { return false; }
+            void System.IDisposable.Dispose() { }
             object System.Collections.Generic.IEnumerator<object>.Current {
                 [System.Diagnostics.DebuggerHiddenAttribute]
                 get { return this.atc; }
@@ -1066,6 +1069,10 @@ namespace Yandere {
             [System.Diagnostics.DebuggerHiddenAttribute]
             void System.IDisposable.Dispose() {
             }
+            object System.Collections.Generic.IEnumerator<object>.Current { get { return this.atq; } }
+            object System.Collections.IEnumerator.Current { get { return this.atq; } }
+            bool System.Collections.IEnumerator.MoveNext() { return false; }
+            void System.Collections.IEnumerator.Reset() { throw new System.NotSupportedException(); }
         }
     }
 }

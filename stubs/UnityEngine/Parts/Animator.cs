@@ -1,0 +1,151 @@
+// Stand-in for Unity's Animator (not its code): a plain state holder. It keeps its parameters, the
+// state last cross-faded or triggered, the IK and look-at values set on it; nothing is animated.
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+	public enum AvatarIKGoal
+	{
+		LeftFoot = 0,
+		RightFoot = 1,
+		LeftHand = 2,
+		RightHand = 3
+	}
+
+	public struct AnimatorStateInfo
+	{
+		internal string stateName;
+
+		public bool IsName(string name)
+		{
+			return stateName != null && (stateName == name || name.EndsWith("." + stateName));
+		}
+	}
+
+	public struct AnimatorTransitionInfo
+	{
+		// states switch at once here (CrossFade and SetTrigger), so no transition is ever in progress
+		public bool IsName(string name)
+		{
+			return false;
+		}
+	}
+
+	public class Animator : Behaviour
+	{
+		Dictionary<string, bool> bools = new Dictionary<string, bool>();
+		Dictionary<string, float> floats = new Dictionary<string, float>();
+		Dictionary<string, int> ints = new Dictionary<string, int>();
+		string state;
+		Dictionary<AvatarIKGoal, Vector3> ikPositions = new Dictionary<AvatarIKGoal, Vector3>();
+		Dictionary<AvatarIKGoal, Quaternion> ikRotations = new Dictionary<AvatarIKGoal, Quaternion>();
+		Dictionary<AvatarIKGoal, float> ikPositionWeights = new Dictionary<AvatarIKGoal, float>();
+		Dictionary<AvatarIKGoal, float> ikRotationWeights = new Dictionary<AvatarIKGoal, float>();
+		Vector3? lookAtPosition;
+		float lookAtWeight;
+		Vector3? body;
+
+		public float speed = 1f;
+		public bool applyRootMotion;
+
+		// a copy keeps its own values
+		internal override void ResetForCopy(GameObject owner)
+		{
+			base.ResetForCopy(owner);
+			bools = new Dictionary<string, bool>(bools);
+			floats = new Dictionary<string, float>(floats);
+			ints = new Dictionary<string, int>(ints);
+			ikPositions = new Dictionary<AvatarIKGoal, Vector3>(ikPositions);
+			ikRotations = new Dictionary<AvatarIKGoal, Quaternion>(ikRotations);
+			ikPositionWeights = new Dictionary<AvatarIKGoal, float>(ikPositionWeights);
+			ikRotationWeights = new Dictionary<AvatarIKGoal, float>(ikRotationWeights);
+		}
+
+		public Vector3 bodyPosition
+		{
+			get { return body ?? transform.position; }
+			set { body = value; }
+		}
+
+		public void SetBool(string name, bool value)
+		{
+			bools[name] = value;
+		}
+
+		public bool GetBool(string name)
+		{
+			bool value;
+			return bools.TryGetValue(name, out value) && value;
+		}
+
+		public void SetFloat(string name, float value)
+		{
+			floats[name] = value;
+		}
+
+		public void SetInteger(string name, int value)
+		{
+			ints[name] = value;
+		}
+
+		public void SetTrigger(string name)
+		{
+			state = name;
+		}
+
+		public void CrossFade(string stateName, float transitionDuration)
+		{
+			state = stateName;
+		}
+
+		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex)
+		{
+			AnimatorStateInfo info = new AnimatorStateInfo();
+			info.stateName = state;
+			return info;
+		}
+
+		public AnimatorTransitionInfo GetAnimatorTransitionInfo(int layerIndex)
+		{
+			return new AnimatorTransitionInfo();
+		}
+
+		public Vector3 GetIKPosition(AvatarIKGoal goal)
+		{
+			Vector3 position;
+			if (ikPositions.TryGetValue(goal, out position))
+				return position;
+			return transform.position;
+		}
+
+		public void SetIKPosition(AvatarIKGoal goal, Vector3 goalPosition)
+		{
+			ikPositions[goal] = goalPosition;
+		}
+
+		public void SetIKPositionWeight(AvatarIKGoal goal, float value)
+		{
+			ikPositionWeights[goal] = value;
+		}
+
+		public void SetIKRotation(AvatarIKGoal goal, Quaternion goalRotation)
+		{
+			ikRotations[goal] = goalRotation;
+		}
+
+		public void SetIKRotationWeight(AvatarIKGoal goal, float value)
+		{
+			ikRotationWeights[goal] = value;
+		}
+
+		public void SetLookAtPosition(Vector3 lookAtPosition)
+		{
+			this.lookAtPosition = lookAtPosition;
+		}
+
+		public void SetLookAtWeight(float weight, float bodyWeight, float headWeight, float eyesWeight, float clampWeight)
+		{
+			lookAtWeight = weight;
+		}
+	}
+}
