@@ -1,7 +1,5 @@
 // Stand-in for Unity's engine (not Unity's code): Component, Behaviour and MonoBehaviour (lifecycle runs in World).
-using System;
 using System.Collections;
-using System.Collections.Generic;
 
 namespace UnityEngine
 {

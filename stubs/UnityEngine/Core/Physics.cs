@@ -2,7 +2,6 @@
 // velocity, character controllers, ray and line casts. No solver; the ground is the plane y = 0 wherever
 // no collider lies underneath (the scene's floors are not there).
 using System;
-using System.Collections.Generic;
 
 namespace UnityEngine
 {
