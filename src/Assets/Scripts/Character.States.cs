@@ -137,6 +137,7 @@ namespace Yandere
             }
             float timeLimit = Random.Range(30f, 60f);
             goal = Main.ch[goalNo];
+            calcPath();
             isGoal = (isGoal2 = false);
             while (!isGoal)
             {

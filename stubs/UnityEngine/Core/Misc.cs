@@ -185,6 +185,10 @@ namespace UnityEngine
 
 		public static Object Load(string path)
 		{
+			// A text asset that ships with the game (Assets/Resources/<path>.txt, copied beside the program).
+			string file = System.IO.Path.Combine(AppContext.BaseDirectory, "Resources", path + ".txt");
+			if (System.IO.File.Exists(file))
+				return new TextAsset { name = path, content = System.IO.File.ReadAllText(file) };
 			GameObject prefab;
 			if (!prefabs.TryGetValue(path, out prefab))
 			{

@@ -31,6 +31,9 @@ namespace UnityEngine
 				mainCamera = go.GetComponent<Camera>();
 				if (mainCamera == null)
 					mainCamera = (Camera)go.AddComponent(typeof(Camera));
+				// The scene's main camera carries the game's two audio sources (music and effects).
+				if (go.placeholder && go.GetComponents<AudioSource>().Length < 2)
+					go.AddComponent(typeof(AudioSource));
 				return mainCamera;
 			}
 		}

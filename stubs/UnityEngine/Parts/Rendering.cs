@@ -242,9 +242,9 @@ namespace UnityEngine
 
 	public class TextAsset : Object
 	{
-		string content = "";
+		internal string content = "";
 
-		// A blank text asset: the file is not in the repository.
+		// A blank text asset, or the text of a file that ships with the game (Resources.Load).
 		public string text
 		{
 			get { return content; }
