@@ -626,6 +626,8 @@ namespace Yandere
 					return transform.gameObject;
 				}
 			}
+			Transform blank = self.transform.Find(name);
+			if (blank != null) return blank.gameObject;
 
 			Debug.LogWarning("finddeep:Notfound name=" + name);
 			return null;
@@ -641,6 +643,8 @@ namespace Yandere
 					return transform.gameObject;
 				}
 			}
+			Transform blank = self.transform.Find(name);
+			if (blank != null) return blank.gameObject;
 
 			Debug.LogWarning("finddeep:Notfound name=" + name);
 			return null;

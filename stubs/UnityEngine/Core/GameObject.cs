@@ -11,6 +11,8 @@ namespace UnityEngine
 		// made by the stand-in where the scene or an asset would have been (see World)
 		internal bool placeholder;
 		internal bool asset;
+		// a copy of a prefab (an asset), or a part of one
+		internal bool prefabInstance;
 		string tagValue = "Untagged";
 		Transform transformValue;
 

@@ -152,6 +152,7 @@ namespace UnityEngine
 			GameObject copy = new GameObject(source.name, false);
 			copy.tag = source.tag;
 			copy.placeholder = source.placeholder;
+			copy.prefabInstance = source.asset || source.prefabInstance;
 			copy.activeSelfValue = source.activeSelfValue;
 			map[source] = copy;
 			Transform st = source.transform, ct = copy.transform;

@@ -129,7 +129,7 @@ namespace UnityEngine
 			this.rotation = rotation;
 		}
 
-		// Finds a child by name or by a path "a/b"; a child the scene lacks is made as a placeholder.
+		// Finds a child by name or by a path "a/b"; a child that a blank placeholder lacks is made as a placeholder.
 		public Transform Find(string n)
 		{
 			Transform t = this;
@@ -146,6 +146,8 @@ namespace UnityEngine
 						break;
 					}
 				}
+				if (next == null && !t.gameObjectValue.placeholder)
+					return null;
 				if (next == null)
 					next = World.Placeholder(part, t);
 				t = next;

@@ -281,8 +281,14 @@ namespace UnityEngine
 					}
 					f.SetValue(b, array);
 				}
+				else if (f.FieldType == typeof(GameObject) || typeof(Component).IsAssignableFrom(f.FieldType))
+				{
+					// A prefab holds no scene objects, and the game finds the parts of its prefabs itself.
+					if (!b.gameObject.prefabInstance)
+						f.SetValue(b, typeof(Component).IsAssignableFrom(f.FieldType) ? InScene(f.FieldType, f.Name) : Blank(f.FieldType, f.Name));
+				}
 				else
-					f.SetValue(b, typeof(Component).IsAssignableFrom(f.FieldType) ? InScene(f.FieldType, f.Name) : Blank(f.FieldType, f.Name));
+					f.SetValue(b, Blank(f.FieldType, f.Name));
 			}
 		}
 

@@ -118,7 +118,7 @@ namespace UnityEngine
 		public Material material
 		{
 			get { return held.Length > 0 ? held[0] : null; }
-			set { kept = new Material[] { value }; }
+			set { held[0] = value; }
 		}
 
 		public Material sharedMaterial

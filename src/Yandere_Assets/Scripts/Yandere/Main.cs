@@ -430,6 +430,8 @@ namespace Yandere
 
 					}
 			}
+			System.Array.Resize(ref ClockLong2, l);
+			System.Array.Resize(ref ClockShort2, s);
 		}
 	}
 }
