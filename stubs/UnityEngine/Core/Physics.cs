@@ -196,9 +196,11 @@ namespace UnityEngine
 			v *= Math.Max(0f, 1f - drag * dt);
 			Transform t = transform;
 			Vector3 p = t.position + v * dt;
-			if (p.y < 0f && t.position.y >= 0f && v.y < 0f)
+			// lands on the top of a collider underneath, or on the ground plane; a body already below it falls no further
+			float ground = Physics.GroundBelow(t.position + Vector3.up * 0.5f, GetComponent<Collider>());
+			if (p.y < ground && v.y < 0f)
 			{
-				p.y = 0f;
+				p.y = Math.Min(ground, t.position.y);
 				v.y = 0f;
 			}
 			velocity = v;

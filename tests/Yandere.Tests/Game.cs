@@ -1,0 +1,39 @@
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Yandere.Tests
+{
+	// Opens the main scene as the start does (play/), on a save folder of its own.
+	static class Game
+	{
+		public static Main Open()
+		{
+			Host.Reset();
+			string data = Path.Combine(Path.GetTempPath(), "yandere-tests", Guid.NewGuid().ToString("N"));
+			Environment.SetEnvironmentVariable("YANDERE_DATA", data);
+			Main main = GameObject.Find("/Main").GetComponent<Main>();
+			Host.Frame();
+			return main;
+		}
+
+		// The title's New Game, until the cast is spawned and the clock runs.
+		public static Main NewGame()
+		{
+			Main main = Open();
+			Host.Click("/Canvas/TopMenu/Button1");
+			for (int i = 0; i < 3000 && !main.loadComplete3; i++)
+				Host.Frame();
+			Assert.True(main.loadComplete3);
+			return main;
+		}
+
+		public static string Text(string path)
+		{
+			return GameObject.Find(path).GetComponent<UnityEngine.UI.Text>().text;
+		}
+	}
+}

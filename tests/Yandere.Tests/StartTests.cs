@@ -1,0 +1,37 @@
+using System.Linq;
+using System.Text.RegularExpressions;
+using UnityEngine;
+using Xunit;
+
+namespace Yandere.Tests
+{
+	public class StartTests
+	{
+		[Fact]
+		public void BootShowsTheTitleMenu()
+		{
+			Game.Open();
+			string screen = Host.Screen();
+			Assert.Contains("/Canvas/TopMenu/Button12/Text: (B)New Game", screen);
+			Assert.Contains("/Canvas/TopMenu/Button19/Text: 帽子", screen);
+			Assert.True(Main.isTopMenu);
+		}
+
+		[Fact]
+		public void NewGameSpawnsTheCastAndRunsTheSchoolDay()
+		{
+			Main main = Game.NewGame();
+			Assert.InRange(Main.chcc.Count, 69, 80);
+			Assert.False(Main.isTopMenu);
+			// The clock takes the school to class: Main's state 11 sends each student to its desk.
+			for (int i = 0; i < 30000 && main.state != 11; i++)
+				Host.Frame();
+			Assert.Equal(11, main.state);
+			Assert.Matches(new Regex(@"^1day\(月\) .* \d\d:\d\d"), Game.Text("/Canvas/Game/StatusText"));
+			var goingToClass = Main.chcc.Where(c => c.type == 0 && c.state == 11).ToList();
+			Assert.True(goingToClass.Count >= 20, goingToClass.Count + " students go to class");
+			Host.RunSeconds(10);
+			Assert.All(goingToClass, c => Assert.True(Vector3.Distance(c.transform.position, main.getMyDesk(c.no).transform.position) < 3f));
+		}
+	}
+}
