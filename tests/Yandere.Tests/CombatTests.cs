@@ -97,7 +97,6 @@ namespace Yandere.Tests
 				Vector3 gun = s.transform.position + new Vector3(0, 1, -3);
 				GameObject b = Object.Instantiate(Resources.Load("Bullet"), gun, Quaternion.identity) as GameObject;
 				b.name = "Bullet";
-				b.GetComponent<CapsuleCollider>().isTrigger = true;	// the Bullet prefab's collider is a trigger; the blank asset's is not
 				bullet bu = b.GetComponent<bullet>();
 				bu.fw = (s.transform.position + Vector3.up - gun).normalized;
 				bu.owner = 2;
@@ -125,8 +124,8 @@ namespace Yandere.Tests
 			goat.GetComponent<BoxCollider>();
 			Goat g = goat.GetComponent<Goat>();
 			GameObject mouth = GameObject.Find("/goat/mouth");
-			mouth.GetComponent<SphereCollider>().isTrigger = true;
 			mouth.GetComponent<esa>();
+			mouth.GetComponent<SphereCollider>();
 			Host.Frame();
 
 			// feed brought to its mouth ("esa" is the feed's part the mouth knows)
@@ -147,7 +146,6 @@ namespace Yandere.Tests
 				Vector3 gun = goat.transform.position + new Vector3(0, 0, -3);
 				GameObject b = Object.Instantiate(Resources.Load("Bullet"), gun, Quaternion.identity) as GameObject;
 				b.name = "Bullet";
-				b.GetComponent<CapsuleCollider>().isTrigger = true;	// as the prefab's
 				bullet bu = b.GetComponent<bullet>();
 				bu.fw = Vector3.forward;
 				bu.owner = 2;

@@ -97,7 +97,7 @@ namespace UnityEngine
 				if (type.IsInstanceOfType(c) && !c.destroyed)
 					return c;
 			if (placeholder && !destroyed)
-				return World.Add(this, World.Concrete(type));
+				return World.AddBlank(this, type);
 			return null;
 		}
 
@@ -108,7 +108,7 @@ namespace UnityEngine
 				if (c is T && !c.destroyed)
 					found.Add((T)(object)c);
 			if (found.Count == 0 && placeholder && !destroyed)
-				found.Add((T)(object)World.Add(this, World.Concrete(typeof(T))));
+				found.Add((T)(object)World.AddBlank(this, typeof(T)));
 			return found.ToArray();
 		}
 
@@ -121,7 +121,7 @@ namespace UnityEngine
 		{
 			Component found = FindInChildren(type, false);
 			if (found == null && placeholder && activeInHierarchy)
-				found = World.Add(this, World.Concrete(type));
+				found = World.AddBlank(this, type);
 			return found;
 		}
 

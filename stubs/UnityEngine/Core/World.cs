@@ -121,6 +121,30 @@ namespace UnityEngine
 			return c;
 		}
 
+		// A component asked of a placeholder, added blank as the scene or prefab would have held it: a collider
+		// on an object whose behaviours take trigger messages, and no collision messages, is a trigger.
+		internal static Component AddBlank(GameObject go, Type type)
+		{
+			Component c = Add(go, Concrete(type));
+			Collider collider = c as Collider;
+			if (collider != null)
+			{
+				bool triggers = false, collisions = false;
+				foreach (Component b in go.components)
+				{
+					if (!(b is MonoBehaviour))
+						continue;
+					foreach (MethodInfo m in b.GetType().GetMethods(AnyInstance))
+					{
+						triggers |= m.Name.StartsWith("OnTrigger", StringComparison.Ordinal);
+						collisions |= m.Name.StartsWith("OnCollision", StringComparison.Ordinal);
+					}
+				}
+				collider.isTrigger = triggers && !collisions;
+			}
+			return c;
+		}
+
 		// a concrete type for a component asked of a placeholder by its base type
 		internal static Type Concrete(Type type)
 		{
