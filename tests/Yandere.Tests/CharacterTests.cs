@@ -1,0 +1,118 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+namespace Yandere.Tests
+{
+	public class CharacterTests
+	{
+		// A new game, one frame on: the clock has sent the cast off for the morning (Main state 12).
+		static Main Morning()
+		{
+			Main main = Game.NewGame();
+			Host.Frame();
+			return main;
+		}
+
+		// A student standing on the ground (the ones sent home at the start are placed under the
+		// stand-in's ground plane, where no floor holds them).
+		static Character Student()
+		{
+			return Main.chcc.First(c => c != null && c.type == 0 && c.no != 2 && !c.isDead && c.transform.position.y > -0.5f);
+		}
+
+		static TextMesh Balloon(Character c)
+		{
+			return Character.FindDeep(c.gameObject, "FukidasiText").GetComponent<TextMesh>();
+		}
+
+		[Fact]
+		public void TalkTextShowsInTheBalloonMessageInTheHudAndGetNameIsTheStatusPlateName()
+		{
+			Morning();
+			Character s = Student();
+			s.showTalkText("テストの吹き出し");
+			Main.chcc[30].showMessage("テストのお知らせ"); // an NPC's message goes to the player's HUD
+			string screen = Host.Screen();
+			Assert.Equal("テストの吹き出し", Balloon(s).text);
+			Assert.Contains("/FukidasiText: テストの吹き出し", screen);
+			Assert.Contains("/Canvas/Game/Message: テストのお知らせ", screen);
+			// the balloon clears after a while, the HUD message a little later
+			Host.RunSeconds(3.5f);
+			Assert.DoesNotContain("テストの吹き出し", Host.Screen());
+			Assert.Contains("テストのお知らせ", Host.Screen());
+			Host.RunSeconds(2f);
+			Assert.DoesNotContain("テストのお知らせ", Host.Screen());
+			// getName(n), asked of anyone, is the name on character n's status plate
+			Character teacher = Main.chcc.First(c => c != null && c.type == 1);
+			foreach (Character c in new[] { s, teacher })
+				Assert.StartsWith(Main.chcc[2].getName(c.no) + "(", c.StatusText.text);
+			Assert.NotEqual(Main.chcc[2].getName(s.no), Main.chcc[2].getName(teacher.no));
+		}
+
+		[Fact]
+		public void StudentSentToItsDeskWalksThereAndArrives()
+		{
+			Main main = Morning();
+			Character s = Student();
+			GameObject desk = main.getMyDesk(s.no);
+			s.transform.position = desk.transform.position + new Vector3(8f, 0f, 0f);
+			s.newGoal0(11, desk); // as Main's clock sends the school to class
+			Host.RunSeconds(0.5f);
+			float walking = Vector3.Distance(s.transform.position, desk.transform.position);
+			Assert.InRange(walking, 1f, 7.9f); // on the way, not there at once
+			float nearest = walking;
+			for (int i = 0; i < 300 && !s.isGoal; i++)
+			{
+				Host.Frame();
+				nearest = Mathf.Min(nearest, Vector3.Distance(s.transform.position, desk.transform.position));
+			}
+			// there, the crowd at the same spot may nudge it aside (personalSpace)
+			Assert.True(s.isGoal, "arrives at its goal");
+			Assert.True(nearest < 0.8f, "reached the desk: " + nearest);
+		}
+
+		[Fact]
+		public void WitnessFleesAwayFromTheThreat()
+		{
+			Morning();
+			Character s = Student();
+			GameObject threat = Main.ch[2];
+			threat.transform.position = new Vector3(19f, 0f, 20f);
+			s.transform.position = new Vector3(20f, 0f, 20f);
+			// as the witness code does on seeing the threat
+			s.targetNo = 2;
+			s.state = 2;
+			s.newGoal();
+			Host.RunSeconds(3f);
+			Vector3 away = s.transform.position - threat.transform.position;
+			Assert.True(away.magnitude > 4f, "fled to " + s.transform.position + " from " + threat.transform.position);
+			Assert.True(away.x > 3f, "fled away from the threat, not past it: " + away);
+		}
+
+		[Fact]
+		public void StateSetByTheClockRunsItsCoroutineWhichHandsOnToTheNextState()
+		{
+			Main main = Morning();
+			Character s = Student();
+			Assert.Equal(0, s.shoes);
+			Vector3 start = new Vector3(8f, 0f, 6f);
+			s.transform.position = start;
+			s.newGoal0(7, null); // as Main's morning sends everyone to the shoe lockers
+			bool changed = false;
+			for (int i = 0; i < 1500 && s.state != 12; i++)
+			{
+				Host.Frame();
+				changed |= Balloon(s).text == "上履きにチェンジ";
+			}
+			// state 7's coroutine walked the student to its locker, changed shoes, said so, and handed on to state 12
+			Assert.Equal(12, s.state);
+			Assert.True(changed, "the balloon said 上履きにチェンジ");
+			Assert.Equal(1, s.shoes);
+			Assert.True(Vector3.Distance(s.transform.position, start) > 5f, "walked to the lockers");
+			// state 12's coroutine runs: the student now heads for its desk
+			Host.Frame();
+			Assert.Same(main.getMyDesk(s.no), s.goal);
+		}
+	}
+}
