@@ -22,12 +22,14 @@ namespace UnityEngine
 		}
 	}
 
+	// the transition in progress, "from -> to", while a cross-fade lasts
 	public struct AnimatorTransitionInfo
 	{
-		// states switch at once here (CrossFade and SetTrigger), so no transition is ever in progress
+		internal string transitionName;
+
 		public bool IsName(string name)
 		{
-			return false;
+			return transitionName != null && transitionName == name;
 		}
 	}
 
@@ -37,6 +39,8 @@ namespace UnityEngine
 		Dictionary<string, float> floats = new Dictionary<string, float>();
 		Dictionary<string, int> ints = new Dictionary<string, int>();
 		string state;
+		string previousState;
+		float transitionEnd;
 		Dictionary<AvatarIKGoal, Vector3> ikPositions = new Dictionary<AvatarIKGoal, Vector3>();
 		Dictionary<AvatarIKGoal, Quaternion> ikRotations = new Dictionary<AvatarIKGoal, Quaternion>();
 		Dictionary<AvatarIKGoal, float> ikPositionWeights = new Dictionary<AvatarIKGoal, float>();
@@ -90,12 +94,14 @@ namespace UnityEngine
 
 		public void SetTrigger(string name)
 		{
-			state = name;
+			CrossFade(name, 0.25f);
 		}
 
 		public void CrossFade(string stateName, float transitionDuration)
 		{
+			previousState = state;
 			state = stateName;
+			transitionEnd = Time.time + transitionDuration;
 		}
 
 		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex)
@@ -107,7 +113,10 @@ namespace UnityEngine
 
 		public AnimatorTransitionInfo GetAnimatorTransitionInfo(int layerIndex)
 		{
-			return new AnimatorTransitionInfo();
+			AnimatorTransitionInfo info = new AnimatorTransitionInfo();
+			if (previousState != null && Time.time < transitionEnd)
+				info.transitionName = previousState + " -> " + state;
+			return info;
 		}
 
 		public Vector3 GetIKPosition(AvatarIKGoal goal)
