@@ -127,37 +127,16 @@ namespace Yandere
 
         public IEnumerator kiss(int no2)
         {
-            if (no2 < 0 || Main.chcc[no2] == null || Main.chcc[no2].isDead)
-            {
-                yield break;
-            }
-            stopTaklingEachOther();
-            freeze = true;
-            Main.chcc[no2].freeze = true;
-            Main.chcc[no2].isSitdown = false;
-            LookAtNow(no2);
-            Main.ch[no2].transform.position = transform.position + transform.forward * 0.45f;
-            Main.chcc[no2].LookAtNow(no);
-            anim.CrossFade("Kiss", 0f);
-            Main.chcc[no2].anim.CrossFade("Kiss", 0f);
-
-            yield return new WaitForSeconds(3f);
-
-            anim.CrossFade("idle", 0f);
-            Main.chcc[no2].anim.CrossFade("idle", 0f);
-            if (Main.English) Main.chcc[no2].showTalkText("我爱你");
-            else Main.chcc[no2].showTalkText("大好き");
-            GetEmotionTogether(no2, 20);
-            setReputation(no, no2, 10f);
-            setReputation(no2, no, 10f);
-
-            yield return new WaitForSeconds(2f);
-
-            freeze = false;
-            Main.chcc[no2].freeze = false;
+            return embrace(no2, "Kiss", Main.English ? "我爱你" : "大好き", 20, 10f);
         }
 
         public IEnumerator hug(int no2)
+        {
+            return embrace(no2, "Hug", Main.English ? "谢谢" : "うれしい", 10, 5f);
+        }
+
+        // キス・ハグ：向き合って抱き合い、相手が喜ぶ
+        IEnumerator embrace(int no2, string anime, string reply, int emotion, float rep)
         {
             if (no2 < 0 || Main.chcc[no2] == null || Main.chcc[no2].isDead)
             {
@@ -170,18 +149,17 @@ namespace Yandere
             LookAtNow(no2);
             Main.ch[no2].transform.position = transform.position + transform.forward * 0.45f;
             Main.chcc[no2].LookAtNow(no);
-            anim.CrossFade("Hug", 0f);
-            Main.chcc[no2].anim.CrossFade("Hug", 0f);
+            anim.CrossFade(anime, 0f);
+            Main.chcc[no2].anim.CrossFade(anime, 0f);
 
             yield return new WaitForSeconds(3f);
 
             anim.CrossFade("idle", 0f);
             Main.chcc[no2].anim.CrossFade("idle", 0f);
-            if (Main.English) Main.chcc[no2].showTalkText("谢谢");
-            else Main.chcc[no2].showTalkText("うれしい");
-            GetEmotionTogether(no2, 10);
-            setReputation(no, no2, 5f);
-            setReputation(no2, no, 5f);
+            Main.chcc[no2].showTalkText(reply);
+            GetEmotionTogether(no2, emotion);
+            setReputation(no, no2, rep);
+            setReputation(no2, no, rep);
 
             yield return new WaitForSeconds(2f);
 

@@ -68,15 +68,7 @@ namespace Yandere
             }
             anim.SetBool("SitDown", false);
             anim.SetBool("SitDown2", false);
-            goal = null;
-            goalNo = -1;
-            goalPos = Main.ch[deadNo].transform.position;
-            calcPath();
-            isGoal = (isGoal2 = false);
-            while (!isGoal && !isGoal2)
-            {
-                yield return null;
-            }
+            yield return gotoPos(Main.ch[deadNo].transform.position);
             personalSpace();
             LookAtNow(deadNo);
             anim.SetFloat("speed", 0f);
@@ -200,16 +192,9 @@ namespace Yandere
             }
             anim.SetBool("SitDown", false);
             anim.SetBool("SitDown2", false);
-            goal = null;
-            goalNo = -1;
-            goalPos = ob.transform.position + ob.transform.forward * 0.5f;
-            goalPos.y = 0;
-            calcPath();
-            isGoal = (isGoal2 = false);
-            while (!isGoal && !isGoal2)
-            {
-                yield return null;
-            }
+            Vector3 front = ob.transform.position + ob.transform.forward * 0.5f;
+            front.y = 0;
+            yield return gotoPos(front);
             personalSpace();
             LookAtNow(ob);
             ob.transform.localRotation = Quaternion.Euler(new Vector3(0, -90, 0));
@@ -266,15 +251,7 @@ namespace Yandere
             Vector3 center = transform.position;
             while (state == 41)
             {
-                goal = null;
-                goalNo = -1;
-                goalPos = getEscapePos(center, 4f);
-                calcPath();
-                isGoal = (isGoal2 = false);
-                while (!isGoal && !isGoal2)
-                {
-                    yield return null;
-                }
+                yield return gotoPos(getEscapePos(center, 4f));
                 personalSpace();
                 anim.SetFloat("speed", 0f);
                 if (getDistance(playerNo) < 3f && lookable(playerNo, 3f))
@@ -302,15 +279,7 @@ namespace Yandere
             Vector3 center = transform.position;
             while (state == 42)
             {
-                goal = null;
-                goalNo = -1;
-                goalPos = getEscapePos(center, 4f);
-                calcPath();
-                isGoal = (isGoal2 = false);
-                while (!isGoal && !isGoal2)
-                {
-                    yield return null;
-                }
+                yield return gotoPos(getEscapePos(center, 4f));
                 personalSpace();
                 anim.SetFloat("speed", 0f);
                 int nearest = GetNearest();
@@ -349,15 +318,7 @@ namespace Yandere
             GameObject mound = GameObject.Find("pitching_mound");
             anim.SetBool("SitDown", false);
             anim.SetBool("SitDown2", false);
-            goal = null;
-            goalNo = -1;
-            goalPos = mound.transform.position;
-            calcPath();
-            isGoal = (isGoal2 = false);
-            while (!isGoal && !isGoal2)
-            {
-                yield return null;
-            }
+            yield return gotoPos(mound.transform.position);
             showTalkText(string.Empty);
             if (main.pitcherNo >= 0 && main.pitcherNo != no)
             {
@@ -365,13 +326,7 @@ namespace Yandere
                 Vector3 center = goalPos;
                 while (state == 51)
                 {
-                    goalPos = getEscapePos(center, 4f);
-                    calcPath();
-                    isGoal = (isGoal2 = false);
-                    while (!isGoal && !isGoal2)
-                    {
-                        yield return null;
-                    }
+                    yield return gotoPos(getEscapePos(center, 4f));
                     personalSpace();
                     yield return new WaitForSeconds(Random.Range(6f, 10f) / Main.speed4);
                 }
@@ -427,15 +382,7 @@ namespace Yandere
             }
             anim.SetBool("SitDown", false);
             anim.SetBool("SitDown2", false);
-            goal = null;
-            goalNo = -1;
-            goalPos = seatPos;
-            calcPath();
-            isGoal = (isGoal2 = false);
-            while (!isGoal && !isGoal2)
-            {
-                yield return null;
-            }
+            yield return gotoPos(seatPos);
             showTalkText(string.Empty);
             transform.position = seatPos;
             transform.rotation = seatRot;

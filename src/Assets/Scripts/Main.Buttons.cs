@@ -547,34 +547,9 @@ namespace Yandere
         // データ
         private void initTables()
         {
-            foods = new string[] {
-                "Cola","water_bottle","Cake","Donuts","Hambuger","HamEgg","IceCream","Milk","Waffle","conserv","fish",
-                "Cauldron","Pumpkin","medicine","Tuna","Shark",
-                "Onigiri", "Cheese", "Fries", "Tempura", "Watermelon",
-                "swimRing1", "swimRing2", "beachBall", "Orca", "Dolphin", "Turtle", "ZomOyaji_head", "choco",
-                "acorn", "apple", "banana", "cake", "candy", "carrot", "cherry", "egg", "galic", "grape", "ham",
-                "hambuger", "icecream", "kiwi", "lemon", "mushroom", "onion", "orange", "pea", "pizza", "pumpkin",
-                "tomato", "waffle", "watermelon", "yam", "yogult", "Beer"
-            };
-            weapons = new string[] {
-                "Sword","chair","Knife","Axe","Bat","tacticKnife","katana","M4_Rifle","Pistol","Broom","Rock",
-                "Neko01","Neko02","lowball",
-                "Lighter", "Mine", "BigMine", "TimeBomb", "BigTimeBomb", "RocketLauncher", "trashcan", "syringe","Anbumask","shield","cart","notepc",
-                "UZI", "Ak-47", "Shotgun", "Revolver", "flamegun", "Shovel", "MagicHat", "WaterCan", "sball", "bball",
-                "acustic_guitar", "trumpet","tyawan","ThrowingKnife","Mk98","ArmyHat","CapHat","CowboyHat","EarFlapsHat","WinterHat",
-                "PoliceCap","snowball","Anbumask2","TeddyBear","Bat2","healthMask",
-                "scarf","bow","arrow","feed","Claymore","Cat","Bear","Bunny","deckbrush","HairBand2","Halberd","Flail",
-                "Helmet","Racket","toiletPaper","Spraycan","Wand","Cards","Earphone"
-            };
-            items = new string[] {
-                "vaulting horse","item","Chair","Ski","bag","wct","toilet02","chair01","chair01_2","bench01_red","loungeChair","arbor_bench",
-                "pianoChair","Bench","schoolDesk","bag2","bag3","teapot","0door","0bed","0sofa",
-                "Coin","Dollar_bag","Gold_bar",
-                "swing","swing2","typingChair",
-                "precra","toycraw","toycraw2","toycraw3",
-                "tray","drink","fish","bun2","bun","cheese","tomatoe","salad","pickle","chopped_steak","french_fries",
-                "tail","HairTicket","HairUndoTicket","BarberChair","wait3","ClothTicket","ClothUndoTicket","FireWorks"
-            };
+            foods = itemGetter.foods;
+            weapons = itemGetter.weapons;
+            items = itemGetter.items;
             // hats/ の帽子 (ロックアイテムのXmasHat,PoliceCap,witchCapは除く)
             hats = new string[] { "ArmyHat", "CapHat", "CowboyHat", "EarFlapsHat", "WinterHat", "SunHat", "Hat", "Hat2", "Hat3", "Tsuyu_hat" };
             weekly = new string[] { "月", "火", "水", "木", "金", "土", "日" };

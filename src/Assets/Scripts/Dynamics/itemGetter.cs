@@ -5,7 +5,7 @@ namespace Yandere
     public class itemGetter : MonoBehaviour
     {
         //食べ物
-        string[] foods =
+        internal static string[] foods =
         {
             "Cola","water_bottle","Cake","Donuts","Hambuger","HamEgg","IceCream","Milk","Waffle","conserv","fish",
 			//ハロウィンレア種
@@ -23,7 +23,7 @@ namespace Yandere
         };
 
         //武器
-        string[] weapons =
+        internal static string[] weapons =
         {
             "Sword","chair","Knife","Axe","Bat","tacticKnife","katana","M4_Rifle","Pistol","Broom","Rock",
 			//ハロウィンレア種
@@ -38,7 +38,7 @@ namespace Yandere
         };
 
         //TAG無し
-        string[] items =
+        internal static string[] items =
         {
             "vaulting horse","item","Chair","Ski","bag","wct","toilet02","chair01","chair01_2","bench01_red","loungeChair","arbor_bench",
 			//ハロウインレア種
