@@ -218,11 +218,6 @@ namespace UnityEngine
 	{
 		bool playing;
 
-		public bool isPlaying
-		{
-			get { return playing; }
-		}
-
 		public void Play()
 		{
 			playing = true;
