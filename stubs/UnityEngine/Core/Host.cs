@@ -1,6 +1,11 @@
 // Stand-in for Unity's engine (not Unity's code): the host side. Host is not part of Unity's API: it lets
-// the start (play/) and the tests do what the Unity player does: run frames, hold keys and axes, reset.
-// Other parts of the stand-in add to this partial class (Click, Screen).
+// the start (play/) and the tests do what the Unity player does: run frames, hold keys and axes, reset,
+// and the scene's part: place a behaviour, move an object, set a field as the inspector held it.
+// Other parts of the stand-in add to this partial class (Click, Type, Tap, Screen).
+using System;
+using System.Globalization;
+using System.Reflection;
+
 namespace UnityEngine
 {
 	public static partial class Host
@@ -34,6 +39,63 @@ namespace UnityEngine
 		public static void SetAxis(string name, float value)
 		{
 			Input.SetAxis(name, value);
+		}
+
+		public static Vector3 Where(string path)
+		{
+			return GameObject.Find(path).transform.position;
+		}
+
+		public static void Move(string path, Vector3 position)
+		{
+			GameObject.Find(path).transform.position = position;
+		}
+
+		// Adds the component of that class name (a game behaviour or an engine component) to the object at
+		// the path, put at the position first: its Awake runs now, its Start before the next Update.
+		public static Component Place(string path, string className, Vector3? at)
+		{
+			GameObject go = GameObject.Find(path);
+			if (at.HasValue)
+				go.transform.position = at.Value;
+			return go.AddComponent(Class(className));
+		}
+
+		// Sets a field as the scene's inspector held it: a number, a text, true/false, an object path, or
+		// paths separated by ';' for an array of objects.
+		public static void Set(string path, string className, string field, string value)
+		{
+			Component c = GameObject.Find(path).GetComponent(Class(className));
+			FieldInfo f = c.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+			f.SetValue(c, Value(f.FieldType, value));
+		}
+
+		static object Value(Type type, string value)
+		{
+			if (type.IsArray)
+			{
+				string[] parts = value.Split(';');
+				Array array = Array.CreateInstance(type.GetElementType(), parts.Length);
+				for (int i = 0; i < parts.Length; i++)
+					array.SetValue(Value(type.GetElementType(), parts[i]), i);
+				return array;
+			}
+			if (type == typeof(GameObject))
+				return GameObject.Find(value);
+			if (typeof(Component).IsAssignableFrom(type))
+				return GameObject.Find(value).GetComponent(type);
+			if (type.IsEnum)
+				return Enum.Parse(type, value);
+			return Convert.ChangeType(value, type, CultureInfo.InvariantCulture);
+		}
+
+		static Type Class(string name)
+		{
+			foreach (Assembly assembly in AppDomain.CurrentDomain.GetAssemblies())
+				foreach (Type t in assembly.GetTypes())
+					if (t.Name == name && typeof(Component).IsAssignableFrom(t))
+						return t;
+			throw new ArgumentException("no component class " + name);
 		}
 
 		// Forgets the whole scene and all state of the stand-in's core: a test starts clean.

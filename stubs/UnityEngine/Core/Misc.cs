@@ -168,6 +168,11 @@ namespace UnityEngine
 			axes[name] = value;
 		}
 
+		internal static void Point(Vector3 position)
+		{
+			mousePositionValue = position;
+		}
+
 		internal static void Reset()
 		{
 			holds.Clear();

@@ -1,5 +1,5 @@
 // Stand-in for the Unity player's screen and pointer (not Unity's code; Host is not part of Unity's API):
-// the host presses a UI button by its path, and prints what the screen shows as text.
+// the host presses a UI button by its path, types into an input field, taps an object, and prints what the screen shows as text.
 using System.Collections.Generic;
 using System.Reflection;
 using System.Text;
@@ -21,6 +21,20 @@ namespace UnityEngine
 				return;
 			}
 			button.onClick.Invoke();
+		}
+
+		// Puts the text into the InputField at that path, as a player types it.
+		public static void Type(string path, string text)
+		{
+			GameObject.Find(path).GetComponent<InputField>().text = text;
+		}
+
+		// The pointer presses on the object at that path in the next frame: the mouse is at the object's
+		// point on the main camera's screen and mouse button 0 goes down.
+		public static void Tap(string path)
+		{
+			Input.Point(Camera.main.WorldToScreenPoint(GameObject.Find(path).transform.position));
+			Input.HoldKey("mouse 0", Time.deltaTime);
 		}
 
 		// Every active Text, InputField and TextMesh that has content, in hierarchy order, one line each:
