@@ -404,7 +404,7 @@ namespace Yandere
                 else if (result == 1)
                 {
                     chcc[no2].wow(false);
-                    chcc[no2].showMessage(chcc[no2].name + "の勝ち!");
+                    chcc[no2].showMessage(getName(no2) + "の勝ち!");
                     chcc[no2].anim.CrossFade("PonDance", 0);
                     chcc[no1].anim.SetTrigger("Lose");
                     chcc[no2].pointText(getName(no1), Color.cyan);
@@ -441,7 +441,7 @@ namespace Yandere
             else if ((jc1 == 0 && jc2 == 1) == true || (jc1 == 2 && jc2 == 0) == true || (jc1 == 1 && jc2 == 2) == true)
             {
                 chcc[no1].wow(false);
-                chcc[no1].showMessage(chcc[no1].name + "の勝ち!");
+                chcc[no1].showMessage(getName(no1) + "の勝ち!");
                 chcc[no1].anim.CrossFade("WinPose", 0);
                 chcc[no2].anim.SetTrigger("Lose");
                 chcc[no2].pointText(getName(no1), Color.cyan);
@@ -473,7 +473,7 @@ namespace Yandere
             else if ((jc2 == 0 && jc1 == 1) == true || (jc2 == 2 && jc1 == 0) == true || (jc2 == 1 && jc1 == 2) == true)
             {
                 chcc[no2].wow(false);
-                chcc[no2].showMessage(chcc[no2].name + "の勝ち!");
+                chcc[no2].showMessage(getName(no2) + "の勝ち!");
                 chcc[no2].anim.CrossFade("WinPose", 0);
                 chcc[no1].anim.SetTrigger("Lose");
                 chcc[no2].pointText(getName(no1), Color.cyan);

@@ -37,6 +37,14 @@ namespace Yandere
                         StartCoroutine(cmdRoutine);
                     }
                 }
+                else if (b <= 5)//設定 ミッション 移動 スマホ TopMenuに戻る
+                {
+                    string panel = new string[] { "SetupMenu", "Mission", "Move", "SmartPhone", "Kakunin" }[b - 1];
+                    bool open = canvas.transform.Find(panel).gameObject.active;
+                    allWindowFalse();
+                    if (!open) SetActive(canvas, panel, true);
+                }
+                else if (b == 10) CaptchaScreen();
             }
             else if (group == 1)
             {
@@ -47,6 +55,11 @@ namespace Yandere
                 else if (b == 12)//New Game(ゾンビなし)
                 {
                     noZombie = true;
+                    afterLookingAd();
+                }
+                else if (b == 2 || b == 3)//ロードゲーム1 2
+                {
+                    loadGameMode = b;
                     afterLookingAd();
                 }
                 else if (b == 18)//モデル
@@ -132,6 +145,11 @@ namespace Yandere
                 {
                     SetActive(canvas, "SetupMenu", false);
                     return;
+                }
+                if (b == 44)//全員復活
+                {
+                    for (int i = 0; i < chcc.Count; i++)
+                        if (chcc[i] != null) StartCoroutine(chcc[i].reviveCharacter(i));
                 }
                 if (b == 39)//待ち時間減少(30分)
                 {
@@ -288,6 +306,18 @@ namespace Yandere
                 if (b == 35) target = GameObject.Find("/School/TeacherRoom/Chair");
                 if (b == 41) target = GameObject.Find("WayPoint/Gym0");
                 if (b == 48) target = GameObject.Find("/WayPoint/nurse");
+                if (b == 50) target = main2.wayPoints[3];//海
+                if (b == 58) target = main2.wayPoints[12];//図書室
+                if (b == 61) target = main2.wayPoints[13];//神社
+                if (b == 62) target = main2.wayPoints[26];//衣料品店
+                if (b == 60) target = main2.wayPoints[4];//庭園
+                if (b == 47) target = CafeChair[0];//カフェ
+                if (b == 34) target = GameObject.Find("/WayPoint/myDress");//更衣室
+                if (b == 32) target = GameObject.Find("/WayPoint/game");//視聴覚室
+                if (b == 4) target = GameObject.Find("/WayPoint/rooftop");//屋上
+                if (b == 24) target = GameObject.Find("/WayPoint/gate");//正門
+                if (b == 51) target = GameObject.Find("/WayPoint/mountain");//山
+                if (b == 56) target = GameObject.Find("/WayPoint/park");//公園
                 if (target != null)
                 {
                     warp(chcc[2], target.transform.position);

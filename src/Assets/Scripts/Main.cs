@@ -215,8 +215,8 @@ namespace Yandere
         public GameObject bloodEffect;
         public GameObject sball;
         public int goalKeeperNo;
-        public int cosNoMax;
-        public int cosNoMax1;
+        public int cosNoMax = 48;
+        public int cosNoMax1 = 50;
         public int UImode;
         public ParticleSystem gas;
         public GameObject cookingFood;

@@ -155,8 +155,8 @@ namespace Yandere
 				if (RewardMode >= 2 && RewardMode - 2 < main.env1.lockItem.Length && RewardMode - 2 < main.LockItems.Length) {
 					main.env1.lockItem [RewardMode - 2] = 1;
 					main.LockItems [RewardMode - 2].sprite = main.UnLockSprite;
-					main.envSave ();
 					main.setLockItems (RewardMode);
+					main.envSave ();
 				}
 
 
