@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -17,12 +18,6 @@ namespace Yandere.Tests
 			return main;
 		}
 
-		// The panels are opened by the HUD, whose buttons the scene itself wired to them.
-		static void Show(string panel)
-		{
-			GameObject.Find("/Canvas/" + panel).SetActive(true);
-		}
-
 		static Main NewGameOn(string data)
 		{
 			Main main = Reopen(data);
@@ -35,53 +30,154 @@ namespace Yandere.Tests
 		}
 
 		[Fact]
-		public void SetupMenuButtonChangesItsSettingShowsItAndKeepsItAfterReopening()
+		public void HudButtonOpensTheSetupMenuWhoseSettingIsKeptAfterReopening()
 		{
-			Main main = Game.Open();
+			Game.NewGame();
 			string data = Environment.GetEnvironmentVariable("YANDERE_DATA");
-			Show("SetupMenu");
+			Host.Click("/Canvas/Game/Button1");
 			Assert.Contains("/Canvas/SetupMenu/Button56/Text: 汽車 5", Host.Screen()); // the default
 			Host.Click("/Canvas/SetupMenu/Button56");
-			Assert.Equal(7, main.env1.cars);
 			Assert.Contains("/Canvas/SetupMenu/Button56/Text: 汽車 7", Host.Screen());
+			Host.Click("/Canvas/Game/Button3"); // another HUD button closes it and opens its own panel
+			Assert.DoesNotContain("/Canvas/SetupMenu/", Host.Screen());
+			Assert.Contains("/Canvas/Move/Button19/Text: 翌日", Host.Screen());
+			Host.Click("/Canvas/Game/Button3"); // a second press closes
+			Assert.DoesNotContain("/Canvas/Move/", Host.Screen());
 
-			main = Reopen(data);
+			Main main = NewGameOn(data);
 			Assert.Equal(7, main.env1.cars);
-			Show("SetupMenu");
+			Host.Click("/Canvas/Game/Button1");
 			Assert.Contains("/Canvas/SetupMenu/Button56/Text: 汽車 7", Host.Screen());
 		}
 
 		[Fact]
-		public void SaveGame1WritesASaveThatLoadingReadsBack()
+		public void ASlotSavedFromSetupLoadsFromTheTitlesButton()
 		{
-			Main main = Game.NewGame();
+			Game.NewGame();
 			string data = Environment.GetEnvironmentVariable("YANDERE_DATA");
 			Host.Frame();
 			Main.chcc[2].money = 4321;
-			Show("SetupMenu");
+			Host.Click("/Canvas/Game/Button1");
 			Assert.Contains("/Canvas/SetupMenu/Button1/Text: セーブゲーム1", Host.Screen());
 			Host.Click("/Canvas/SetupMenu/Button1");
 			Assert.Contains("/Canvas/Game/Message: ゲームセーブ", Host.Screen());
 
-			main = NewGameOn(data);
-			Assert.NotEqual(4321, Main.chcc[2].money);
-			main.playLoad(1); // as StartSpawns loads save slot 1
+			Main main = Reopen(data);
+			Host.Click("/Canvas/TopMenu/Button2"); // load game 1
+			for (int i = 0; i < 3000 && !main.loadComplete3; i++)
+				Host.Frame();
+			Assert.True(main.loadComplete3);
 			Assert.Equal(4321, Main.chcc[2].money);
 			Assert.Contains("/Canvas/Game/Message: ロードゲームでは時間は朝に戻ります", Host.Screen());
 		}
 
 		[Fact]
-		public void MoveMenuNextDayAdvancesTheDay()
+		public void MoveMenuNextDayAdvancesTheDayAndTheMissionButtonShowsTheList()
 		{
 			Main main = Game.NewGame();
 			Host.Frame();
 			Assert.StartsWith("1day(月)", Game.Text("/Canvas/Game/StatusText"));
-			Show("Move");
+			Host.Click("/Canvas/Game/Button3");
 			Assert.Contains("/Canvas/Move/Button19/Text: 翌日", Host.Screen());
 			Host.Click("/Canvas/Move/Button19");
 			Host.Frame();
 			Assert.StartsWith("2day(火)", Game.Text("/Canvas/Game/StatusText"));
 			Assert.Equal(12, main.state); // the morning again: to school
+			Host.Click("/Canvas/Game/Button2");
+			Assert.Contains("/Canvas/Mission/ScrollView/Content/Node(Clone): #1. 自分の席に座る", Host.Screen());
+		}
+
+		[Fact]
+		public void AMovePlaceWarpsThePlayerThere()
+		{
+			Game.NewGame();
+			Host.Frame();
+			Vector3 library = new Vector3(30f, 0f, -50f);
+			GameObject.Find("/Main2").GetComponent<Main2>().wayPoints[12].transform.position = library;
+			Host.Click("/Canvas/Game/Button3");
+			Assert.Contains("/Canvas/Move/Button58/Text: 図書室", Host.Screen());
+			Host.Click("/Canvas/Move/Button58");
+			Assert.Equal(library, Main.chcc[2].transform.position);
+		}
+
+		[Fact]
+		public void ReviveEveryoneBringsTheDeadBack()
+		{
+			Game.NewGame();
+			Host.Frame();
+			Character[] dead = Main.chcc.Where(c => c != null && c.type == 0 && c.no != 2).Take(2).ToArray();
+			foreach (Character c in dead)
+				c.kill(Vector3.forward, 1f, 0f);
+			Host.Frame();
+			Assert.All(dead, c => Assert.True(c.isDead));
+			Host.Click("/Canvas/Game/Button1");
+			Assert.Contains("/Canvas/SetupMenu/Button44/Text: 全員復活", Host.Screen());
+			Host.Click("/Canvas/SetupMenu/Button44");
+			Assert.All(dead, c => Assert.False(c.isDead));
+			Assert.All(dead, c => Assert.Equal("生き返った", c.transform.Find("FukidasiText").GetComponent<TextMesh>().text));
+		}
+
+		[Fact]
+		public void ThePlayerStaysFemaleAfterASave()
+		{
+			Game.NewGame();
+			string data = Environment.GetEnvironmentVariable("YANDERE_DATA");
+			Host.Frame();
+			Assert.Equal(0, Main.chcc[2].sex);
+			Host.Click("/Canvas/Game/Button5"); // back to the title: the settings are saved
+			Host.Click("/Canvas/Kakunin/Button1");
+
+			Main main = Reopen(data);
+			Assert.Equal(0, main.env1.sex);
+			Assert.Equal(0, Main.chcc[2].sex);
+		}
+
+		[Fact]
+		public void AnAdUnlockedItemStaysWornAfterRestart()
+		{
+			Game.Open();
+			string data = Environment.GetEnvironmentVariable("YANDERE_DATA");
+			Host.Click("/Canvas/TopMenu/ScrollView/Content/NekoMimi01/Button"); // locked: the ad plays first
+			Host.Frame();
+			Assert.Equal(1, Main.chcc[2].nekoMimi);
+
+			Main main = Reopen(data);
+			Assert.Equal(1, main.env1.lockItem[0]);
+			Assert.Equal(1, Main.chcc[2].nekoMimi);
+		}
+
+		[Fact]
+		public void ClothesButtonsChangeTheCostume()
+		{
+			Main main = Game.Open();
+			Assert.Equal(0, Main.chcc[2].cosNo);
+			Host.Click("/Canvas/TopMenu/Button15"); // 服装 >>
+			Assert.Equal(1, Main.chcc[2].cosNo);
+			Assert.Same(main.humanoidMeshes[1], Main.chcc[2].skinRender.sharedMesh);
+			Host.Click("/Canvas/TopMenu/Button4"); // << 服装
+			Host.Click("/Canvas/TopMenu/Button4"); // from the first round to the last
+			Assert.Equal(48, Main.chcc[2].cosNo);
+		}
+
+		[Fact]
+		public void JankenNamesTheWinner()
+		{
+			Main main = Game.NewGame();
+			Host.Frame();
+			Character player = Main.chcc[2];
+			Character s = Main.chcc.First(c => c != null && c.type == 0 && c.no != 2 && !c.isDead);
+			string message = "";
+			for (int round = 0; round < 20 && !message.EndsWith("の勝ち!"); round++)
+			{
+				s.transform.position = player.transform.position + player.transform.forward * 0.7f;
+				player.startTalk(s.no, "お話しよう"); // as (A) starts a talk; it opens the talk window
+				s.startTalk2(2, string.Empty);
+				Host.Frame();
+				Host.Click("/Canvas/Talk/Button9"); // グー
+				Host.RunSeconds(3f);
+				message = Game.Text("/Canvas/Game/Message");
+			}
+			Assert.Contains(message, new[] { player.getName(2) + "の勝ち!", player.getName(s.no) + "の勝ち!" });
 		}
 	}
 }
