@@ -11,7 +11,7 @@ namespace Yandere.Tests
 
 		// A new game with the player stepped away from the spawn, where the cast stands (and, in the
 		// blank scene, the ride "krutil" too: stepping off it first lets the ones she took on it off).
-		static Main NewGameAwayFromTheCrowd()
+		internal static Main NewGameAwayFromTheCrowd()
 		{
 			Main main = Game.NewGame();
 			Character player = Main.chcc[2];
@@ -24,7 +24,7 @@ namespace Yandere.Tests
 		}
 
 		// a student who is not talking and has not just talked (so would talk to the player)
-		static Character FreeStudent()
+		internal static Character FreeStudent()
 		{
 			for (int i = 0; i < 60; i++)
 			{

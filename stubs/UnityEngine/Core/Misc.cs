@@ -197,6 +197,7 @@ namespace UnityEngine
 				prefab.placeholder = true;
 				prefab.asset = true;
 				prefabs[path] = prefab;
+				Prefabs.Fill(path, prefab);
 			}
 			return prefab;
 		}

@@ -1,0 +1,107 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+namespace Yandere.Tests
+{
+	// What the prefab parts of the stand-in's table let the player do (issue 15).
+	public class PrefabTests
+	{
+		// an object as the scene holds it, with a collider, in front of the player
+		static GameObject Place(string name, Character player)
+		{
+			GameObject go = (GameObject)Object.Instantiate(Resources.Load(name), player.transform.position + player.transform.forward * 0.5f, Quaternion.identity);
+			go.name = name;
+			go.AddComponent(typeof(BoxCollider));
+			return go;
+		}
+
+		// a new game away from the crowd, with a free student 5 m to the player's side
+		static Character StudentAside()
+		{
+			CombatTests.NewGameAwayFromTheCrowd();
+			Character s = CombatTests.FreeStudent();
+			s.transform.position = Main.chcc[2].transform.position + new Vector3(5, 0, 0);
+			return s;
+		}
+
+		// runs frames until the action text shows, then presses the button
+		static void PressWhen(string prompt, string button)
+		{
+			for (int i = 0; i < 60 && !Host.Screen().Contains(prompt); i++)
+				Host.Frame();
+			Assert.Contains(prompt, Host.Screen());
+			Host.HoldKey(button, 0.05f);
+			Host.RunSeconds(1f);
+		}
+
+		[Fact]
+		public void ThePlayerPicksUpAnItemInFrontOfHer()
+		{
+			CombatTests.NewGameAwayFromTheCrowd();
+			Character player = Main.chcc[2];
+			GameObject knife = Place("Knife", player);
+
+			PressWhen("/Canvas/Game/ActionText (1): (A)拾う Knife", "joystick button 0");
+
+			Assert.Same(knife, player.holdItem);
+			Assert.Contains(": (A)アイテム・メニュー", Host.Screen());
+		}
+
+		[Fact]
+		public void ThePlayerBuysFromAShopItem()
+		{
+			CombatTests.NewGameAwayFromTheCrowd();
+			Character player = Main.chcc[2];
+			player.money = 1000;
+			GameObject item = Place("item", player);
+			buy b = item.AddComponent(typeof(buy)) as buy;
+			b.itemName = "Knife";
+			b.price = 300;
+			b.no = 102;
+
+			PressWhen("/Canvas/Game/ActionText (1): (A)Knifeを買う(300円)", "joystick button 0");
+
+			Assert.Equal(700, player.money);
+			Assert.Equal("Knife", player.holdItem.name);
+		}
+
+		[Fact]
+		public void AKickHitsTheStudentInFrontWhoFleesFromThePlayer()
+		{
+			Character s = StudentAside();
+			Character player = Main.chcc[2];
+			Host.Frame();
+
+			Host.HoldKey("joystick button 2", 0.05f);		// (X) with empty hands: a kick
+			Host.RunFrames(3);
+			s.transform.position = player.transform.position + player.transform.forward * 0.7f;
+			Host.RunFrames(3);
+
+			// a student (type 0) loses no hp to a kick off iOS (attack.cs: caniOS), but is hit and flees from the kicker
+			Assert.Equal(2, s.state);
+			Assert.Equal(2, s.targetNo);
+		}
+
+		[Fact]
+		public void AThrownKnifeHitsTheStudentOnItsWay()
+		{
+			Character s = StudentAside();
+			Character player = Main.chcc[2];
+			Place("ThrowingKnife", player).GetComponent<ball2>().zansu = 1;
+			PressWhen("/Canvas/Game/ActionText (1): (A)投げナイフを拾う", "joystick button 0");
+			s.hp = 100f;
+
+			Host.HoldKey("joystick button 2", 0.05f);		// (X): throw it
+			for (int i = 0; i < 30 && player.holdItem != null; i++)
+				Host.Frame();
+			GameObject thrown = GameObject.Find("ThrowingKnife");
+			Rigidbody rb = thrown.GetComponent<Rigidbody>();
+			s.transform.position = thrown.transform.position + rb.velocity.normalized * 1.5f - Vector3.up * 0.9f;
+			Host.RunFrames(10);
+
+			Assert.Equal(40f, s.hp);
+			Assert.Same(s.transform, thrown.transform.parent);
+		}
+	}
+}
