@@ -35,14 +35,20 @@ namespace Yandere.Tests
 			Host.RunSeconds(1f);
 		}
 
+		// she picks up the item placed in front of her when "(A)拾う" shows it
+		static GameObject PickUp(string name, Character player)
+		{
+			GameObject go = Place(name, player);
+			PressWhen("/Canvas/Game/ActionText (1): (A)拾う " + name, "joystick button 0");
+			return go;
+		}
+
 		[Fact]
 		public void ThePlayerPicksUpAnItemInFrontOfHer()
 		{
 			CombatTests.NewGameAwayFromTheCrowd();
 			Character player = Main.chcc[2];
-			GameObject knife = Place("Knife", player);
-
-			PressWhen("/Canvas/Game/ActionText (1): (A)拾う Knife", "joystick button 0");
+			GameObject knife = PickUp("Knife", player);
 
 			Assert.Same(knife, player.holdItem);
 			Assert.Contains(": (A)アイテム・メニュー", Host.Screen());
@@ -102,6 +108,40 @@ namespace Yandere.Tests
 
 			Assert.Equal(40f, s.hp);
 			Assert.Same(s.transform, thrown.transform.parent);
+		}
+
+		[Fact]
+		public void TheLighterBurnsTheStudentInFrontOfThePlayer()
+		{
+			Character s = StudentAside();
+			Character player = Main.chcc[2];
+			PickUp("Lighter", player);
+			Host.SetAxis("Vertical", 1f);		// she walks a few steps, on her feet
+			Host.RunSeconds(0.5f);
+			Host.SetAxis("Vertical", 0f);
+			Host.RunSeconds(0.5f);
+			Vector3 front = player.transform.position + player.transform.forward * 0.7f;
+			s.transform.position = new Vector3(front.x, 0f, front.z);		// the student stands on the ground
+
+			PressWhen("/Canvas/Game/ActionText (1): (X)Burn", "joystick button 2");
+
+			Assert.True(s.freeze);
+			Assert.True(s.isDead);
+		}
+
+		[Fact]
+		public void TheSprayCansFireBurnsTheStudentItReaches()
+		{
+			Character s = StudentAside();
+			Character player = Main.chcc[2];
+			PickUp("Spraycan", player);
+			s.transform.position = player.transform.position + player.transform.forward * 2f;
+
+			Host.HoldKey("joystick button 2", 0.05f);		// (X): fire ahead of her
+			Host.RunFrames(3);
+
+			Assert.True(s.freeze);
+			Assert.True(s.isDead);
 		}
 	}
 }
