@@ -8,14 +8,14 @@ namespace UnityEngine
 {
 	internal static class Prefabs
 	{
-		// the characters Main spawns (Yandere/Main.3.cs spawn), and the ones of them the player is
+		// the characters Main spawns (Main.3.cs, spawn), and the ones of them the player is
 		const string Characters = "^Yandere/(npc|f02_h_tomoka|f05_h_satomi|m01_h_satosi|p_Naoko|p_Sakura|sakura|naoko)$";
 		const string Players = "^Yandere/(f02_h_tomoka|f05_h_satomi|m01_h_satosi|p_Naoko|p_Sakura)$";
 
 		// prefab path (a pattern), then what the prefab holds
 		static readonly Part[] table =
 		{
-			// Character: stands on the controller's standing values (Yandere/Character.cs: height 1.2, center 0.6), so `dis < 1` reaches
+			// Character: stands on the controller's standing values (Assets/Scripts/Yandere/Character.cs: height 1.2, center 0.6), so `dis < 1` reaches
 			new Part(Characters, p => { CharacterController c = (CharacterController)Add(p, "", "CharacterController"); c.height = 1.2f; c.center = new Vector3(0f, 0.6f, 0f); }),
 			// attack: a kick hurts only when the right foot's trigger meets a body (attack.OnTriggerEnter)
 			new Part(Players, p => { Add(p, "RightFoot", "attack"); Trigger(p, "RightFoot", 0.3f, new Vector3(0f, 0.3f, 0.3f)); }),
@@ -29,11 +29,11 @@ namespace UnityEngine
 			new Part("^Rocket$", p => { Add(p, "", "bullet2"); Trigger(p, "", 0.2f, Vector3.zero); }),
 			// fish: the sea's fish that Main spawns swim (Yandere/Main.2.cs)
 			new Part("^foods/(Tuna|Shark|Orca|Dolphin|Turtle)$", p => Add(p, "", "fish")),
-			// fastFood: an ingredient put on the tray settles on it (Yandere/Character.cs, fastFood.Update)
+			// fastFood: an ingredient put on the tray settles on it (Assets/Scripts/Yandere/Character.cs, fastFood.Update)
 			new Part("^fastFood/(?!tray$)", p => Add(p, "", "fastFood")),
 			// bullet: a shot moves, so it meets windows and mines on its way (bullet.OnTriggerEnter)
 			new Part("^Bullet$", p => ((Rigidbody)Add(p, "", "Rigidbody")).isKinematic = true),
-			// trump: the card game's player picks a card in her hand by a ray (trump.selectCard)
+			// trump: the card game's player picks a card in her hand by a ray that hits its slot (trump.selectCard)
 			new Part("^trump2/CardPos$", p => ((BoxCollider)Add(p, "", "BoxCollider")).size = new Vector3(0.06f, 0.09f, 0.01f)),
 		};
 
