@@ -89,7 +89,8 @@ namespace UnityEngine
 			return Convert.ChangeType(value, type, CultureInfo.InvariantCulture);
 		}
 
-		static Type Class(string name)
+		// a component class by its name: an engine component or a game behaviour
+		internal static Type Class(string name)
 		{
 			foreach (Assembly assembly in AppDomain.CurrentDomain.GetAssemblies())
 				foreach (Type t in assembly.GetTypes())

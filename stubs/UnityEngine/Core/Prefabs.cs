@@ -1,6 +1,6 @@
 // Stand-in for the game's prefabs (not the game's assets): the parts of a prefab that the game's code relies
 // on without asking for them, given to the blank prefab that Resources.Load makes. The stand-in cannot see the
-// game's assembly, so its behaviours are named by class and found among the loaded assemblies.
+// game's assembly, so its behaviours are named by class and found among the loaded assemblies (Host.Class).
 using System;
 using System.Text.RegularExpressions;
 
@@ -61,10 +61,7 @@ namespace UnityEngine
 		static Component Add(GameObject prefab, string child, string className)
 		{
 			GameObject go = child.Length == 0 ? prefab : prefab.transform.Find(child).gameObjectValue;
-			Type type = typeof(Component).Assembly.GetType("UnityEngine." + className);
-			foreach (System.Reflection.Assembly a in AppDomain.CurrentDomain.GetAssemblies())
-				type = type ?? a.GetType("Yandere." + className);
-			return World.Add(go, type);
+			return World.Add(go, Host.Class(className));
 		}
 
 		static void Trigger(GameObject prefab, string child, float radius, Vector3 center)
