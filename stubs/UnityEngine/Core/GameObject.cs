@@ -13,6 +13,8 @@ namespace UnityEngine
 		internal bool asset;
 		// a copy of a prefab (an asset), or a part of one
 		internal bool prefabInstance;
+		// 0 "Default", or 2 "Ignore Raycast" for a character and its parts
+		internal int layer;
 		string tagValue = "Untagged";
 		Transform transformValue;
 
@@ -96,9 +98,15 @@ namespace UnityEngine
 			foreach (Component c in components)
 				if (type.IsInstanceOfType(c) && !c.destroyed)
 					return c;
-			if (placeholder && !destroyed)
+			if (placeholder && !destroyed && (type.Name != "Character" || IsCharacter))
 				return World.AddBlank(this, type);
 			return null;
+		}
+
+		// the top of a character (the game's Character, asked of a placeholder, is added only there)
+		bool IsCharacter
+		{
+			get { return layer == 2 && (transformValue.parentValue == null || transformValue.parentValue.gameObjectValue.layer != 2); }
 		}
 
 		internal T[] GetComponents<T>()

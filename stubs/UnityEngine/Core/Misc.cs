@@ -12,8 +12,10 @@ namespace UnityEngine
 		internal static float timeValue;
 		internal static float realTimeValue;
 		internal static int frameCount;
+		// inside FixedUpdate, deltaTime is the fixed step
+		internal static bool inFixedStep;
 
-		public static float deltaTime { get { return FrameSeconds * timeScale; } }
+		public static float deltaTime { get { return inFixedStep ? fixedDeltaTime : FrameSeconds * timeScale; } }
 		public static float time { get { return timeValue; } }
 		public static float realtimeSinceStartup { get { return realTimeValue; } }
 		public static float fixedDeltaTime = 0.02f;
@@ -196,6 +198,9 @@ namespace UnityEngine
 				prefab = new GameObject(name, false);
 				prefab.placeholder = true;
 				prefab.asset = true;
+				// the characters (Yandere/…) are on "Ignore Raycast", as the game's ray masks show
+				if (path.StartsWith("Yandere/"))
+					prefab.layer = 2;
 				prefabs[path] = prefab;
 			}
 			return prefab;
@@ -249,7 +254,7 @@ namespace UnityEngine
 
 	public struct LayerMask
 	{
-		// Unity's built-in layers; every object of the stand-in is on "Default".
+		// Unity's built-in layers; the stand-in's objects are on "Default", the characters on "Ignore Raycast".
 		static readonly string[] builtIn = { "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI" };
 
 		public static int GetMask(params string[] layerNames)

@@ -151,6 +151,7 @@ namespace UnityEngine
 		{
 			GameObject copy = new GameObject(source.name, false);
 			copy.tag = source.tag;
+			copy.layer = source.layer;
 			copy.placeholder = source.placeholder;
 			copy.prefabInstance = source.asset || source.prefabInstance;
 			copy.activeSelfValue = source.activeSelfValue;

@@ -237,16 +237,14 @@ namespace UnityEngine
 			return Linecast(start, end, out hit, -5);
 		}
 
-		// Every object is on layer 0 ("Default"); -5 is Unity's default mask (all but "Ignore Raycast").
+		// Only colliders on the mask's layers are hit; -5 is Unity's default mask (all but "Ignore Raycast").
 		static bool Cast(Vector3 origin, Vector3 dir, float maxDistance, int layerMask, out RaycastHit hit)
 		{
 			hit = new RaycastHit();
-			if ((layerMask & 1) == 0)
-				return false;
 			float best = maxDistance;
 			foreach (Collider c in World.colliders)
 			{
-				if (!c.Live)
+				if (!c.Live || (layerMask & (1 << c.gameObjectValue.layer)) == 0)
 					continue;
 				Vector3 center, half;
 				c.GetBounds(out center, out half);

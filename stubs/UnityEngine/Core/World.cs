@@ -26,8 +26,13 @@ namespace UnityEngine
 		static readonly List<KeyValuePair<float, Object>> destroys = new List<KeyValuePair<float, Object>>();
 		static Dictionary<long, bool> contacts = new Dictionary<long, bool>();
 		static readonly Dictionary<long, KeyValuePair<Collider, Collider>> contactPairs = new Dictionary<long, KeyValuePair<Collider, Collider>>();
+		static readonly List<Joint> joints = new List<Joint>();
 		static float fixedTimeLeft;
 		static int nextColliderId;
+		// the scene's root object and behaviour (see AddBlank), opened again at the end of the frame on LoadLevel
+		static string rootName;
+		static Type rootType;
+		internal static bool reloadScene;
 
 		// ---- scene membership ----
 
@@ -87,6 +92,8 @@ namespace UnityEngine
 			}
 			else if (c is Rigidbody)
 				bodies.Add((Rigidbody)c);
+			else if (c is Joint)
+				joints.Add((Joint)c);
 			else if (c is MonoBehaviour)
 			{
 				behaviours.Add((MonoBehaviour)c);
@@ -103,6 +110,8 @@ namespace UnityEngine
 				colliders.Remove((Collider)c);
 			else if (c is Rigidbody)
 				bodies.Remove((Rigidbody)c);
+			else if (c is Joint)
+				joints.Remove((Joint)c);
 			else if (c is MonoBehaviour)
 				behaviours.Remove((MonoBehaviour)c);
 		}
@@ -122,10 +131,23 @@ namespace UnityEngine
 		}
 
 		// A component asked of a placeholder, added blank as the scene or prefab would have held it: a collider
-		// on an object whose behaviours take trigger messages, and no collision messages, is a trigger.
+		// on an object whose behaviours take trigger messages, and no collision messages, is a trigger. A
+		// behaviour the scene held from the start has run its Start too. The first behaviour asked of a root is
+		// the scene's root behaviour, which opens the scene again on Application.LoadLevel.
 		internal static Component AddBlank(GameObject go, Type type)
 		{
+			if (rootType == null && typeof(MonoBehaviour).IsAssignableFrom(type) && go.transform.parentValue == null)
+			{
+				rootName = go.name;
+				rootType = type;
+			}
 			Component c = Add(go, Concrete(type));
+			MonoBehaviour held = c as MonoBehaviour;
+			if (held != null && !held.started && Running(held) && !FromPrefab(go))
+			{
+				held.started = true;
+				Send(held, "Start");
+			}
 			Collider collider = c as Collider;
 			if (collider != null)
 			{
@@ -143,6 +165,14 @@ namespace UnityEngine
 				collider.isTrigger = triggers && !collisions;
 			}
 			return c;
+		}
+
+		static bool FromPrefab(GameObject go)
+		{
+			for (Transform t = go.transform; t != null; t = t.parentValue)
+				if (t.gameObjectValue.prefabInstance)
+					return true;
+			return false;
 		}
 
 		// a concrete type for a component asked of a placeholder by its base type
@@ -181,7 +211,8 @@ namespace UnityEngine
 		// ---- finding and placeholders ----
 
 		// "/A/B" from the top, "A/B" anywhere, "A" any object of that name; made as a placeholder when absent.
-		internal static GameObject Find(string path)
+		// Only an active object is found, as in Unity, unless the host asks for inactive ones too.
+		internal static GameObject Find(string path, bool includeInactive = false)
 		{
 			bool fromTop = path.StartsWith("/");
 			string[] parts = path.Trim('/').Split('/');
@@ -201,11 +232,11 @@ namespace UnityEngine
 				}
 			}
 			if (best != null)
-				return best;
+				return includeInactive ? best : null;
 			Transform t = null;
 			foreach (string part in parts)
 				t = t == null ? FindRoot(part) : t.Find(part);
-			return t.gameObjectValue;
+			return includeInactive || t.gameObjectValue.activeInHierarchy ? t.gameObjectValue : null;
 		}
 
 		static bool Matches(Transform t, string[] parts, bool fromTop)
@@ -235,6 +266,7 @@ namespace UnityEngine
 			go.placeholder = true;
 			if (parent != null)
 			{
+				go.layer = parent.gameObjectValue.layer;
 				go.transform.SetParentRaw(parent);
 				go.transform.localPosition = Vector3.zero;
 			}
@@ -326,6 +358,8 @@ namespace UnityEngine
 		}
 
 		static readonly Dictionary<Type, Component> lastFound = new Dictionary<Type, Component>();
+		// the placeholders made for serialized fields: each field has its own
+		static readonly HashSet<Component> fieldBlanks = new HashSet<Component>();
 
 		static Component InScene(Type type, string name)
 		{
@@ -338,14 +372,16 @@ namespace UnityEngine
 					continue;
 				foreach (Component candidate in pair.Value)
 				{
-					if (candidate)
+					if (candidate && !fieldBlanks.Contains(candidate))
 					{
 						lastFound[type] = candidate;
 						return candidate;
 					}
 				}
 			}
-			return (Component)Blank(type, name);
+			Component blank = (Component)Blank(type, name);
+			fieldBlanks.Add(blank);
+			return blank;
 		}
 
 		// ---- lifecycle ----
@@ -668,21 +704,61 @@ namespace UnityEngine
 			RunInvokes();
 			RunCoroutines(false);
 			foreach (MonoBehaviour b in behaviours.ToArray())
+				if (b.started && Running(b) && Animated(b.gameObjectValue))
+					AnimatorIK(b);
+			foreach (MonoBehaviour b in behaviours.ToArray())
 				if (b.started && Running(b))
 					Send(b, "LateUpdate");
 			fixedTimeLeft += Time.deltaTime;
 			while (fixedTimeLeft >= Time.fixedDeltaTime && Time.fixedDeltaTime > 0f)
 			{
 				fixedTimeLeft -= Time.fixedDeltaTime;
+				Time.inFixedStep = true;
 				foreach (MonoBehaviour b in behaviours.ToArray())
 					if (b.started && Running(b))
 						Send(b, "FixedUpdate");
+				Time.inFixedStep = false;
 				foreach (Rigidbody r in bodies.ToArray())
 					r.Step(Time.fixedDeltaTime);
 			}
+			foreach (Joint j in joints.ToArray())
+				j.Follow();
 			Contacts();
 			RunCoroutines(true);
 			RunDestroys();
+			if (reloadScene)
+				ReloadScene();
+		}
+
+		static bool Animated(GameObject go)
+		{
+			foreach (Component c in go.components)
+				if (c is Animator && ((Animator)c).enabled && !c.destroyed)
+					return true;
+			return false;
+		}
+
+		// the animation pass's IK callback, with the layer index where the behaviour declares it
+		static void AnimatorIK(MonoBehaviour b)
+		{
+			MethodInfo m = Method(b.GetType(), "OnAnimatorIK", 1);
+			if (m != null)
+				Run(b, m, new object[] { 0 });
+			else
+				Send(b, "OnAnimatorIK");
+		}
+
+		// Application.LoadLevel: the scene's objects are gone and the main scene opens again as the host opened
+		// it; statics keep their values.
+		static void ReloadScene()
+		{
+			reloadScene = false;
+			foreach (GameObject go in new List<GameObject>(scene))
+				if (go.transform.parentValue == null)
+					DestroyNow(go);
+			contacts.Clear();
+			contactPairs.Clear();
+			Find("/" + rootName).GetComponent(rootType);
 		}
 
 		// ---- contacts between colliders ----
@@ -783,7 +859,7 @@ namespace UnityEngine
 			Deliver(b.gameObjectValue, a, message);
 		}
 
-		// to every behaviour of the object, with the argument its method declares (Collider or Collision)
+		// to every started behaviour of the object, with the argument its method declares (Collider or Collision)
 		static void Deliver(GameObject go, Collider other, string message)
 		{
 			if (go.destroyed || !go.activeInHierarchy)
@@ -791,7 +867,7 @@ namespace UnityEngine
 			foreach (Component c in go.components.ToArray())
 			{
 				MonoBehaviour b = c as MonoBehaviour;
-				if (b == null || b.destroyed)
+				if (b == null || b.destroyed || !b.started)
 					continue;
 				MethodInfo m = Method(b.GetType(), message, -1);
 				if (m == null)
@@ -825,6 +901,10 @@ namespace UnityEngine
 			contacts.Clear();
 			contactPairs.Clear();
 			lastFound.Clear();
+			fieldBlanks.Clear();
+			joints.Clear();
+			rootType = null;
+			reloadScene = false;
 			fixedTimeLeft = 0f;
 			Time.Reset();
 			Random.Reset();

@@ -1,5 +1,6 @@
 // Stand-in for Unity's Animator (not its code): a plain state holder. It keeps its parameters, the
-// state last cross-faded or triggered, the IK and look-at values set on it; nothing is animated.
+// state last cross-faded or triggered (a triggered one plays a 1 s clip, then goes back to idle), the IK
+// and look-at values set on it; nothing is animated.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -41,6 +42,7 @@ namespace UnityEngine
 		string state;
 		string previousState;
 		float transitionEnd;
+		float clipEnd;
 		Dictionary<AvatarIKGoal, Vector3> ikPositions = new Dictionary<AvatarIKGoal, Vector3>();
 		Dictionary<AvatarIKGoal, Quaternion> ikRotations = new Dictionary<AvatarIKGoal, Quaternion>();
 		Dictionary<AvatarIKGoal, float> ikPositionWeights = new Dictionary<AvatarIKGoal, float>();
@@ -95,6 +97,7 @@ namespace UnityEngine
 		public void SetTrigger(string name)
 		{
 			CrossFade(name, 0.25f);
+			clipEnd = Time.time + 1f;
 		}
 
 		public void CrossFade(string stateName, float transitionDuration)
@@ -102,10 +105,23 @@ namespace UnityEngine
 			previousState = state;
 			state = stateName;
 			transitionEnd = Time.time + transitionDuration;
+			clipEnd = 0f;
+		}
+
+		// the triggered state's clip has ended: back to idle
+		void Settle()
+		{
+			if (clipEnd <= 0f || Time.time < clipEnd)
+				return;
+			previousState = state;
+			state = "idle";
+			transitionEnd = clipEnd + 0.25f;
+			clipEnd = 0f;
 		}
 
 		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex)
 		{
+			Settle();
 			AnimatorStateInfo info = new AnimatorStateInfo();
 			info.stateName = state;
 			return info;
@@ -113,6 +129,7 @@ namespace UnityEngine
 
 		public AnimatorTransitionInfo GetAnimatorTransitionInfo(int layerIndex)
 		{
+			Settle();
 			AnimatorTransitionInfo info = new AnimatorTransitionInfo();
 			if (previousState != null && Time.time < transitionEnd)
 				info.transitionName = previousState + " -> " + state;

@@ -1,6 +1,6 @@
 // Stand-in for Unity's Application and Screen (not their code): the platform is this machine (a Linux
 // player), the language follows LANG, saved data live in YANDERE_DATA (default ./data). There are no
-// scene files, so loading a level only logs it.
+// scene files: loading a level opens the main scene again at the end of the frame (see World).
 using System;
 using System.IO;
 
@@ -76,7 +76,7 @@ namespace UnityEngine
 		public static void LoadLevel(string name)
 		{
 			levelName = name;
-			Debug.Log("LoadLevel " + name + ": no scene files here, the game goes on in the scene it has");
+			World.reloadScene = true;
 		}
 
 		// Nothing is drawn, so the shot is the blank screen.

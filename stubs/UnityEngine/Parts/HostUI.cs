@@ -9,18 +9,26 @@ namespace UnityEngine
 {
 	public static partial class Host
 	{
-		// Presses the Button at that scene path (found as GameObject.Find finds it; a placeholder is made
-		// when the scene has none): its onClick listeners run, if the button is shown and enabled.
+		// Presses the Button at that scene path (found as GameObject.Find finds it, shown or not; a placeholder
+		// is made when the scene has none): its onClick listeners run, if the button is shown and enabled. An
+		// exception in a listener is logged, as Unity's event system does, and play goes on.
 		public static void Click(string path)
 		{
-			GameObject go = GameObject.Find(path);
+			GameObject go = World.Find(path, true);
 			Button button = go.GetComponent<Button>();
 			if (button == null || !go.activeInHierarchy || !button.enabled)
 			{
 				Debug.Log("Click " + path + ": no active button there");
 				return;
 			}
-			button.onClick.Invoke();
+			try
+			{
+				button.onClick.Invoke();
+			}
+			catch (System.Exception e)
+			{
+				World.LogException(e);
+			}
 		}
 
 		// Every active Text, InputField and TextMesh that has content, in hierarchy order, one line each:
