@@ -6,10 +6,11 @@ namespace Yandere.Tests
 {
 	public class CharacterTests
 	{
-		// A new game, one frame on: the clock has sent the cast off for the morning (Main state 12).
+		// A new game without zombies (in the blank scene they stand among the desks, and every student
+		// who sees one runs), one frame on: the clock has sent the cast off for the morning (Main state 12).
 		static Main Morning()
 		{
-			Main main = Game.NewGame();
+			Main main = Game.NewGame("/Canvas/TopMenu/Button12");
 			Host.Frame();
 			return main;
 		}

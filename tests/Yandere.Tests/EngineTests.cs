@@ -111,5 +111,21 @@ namespace Yandere.Tests
 
 			Assert.True(Vector3.Distance(corpse, s.transform.position) > 1f, "the corpse is dragged along");
 		}
+
+		[Fact]
+		public void AStudentSentToClassSitsOnItsEmptyChair()
+		{
+			Main main = Game.NewGame("/Canvas/TopMenu/Button12"); // no zombie among the desks to run from
+			Host.Frame();
+			Character s = Main.chcc.First(c => c != null && c.type == 0 && c.no > 2 && !c.isDead && c.transform.parent == null);
+			GameObject desk = main.getMyDesk(s.no);
+			s.transform.position = desk.transform.position + new Vector3(2f, 0f, 0f);
+			s.newGoal0(11, desk); // as Main's clock sends the school to class
+			for (int i = 0; i < 300 && !s.isSitdown; i++)
+				Host.Frame();
+
+			Assert.True(s.isSitdown, "sits down");
+			Assert.DoesNotContain("/FukidasiText: どけよ", Host.Screen());
+		}
 	}
 }

@@ -20,11 +20,11 @@ namespace Yandere.Tests
 			return main;
 		}
 
-		// The title's New Game, until the cast is spawned and the clock runs.
-		public static Main NewGame()
+		// The title's New Game (or the one of that button), until the cast is spawned and the clock runs.
+		public static Main NewGame(string button = "/Canvas/TopMenu/Button1")
 		{
 			Main main = Open();
-			Host.Click("/Canvas/TopMenu/Button1");
+			Host.Click(button);
 			for (int i = 0; i < 3000 && !main.loadComplete3; i++)
 				Host.Frame();
 			Assert.True(main.loadComplete3);

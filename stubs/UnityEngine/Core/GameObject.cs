@@ -13,6 +13,7 @@ namespace UnityEngine
 		internal bool asset;
 		// a copy of a prefab (an asset), or a part of one
 		internal bool prefabInstance;
+		internal readonly int madeInFrame = Time.frameCount;
 		// 0 "Default", or 2 "Ignore Raycast" for a character and its parts
 		internal int layer;
 		string tagValue = "Untagged";

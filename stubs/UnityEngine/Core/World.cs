@@ -132,8 +132,9 @@ namespace UnityEngine
 
 		// A component asked of a placeholder, added blank as the scene or prefab would have held it: a collider
 		// on an object whose behaviours take trigger messages, and no collision messages, is a trigger. A
-		// behaviour the scene held from the start has run its Start too. The first behaviour asked of a root is
-		// the scene's root behaviour, which opens the scene again on Application.LoadLevel.
+		// behaviour the scene held from the start (or a prefab copy made before this frame) has run its Start
+		// too. The first behaviour asked of a root is the scene's root behaviour, which opens the scene again
+		// on Application.LoadLevel.
 		internal static Component AddBlank(GameObject go, Type type)
 		{
 			if (rootType == null && typeof(MonoBehaviour).IsAssignableFrom(type) && go.transform.parentValue == null)
@@ -143,7 +144,7 @@ namespace UnityEngine
 			}
 			Component c = Add(go, Concrete(type));
 			MonoBehaviour held = c as MonoBehaviour;
-			if (held != null && !held.started && Running(held) && !FromPrefab(go))
+			if (held != null && !held.started && Running(held) && HeldBefore(go))
 			{
 				held.started = true;
 				Send(held, "Start");
@@ -167,12 +168,12 @@ namespace UnityEngine
 			return c;
 		}
 
-		static bool FromPrefab(GameObject go)
+		static bool HeldBefore(GameObject go)
 		{
 			for (Transform t = go.transform; t != null; t = t.parentValue)
 				if (t.gameObjectValue.prefabInstance)
-					return true;
-			return false;
+					return t.gameObjectValue.madeInFrame < Time.frameCount;
+			return true;
 		}
 
 		// a concrete type for a component asked of a placeholder by its base type
