@@ -127,5 +127,23 @@ namespace Yandere.Tests
 			Assert.True(s.isSitdown, "sits down");
 			Assert.DoesNotContain("/FukidasiText: どけよ", Host.Screen());
 		}
+
+		[Fact]
+		public void AnItemDroppedIntoTheCartIsCarriedInIt()
+		{
+			PlayerAway();
+			GameObject cart = Object.Instantiate(Resources.Load("cart"), Spot + new Vector3(5f, 0f, 0f), Quaternion.identity) as GameObject;
+			cart.name = "cart";
+			cart.GetComponent<Cart>().center = cart.transform.Find("center").gameObject;
+			cart.GetComponent<Collider>();
+			Host.Frame();
+			GameObject cola = Object.Instantiate(Resources.Load("Cola"), cart.transform.position + Vector3.up * 0.8f, Quaternion.identity) as GameObject;
+			cola.name = "Cola";
+			cola.GetComponent<Rigidbody>();
+			cola.GetComponent<Collider>();
+			Host.RunSeconds(1f);
+
+			Assert.Same(cart.transform, cola.transform.parent);
+		}
 	}
 }
