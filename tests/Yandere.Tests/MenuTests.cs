@@ -17,10 +17,11 @@ namespace Yandere.Tests
 			return main;
 		}
 
-		// The panels are opened by the HUD, whose buttons the scene itself wired to them.
+		// The panels are opened by the HUD, whose buttons the scene itself wired to them (a hidden panel is
+		// found under the canvas: GameObject.Find finds only what is shown).
 		static void Show(string panel)
 		{
-			GameObject.Find("/Canvas/" + panel).SetActive(true);
+			GameObject.Find("/Canvas").transform.Find(panel).gameObject.SetActive(true);
 		}
 
 		static Main NewGameOn(string data)

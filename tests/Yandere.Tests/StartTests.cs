@@ -20,7 +20,7 @@ namespace Yandere.Tests
 		[Fact]
 		public void NewGameSpawnsTheCastAndRunsTheSchoolDay()
 		{
-			Main main = Game.NewGame();
+			Main main = Game.NewGame("/Canvas/TopMenu/Button12"); // no zombie among the desks to run from
 			Assert.InRange(Main.chcc.Count, 69, 80);
 			Assert.False(Main.isTopMenu);
 			// The clock takes the school to class: Main's state 11 sends each student to its desk.
