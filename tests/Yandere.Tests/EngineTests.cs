@@ -145,5 +145,27 @@ namespace Yandere.Tests
 
 			Assert.Same(cart.transform, cola.transform.parent);
 		}
+
+		[Fact]
+		public void TappingTheOnScreenBPadCrouchesThePlayer()
+		{
+			Character player = PlayerAway();
+			Main main = GameObject.Find("/Main").GetComponent<Main>();
+			main._joypadB.onClicked = true; // as the on-screen (B) pad does when tapped
+			Host.Frame();
+
+			Assert.True(player.isCrouch, "(B) crouches");
+		}
+
+		[Fact]
+		public void ThePlayersShadowSinksWithHerInTheWater()
+		{
+			Character player = PlayerAway();
+			Main main = GameObject.Find("/Main").GetComponent<Main>();
+			player.inWater = true; // as the water she steps into sets it
+			Host.Frame();
+
+			Assert.Equal(player.transform.position.y - 1.8f, main.shadow.transform.position.y, 2);
+		}
 	}
 }
