@@ -143,5 +143,41 @@ namespace Yandere.Tests
 			Assert.True(s.freeze);
 			Assert.True(s.isDead);
 		}
+
+		[Fact]
+		public void TheCardGamesPlayerTapsACardInHerHandAndPlaysIt()
+		{
+			CombatTests.NewGameAwayFromTheCrowd();
+			Character player = Main.chcc[2];
+			foreach (Character c in Main.chcc.Where(c => c != null && c.type == 0 && c.no != 2 && !c.isDead).Take(3).ToList())
+				c.transform.position = player.transform.position + player.transform.right * 2f;
+			PickUp("Cards", player);
+			PressWhen("(A)アイテム・メニュー", "joystick button 0");
+			PressWhen("(L)大富豪", "joystick button 4");		// (L): three students sit down to play
+			trump game = GameObject.Find("/Main").GetComponent<trump>();
+			// the scene's camera looks over her shoulder at her hand
+			Camera.main.transform.position = player.transform.position - player.transform.forward + Vector3.up * 1.8f;
+			Camera.main.transform.LookAt(Host.Where("/f02_h_tomoka/myCard 6"));
+
+			// on her turn she taps a card, strongest first, and plays it with (A); with none that beats the table she passes (B)
+			System.Func<bool> played = () => game.status.StartsWith("You ") && game.status != "You pass";
+			for (int turn = 0; turn < 20 && !played(); turn++)
+			{
+				for (int i = 0; i < 3000 && !(game.playerNo == 0 && game.state == 3); i++)
+					Host.Frame();
+				for (int n = 12; n >= 0 && !played(); n--)
+				{
+					Host.Tap("/f02_h_tomoka/myCard " + n);
+					Host.Frame();
+					Host.HoldKey("joystick button 0", 0.05f);
+					Host.RunFrames(4);
+				}
+				Host.HoldKey("joystick button 1", 0.05f);
+				Host.RunFrames(4);
+			}
+
+			Assert.True(played(), game.status);
+			Assert.Contains(game.status, Host.Screen());
+		}
 	}
 }

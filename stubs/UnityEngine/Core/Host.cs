@@ -41,21 +41,22 @@ namespace UnityEngine
 			Input.SetAxis(name, value);
 		}
 
+		// The scene's part finds its object shown or not, as the editor does.
 		public static Vector3 Where(string path)
 		{
-			return GameObject.Find(path).transform.position;
+			return World.Find(path, true).transform.position;
 		}
 
 		public static void Move(string path, Vector3 position)
 		{
-			GameObject.Find(path).transform.position = position;
+			World.Find(path, true).transform.position = position;
 		}
 
 		// Adds the component of that class name (a game behaviour or an engine component) to the object at
 		// the path, put at the position first: its Awake runs now, its Start before the next Update.
 		public static Component Place(string path, string className, Vector3? at)
 		{
-			GameObject go = GameObject.Find(path);
+			GameObject go = World.Find(path, true);
 			if (at.HasValue)
 				go.transform.position = at.Value;
 			return go.AddComponent(Class(className));
@@ -65,7 +66,7 @@ namespace UnityEngine
 		// paths separated by ';' for an array of objects.
 		public static void Set(string path, string className, string field, string value)
 		{
-			Component c = GameObject.Find(path).GetComponent(Class(className));
+			Component c = World.Find(path, true).GetComponent(Class(className));
 			FieldInfo f = c.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
 			f.SetValue(c, Value(f.FieldType, value));
 		}
@@ -81,9 +82,9 @@ namespace UnityEngine
 				return array;
 			}
 			if (type == typeof(GameObject))
-				return GameObject.Find(value);
+				return World.Find(value, true);
 			if (typeof(Component).IsAssignableFrom(type))
-				return GameObject.Find(value).GetComponent(type);
+				return World.Find(value, true).GetComponent(type);
 			if (type.IsEnum)
 				return Enum.Parse(type, value);
 			return Convert.ChangeType(value, type, CultureInfo.InvariantCulture);

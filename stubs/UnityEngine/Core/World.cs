@@ -691,14 +691,7 @@ namespace UnityEngine
 			Time.frameCount++;
 			Time.timeValue += Time.deltaTime;
 			Time.realTimeValue += Time.FrameSeconds;
-			foreach (MonoBehaviour b in behaviours.ToArray())
-			{
-				if (!b.started && Running(b))
-				{
-					b.started = true;
-					Send(b, "Start");
-				}
-			}
+			StartNew();
 			foreach (MonoBehaviour b in behaviours.ToArray())
 				if (b.started && Running(b))
 					Send(b, "Update");
@@ -710,6 +703,7 @@ namespace UnityEngine
 			foreach (MonoBehaviour b in behaviours.ToArray())
 				if (b.started && Running(b))
 					Send(b, "LateUpdate");
+			StartNew(); // as in Unity, a behaviour made this frame starts before its first physics step
 			fixedTimeLeft += Time.deltaTime;
 			while (fixedTimeLeft >= Time.fixedDeltaTime && Time.fixedDeltaTime > 0f)
 			{
@@ -729,6 +723,18 @@ namespace UnityEngine
 			RunDestroys();
 			if (reloadScene)
 				ReloadScene();
+		}
+
+		static void StartNew()
+		{
+			foreach (MonoBehaviour b in behaviours.ToArray())
+			{
+				if (!b.started && Running(b))
+				{
+					b.started = true;
+					Send(b, "Start");
+				}
+			}
 		}
 
 		static bool Animated(GameObject go)
