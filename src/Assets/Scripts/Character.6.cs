@@ -52,6 +52,7 @@ namespace Yandere{
 				}
 			} 
 
+			main.addTimeline (no, no2, text);
 			showTalkText (text);
 
 			if (!isAnime ("SitDown")) {

@@ -395,7 +395,7 @@ namespace Yandere
                     return true;
                 }
             }
-            return false;
+            return System.Array.IndexOf(itemGetter.foods, ob.name) >= 0;
         }
 
         // 購買で買える食べ物（レア種・釣った魚・動物などは売っていない）

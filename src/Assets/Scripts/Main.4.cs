@@ -274,6 +274,12 @@ namespace Yandere
 						{
 							var sep3 = sep2[1].Split(',');
 
+							if (sep3.Length>=4 && netGhost[i]==null)
+							{
+								netGhost[i]=(GameObject)Instantiate(Resources.Load("Yandere/netGhost"));
+								netGhostName[i]=FindDeep(netGhost[i],"StatusText").GetComponent<TextMesh>();
+								netGhostName2[i]=FindDeep(netGhost[i],"StatusTextOutline").GetComponent<TextMesh>();
+							}
 							if (sep3.Length>=4 && netGhost[i]!=null)
 							{
 								netGhost[i].transform.position=new Vector3(float.Parse(sep3[0]),float.Parse(sep3[1]),float.Parse(sep3[2]));

@@ -329,7 +329,13 @@ namespace Yandere
             {
                 if (b <= 8)
                 {
-                    kujiNumber = b;
+                    int step = b % 2 == 1 ? 1 : 9;
+                    if (b <= 2) kujiNumber1 = (kujiNumber1 + step) % 10;
+                    else if (b <= 4) kujiNumber2 = (kujiNumber2 + step) % 10;
+                    else if (b <= 6) kujiNumber3 = (kujiNumber3 + step) % 10;
+                    else kujiNumber4 = (kujiNumber4 + step) % 10;
+                    kujiNumber = kujiNumber1 * 1000 + kujiNumber2 * 100 + kujiNumber3 * 10 + kujiNumber4;
+                    GameObject.Find("/Canvas/Kuji/Text (1)").GetComponent<UnityEngine.UI.Text>().text = kujiNumber.ToString("0000");
                 }
                 else if (b == 9)
                 {

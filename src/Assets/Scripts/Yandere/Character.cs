@@ -1927,7 +1927,7 @@ namespace Yandere
                             if (GameObject.Find("/Canvas/Ghost"))
                             {
                                 main.webPosSendNow(main.GhostNameField.text);
-                                main.webCmdSend(main.GhostNameField.text, main.netGhostName[i].text, "给," + holdItem.name);
+                                main.webCmdSend(main.GhostNameField.text, main.netGhostName[i].text, "give," + holdItem.name);
                                 Destroy(holdItem);
                                 holdItem = null;
                                 isItemHave = -1;
@@ -1937,7 +1937,7 @@ namespace Yandere
                                 if (GameObject.Find("/Canvas/Chat"))
                                 {
                                     main.webPosSendNow(main.ChatNameField.text);
-                                    main.webCmdSend(main.ChatNameField.text, main.netGhostName[i].text, "给," + holdItem.name);
+                                    main.webCmdSend(main.ChatNameField.text, main.netGhostName[i].text, "give," + holdItem.name);
                                     Destroy(holdItem);
                                     holdItem = null;
                                     isItemHave = -1;
