@@ -77,8 +77,7 @@ namespace Yandere.Tests
 		[Fact]
 		public void AFoodGivenToAGhostArrivesOnceAndIsThenGoneFromTheServer()
 		{
-			Main main = Game.NewGame();
-			Host.Frame(); // the player is placed on her first frame
+			Main main = CombatTests.NewGameAwayFromTheCrowd(); // and from the lift
 			main.GhostNameField.text = "Hanako";
 			string me = "Hanako:" + main.env1.uniqueStr;
 			Host.Click("/Canvas/Game/Button9");
@@ -101,8 +100,7 @@ namespace Yandere.Tests
 		[Fact]
 		public void AReceivedFoodCanBeGivenOnToAGhost()
 		{
-			Main main = Game.NewGame();
-			Host.Frame();
+			Main main = CombatTests.NewGameAwayFromTheCrowd();
 			main.GhostNameField.text = "Hanako";
 			PutGhost("Bob:b0b", Main.ch[2].transform.position);
 			Get("share.cgi?act=set&val=" + WWW.EscapeURL("Bob:b0b") + "<>" + WWW.EscapeURL("Hanako:" + main.env1.uniqueStr) + "<>give,Cola");
@@ -125,8 +123,10 @@ namespace Yandere.Tests
 			Host.Click("/Canvas/Kuji/Button (8)"); // fourth digit down, from 0 round to 9
 			Assert.Contains("/Canvas/Kuji/Text (1): 1209", Host.Screen());
 			Host.Click("/Canvas/Kuji/Button2");
-			Host.RunSeconds(1f);
-			Assert.Matches(@"正解は\\n1209より\\nもっと(上|下)よ", Host.Screen());
+			string answer = @"正解は\\n1209より\\nもっと(上|下)よ"; // in Reimu's balloon, until she says something else
+			for (int i = 0; i < 30 && !System.Text.RegularExpressions.Regex.IsMatch(Host.Screen(), answer); i++)
+				Host.Frame();
+			Assert.Matches(answer, Host.Screen());
 		}
 
 		[Fact]
