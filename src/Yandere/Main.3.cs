@@ -512,6 +512,7 @@ namespace Yandere
                 }
                 else if (Main.chcc[no].type >= 0 && Main.chcc[no].type <= 5)
                 {
+                    Main.chcc[no].taikuNo = 0;
                     Main.chcc[no].newGoal0(state, null);
                 }
             }

@@ -11,7 +11,7 @@ namespace Yandere.Tests
 
 		// A new game with the player stepped away from the spawn, where the cast stands (and, in the
 		// blank scene, the ride "krutil" too: stepping off it first lets the ones she took on it off).
-		static Main NewGameAwayFromTheCrowd()
+		internal static Main NewGameAwayFromTheCrowd()
 		{
 			Main main = Game.NewGame();
 			Character player = Main.chcc[2];

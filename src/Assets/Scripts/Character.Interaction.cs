@@ -505,23 +505,11 @@ namespace Yandere
             yield return new WaitForSeconds(1f);
         }
 
-        // ゾンビがいる間はゾンビモード
+        // ゾンビが見えている間はゾンビモード
         void ZombieModeCheck()
         {
-            bool z = false;
-            for (int i = 0; i < Main.chcc.Count; i++)
-            {
-                if (i == playerNo || Main.chcc[i] == null)
-                {
-                    continue;
-                }
-                if (Main.chcc[i].type >= 50 && !Main.chcc[i].isDead && !Main.chcc[i].isExit)
-                {
-                    z = true;
-                    break;
-                }
-            }
-            main.isZombie = z;
+            int nearestZombie = GetNearestZombie();
+            main.isZombie = nearestZombie != -1 && lookable(nearestZombie, 15f);
         }
 
         //================================================================

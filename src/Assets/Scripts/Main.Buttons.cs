@@ -599,6 +599,9 @@ namespace Yandere
             {
                 revMeganeClubNo[3 * leaderNo[c] + 2] = c;
             }
+            revMeganeClubNo[3 * 13 + 2] = 100; // 生徒会長
+            revMeganeClubNo[3 * 14 + 2] = 101; // 書記
+            revMeganeClubNo[3 * 15 + 2] = 102; // 会計
             sincho = new float[maxPlayer];
             for (int i = 0; i < maxPlayer; i++)
             {

@@ -225,6 +225,9 @@ public class trump : MonoBehaviour {
 		}
 	
 		main.MiniGameMode = 0;
+		for (int i = 1; i <= 3; i++) {
+			Main.chcc [member [i]].newGoal0 (0, null);
+		}
 
 		for (int i = 0; i < 52; i++) {
 			Destroy (card [i]);

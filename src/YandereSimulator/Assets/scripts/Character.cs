@@ -1476,6 +1476,7 @@ namespace Yandere
 				this.personalSpace();
 			}
 			base.StartCoroutine(this.stateTalk(no2));
+			base.StartCoroutine(this.talking(no2));
 			this.talkTimer = 20f;
 			return true;
 		}

@@ -208,7 +208,7 @@ namespace Yandere {
                         int index2 = 0;
                         while (index2 < 100) {
                             character.goalBias =
-                                character.getEscapePos(1.5f) - character.transform.position;
+                                character.getEscapePos(character.transform.position, 1.5f) - character.transform.position;
                             if (character.goalBias.magnitude > 0.7f) {
                                 break;
                             }

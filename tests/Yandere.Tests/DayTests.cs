@@ -1,0 +1,160 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+namespace Yandere.Tests
+{
+	// The school day: students talking to each other, zombie mode, "come here", club time, the
+	// student council and the card game's players (issue 18).
+	public class DayTests
+	{
+		// a quiet spot away from the crowd at the spawn, where the player stands
+		static Vector3 Spot;
+
+		static Main NewGameAtTheSpot()
+		{
+			Main main = CombatTests.NewGameAwayFromTheCrowd();
+			Spot = Main.chcc[2].transform.position;
+			return main;
+		}
+
+		static Character[] Students(int n)
+		{
+			return Main.chcc.Where(c => c != null && c.type == 0 && c.no != 2 && !c.isDead && c.clubNo < 100
+				&& c.transform.parent == null && c.transform.position.y > -0.5f).Take(n).ToArray();
+		}
+
+		static string Balloon(Character c)
+		{
+			return Character.FindDeep(c.gameObject, "FukidasiText").GetComponent<TextMesh>().text;
+		}
+
+		[Fact]
+		public void TwoStudentsTalkingPassOnARumour()
+		{
+			NewGameAtTheSpot();
+			Character[] s = Students(3);
+			Character a = s[0], b = s[1], subject = s[2];
+			a.goodRumorNo = subject.no;
+			a.goodRumorPower = 100;
+			a.transform.position = Spot + new Vector3(10, 0, 0);
+			b.transform.position = Spot + new Vector3(10, 0, 0.6f);
+			// as talkNearest starts a talk with the partner it has found
+			Assert.True(a.startTalk(b.no, "お話しよう"));
+			b.startTalk2(a.no, string.Empty);
+			bool said = false;
+			for (int i = 0; i < 300 && !said; i++)
+			{
+				Host.Frame();
+				said = Balloon(a).Contains("優しいよね");
+			}
+			Assert.True(said, "the rumour was told: " + Balloon(a));
+			Assert.Contains(a.getName(subject.no) + "の良い噂が流れた(#" + (a.no + 1) + "->#" + (b.no + 1) + ")", Host.Screen());
+			Assert.Equal(subject.no, b.goodRumorNo);
+		}
+
+		[Fact]
+		public void ACrimeIsWitnessedWhileAZombieLivesFarAway()
+		{
+			Main main = NewGameAtTheSpot();
+			Character zombie = Main.chcc.First(c => c != null && c.type >= 50 && !c.isDead && !c.isExit);
+			zombie.transform.position = Spot + new Vector3(0, 0, -60);
+			Character player = Main.chcc[2];
+			player.transform.rotation = Quaternion.identity;
+			Character w = Students(1)[0];
+			w.transform.position = Spot + new Vector3(0, 0, 3);
+			w.transform.rotation = Quaternion.Euler(0, 180, 0); // facing the player
+			Host.RunSeconds(0.5f);
+			Assert.False(main.isZombie);
+			player.setNowMurder(); // as the player's killing blow does
+			for (int i = 0; i < 30 && w.murderNo != 2; i++)
+				Host.Frame();
+			Assert.Equal(2, w.murderNo);
+			Assert.Contains(w.getName(w.no) + "(#" + (w.no + 1) + ")に見られた", Host.Screen());
+		}
+
+		[Fact]
+		public void ACalledStudentComesToThePlayer()
+		{
+			NewGameAtTheSpot();
+			Character player = Main.chcc[2];
+			Character s = Students(1)[0];
+			s.transform.position = Spot + new Vector3(5, 0, 0);
+			Host.Frame();
+			player.sendCall(); // Y, then A
+			Assert.Equal(21, s.state);
+			Host.RunSeconds(5f);
+			float d = Vector3.Distance(s.transform.position, player.transform.position);
+			Assert.True(d < 2.5f, "came beside the player: " + d);
+		}
+
+		[Fact]
+		public void ClubTimeSendsEachStudentToItsClubNotBackToItsPeLesson()
+		{
+			Main main = NewGameAtTheSpot();
+			Character[] s = Main.chcc.Where(c => c != null && c.type == 0 && c.no != 2 && !c.isDead && c.transform.position.y > -0.5f).ToArray();
+			foreach (Character c in s)
+				c.taikuNo = 6; // the class had gardening in period 6
+			main.timeSchedule = 8;
+			main.datetime = 53099;
+			string said = string.Empty;
+			for (int i = 0; i < 30; i++)
+			{
+				Host.Frame();
+				said += Host.Screen();
+			}
+			Assert.Equal(15, main.state);
+			Assert.Contains("部へ行きます", said);
+			Assert.DoesNotContain("の授業へ行きます", said);
+			Assert.All(s.Where(c => c.clubNo != 6), c => Assert.NotEqual(46, c.state));
+		}
+
+		[Fact]
+		public void ACouncilMemberGoesToTheCouncilRoom()
+		{
+			NewGameAtTheSpot();
+			Character[] council = Main.chcc.Where(c => c != null && c.clubNo >= 100 && c.clubNo <= 102).ToArray();
+			Assert.Equal(new[] { 100, 101, 102 }, council.Select(c => c.clubNo).OrderBy(n => n));
+			Character m = council[0];
+			m.transform.position = Spot + new Vector3(2, 0, 0);
+			bool went = false;
+			m.hungry = 0; // not off to the shop first
+			for (int k = 0; k < 10 && !went; k++)
+			{
+				m.newGoal0(0, null); // free time, as the clock sends everyone at break
+				for (int f = 0; f < 200 && m.state == 0; f++)
+					Host.Frame();
+				went = m.state == 39; // or, now and then, the library
+			}
+			Assert.True(went, "went to the council room");
+			for (int f = 0; f < 30 && Balloon(m) == string.Empty; f++)
+				Host.Frame();
+			Assert.Equal("生徒会室に行きます", Balloon(m));
+			Vector3 room = GameObject.Find("/Main2").GetComponent<Main2>().wayPoints[2].transform.position;
+			float d0 = Vector3.Distance(m.transform.position, room);
+			Host.RunSeconds(2f);
+			Assert.True(Vector3.Distance(m.transform.position, room) < d0 - 1f, "walks to the council room");
+		}
+
+		[Fact]
+		public void TheCardGamesPlayersWalkOnAfterItEnds()
+		{
+			Main main = NewGameAtTheSpot();
+			Character[] s = Students(3);
+			for (int i = 0; i < 3; i++)
+				s[i].transform.position = Spot + new Vector3(1 + i, 0, 1);
+			main.trumpGame.initGame(); // L with the cards in hand
+			Host.RunSeconds(1f);
+			Assert.Equal(1, main.MiniGameMode);
+			Assert.All(s, c => Assert.Equal(99, c.state));
+			main.trumpGame.endGame(); // R
+			Vector3[] at = s.Select(c => c.transform.position).ToArray();
+			Host.RunSeconds(12f);
+			for (int i = 0; i < 3; i++)
+			{
+				Assert.NotEqual(99, s[i].state);
+				Assert.True(Vector3.Distance(at[i], s[i].transform.position) > 1f, s[i].no + " walks on");
+			}
+		}
+	}
+}
