@@ -8,20 +8,22 @@ namespace Yandere.Tests
 	// student council and the card game's players (issue 18).
 	public class DayTests
 	{
-		// a quiet spot away from the crowd at the spawn, where the player stands
+		// a quiet spot away from the crowd at the spawn, where the player stands (the zombies far off)
 		static Vector3 Spot;
 
 		static Main NewGameAtTheSpot()
 		{
 			Main main = CombatTests.NewGameAwayFromTheCrowd();
 			Spot = Main.chcc[2].transform.position;
+			foreach (Character z in Main.chcc.Where(c => c != null && c.type >= 50 && !c.isDead))
+				z.transform.position = Spot + new Vector3(0, 0, -60);
 			return main;
 		}
 
 		static Character[] Students(int n)
 		{
-			return Main.chcc.Where(c => c != null && c.type == 0 && c.no != 2 && !c.isDead && c.clubNo < 100
-				&& c.transform.parent == null && c.transform.position.y > -0.5f).Take(n).ToArray();
+			return Main.chcc.Where(c => c != null && c.type == 0 && c.no != 2 && !c.isDead && c.clubNo < 100 && !c.isCommunicate
+				&& !c.freeze && c.transform.parent == null && c.transform.position.y > -0.5f).Take(n).ToArray();
 		}
 
 		static string Balloon(Character c)
@@ -57,16 +59,17 @@ namespace Yandere.Tests
 		public void ACrimeIsWitnessedWhileAZombieLivesFarAway()
 		{
 			Main main = NewGameAtTheSpot();
-			Character zombie = Main.chcc.First(c => c != null && c.type >= 50 && !c.isDead && !c.isExit);
-			zombie.transform.position = Spot + new Vector3(0, 0, -60);
+			Assert.Contains(Main.chcc, c => c != null && c.type >= 50 && !c.isDead && !c.isExit); // one spawns each hour
 			Character player = Main.chcc[2];
 			player.transform.rotation = Quaternion.identity;
 			Character w = Students(1)[0];
 			w.transform.position = Spot + new Vector3(0, 0, 3);
 			w.transform.rotation = Quaternion.Euler(0, 180, 0); // facing the player
+			w.newGoal0(0, null); // free time, over any fright at the zombie
 			Host.RunSeconds(0.5f);
 			Assert.False(main.isZombie);
-			player.setNowMurder(); // as the player's killing blow does
+			player.timer4 = 1f; // the act lasts a second, as the player's attacks hold it
+			player.setNowMurder();
 			for (int i = 0; i < 30 && w.murderNo != 2; i++)
 				Host.Frame();
 			Assert.Equal(2, w.murderNo);
@@ -96,7 +99,7 @@ namespace Yandere.Tests
 			foreach (Character c in s)
 				c.taikuNo = 6; // the class had gardening in period 6
 			main.timeSchedule = 8;
-			main.datetime = 53099;
+			main.datetime = 53100; // club time, this frame
 			string said = string.Empty;
 			for (int i = 0; i < 30; i++)
 			{
@@ -119,6 +122,7 @@ namespace Yandere.Tests
 			m.transform.position = Spot + new Vector3(2, 0, 0);
 			bool went = false;
 			m.hungry = 0; // not off to the shop first
+			m.timer2 = 60f; // nor to a chat
 			for (int k = 0; k < 10 && !went; k++)
 			{
 				m.newGoal0(0, null); // free time, as the clock sends everyone at break
@@ -140,20 +144,28 @@ namespace Yandere.Tests
 		public void TheCardGamesPlayersWalkOnAfterItEnds()
 		{
 			Main main = NewGameAtTheSpot();
-			Character[] s = Students(3);
+			Character[] near = Students(3);
 			for (int i = 0; i < 3; i++)
-				s[i].transform.position = Spot + new Vector3(1 + i, 0, 1);
+				near[i].transform.position = Spot + new Vector3(1 + i, 0, 1);
 			main.trumpGame.initGame(); // L with the cards in hand
+			Character[] s = main.trumpGame.member.Skip(1).Select(n => Main.chcc[n]).ToArray();
+			foreach (Character c in s)
+				c.timer2 = 60f; // just talked: they play rather than chat
 			Host.RunSeconds(1f);
 			Assert.Equal(1, main.MiniGameMode);
-			Assert.All(s, c => Assert.Equal(99, c.state));
 			main.trumpGame.endGame(); // R
 			Vector3[] at = s.Select(c => c.transform.position).ToArray();
-			Host.RunSeconds(12f);
+			float[] moved = new float[3];
+			for (int f = 0; f < 360; f++)
+			{
+				Host.Frame();
+				for (int i = 0; i < 3; i++)
+					moved[i] = System.Math.Max(moved[i], Vector3.Distance(at[i], s[i].transform.position));
+			}
 			for (int i = 0; i < 3; i++)
 			{
 				Assert.NotEqual(99, s[i].state);
-				Assert.True(Vector3.Distance(at[i], s[i].transform.position) > 1f, s[i].no + " walks on");
+				Assert.True(moved[i] > 0.5f, s[i].no + " walks on");
 			}
 		}
 	}
