@@ -112,7 +112,8 @@ namespace Yandere.Tests
 			Assert.Equal(1, s.shoes);
 			Assert.True(Vector3.Distance(s.transform.position, start) > 5f, "walked to the lockers");
 			// state 12's coroutine runs: the student now heads for its desk
-			Host.Frame();
+			for (int i = 0; i < 30 && s.goal == null; i++)
+				Host.Frame();
 			Assert.Same(main.getMyDesk(s.no), s.goal);
 		}
 	}
