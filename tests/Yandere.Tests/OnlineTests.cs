@@ -63,6 +63,27 @@ namespace Yandere.Tests
 		}
 
 		[Fact]
+		public void ChatTurnedOnInSetupOpensAfterReturningToTheTitleAndSendsWhatThePlayerTyped()
+		{
+			Main main = Game.NewGame();
+			Host.Click("/Canvas/Game/Button1");
+			Host.Click("/Canvas/SetupMenu/Button51"); // chat on: saved, its HUD button answers from the next start
+			Host.Click("/Canvas/Game/Button5");
+			Host.Click("/Canvas/Kakunin/Button1");
+			Host.Frame();
+			main = GameObject.Find("/Main").GetComponent<Main>();
+			Host.Click("/Canvas/TopMenu/Button1");
+			for (int i = 0; i < 3000 && !main.loadComplete3; i++)
+				Host.Frame();
+			Host.Click("/Canvas/Game/Button8");
+			Host.Type("/Canvas/Chat/NameField", "Ai");
+			Host.Type("/Canvas/Chat/TextField", "hello everyone");
+			Host.Click("/Canvas/Chat/Button");
+			Host.RunSeconds(4f);
+			Assert.Contains("/Canvas/Chat/Text: Ai: hello everyone", Host.Screen());
+		}
+
+		[Fact]
 		public void AnotherPlayersGhostAppearsWhereTheServerHasItWithItsNamePlate()
 		{
 			PutGhost("Alice:al1", new Vector3(1f, 0f, 2f));
