@@ -217,13 +217,13 @@ namespace Yandere
 			//爆発
 			GameObject g2 = (GameObject)Instantiate (Resources.Load ("Explosion"), transform.position, Quaternion.identity);
 			g2.transform.localScale = new Vector3 (4, 4, 4);
-			if (name == "BigMine") {
+			if (name == "BigMine" || name == "BigTimeBomb") {
 				g2.transform.localScale = new Vector3 (7f, 7f, 7f);
 			}
 			Destroy (g2, 30f / 5);
 			main.playSound (main.se34);
 			float dis = 2.0f;
-			if (name == "BigMine") {
+			if (name == "BigMine" || name == "BigTimeBomb") {
 				dis = 6f;
 			}
 			for (int i = 0; i < Main.ch.Count; i++) {

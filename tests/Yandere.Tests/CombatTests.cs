@@ -46,6 +46,7 @@ namespace Yandere.Tests
 			Character far = Main.chcc.First(c => c != null && c.type == 0 && c.no != 2 && c != near && c.transform.parent == null);
 			GameObject bomb = (GameObject)Object.Instantiate(Resources.Load("TimeBomb"), Spot, Quaternion.identity);
 			bomb.name = "TimeBomb";
+			Host.Frame();		// it lies there before its fuse is set
 			bomb.GetComponent<TimeBomb>().trigger = true;		// as dropping, giving or kicking it does
 
 			Host.RunSeconds(9.5f);
