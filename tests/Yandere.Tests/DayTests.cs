@@ -123,6 +123,7 @@ namespace Yandere.Tests
 			bool went = false;
 			m.hungry = 0; // not off to the shop first
 			m.timer2 = 60f; // nor to a chat
+			m.setSchoolUniform(); // nor to the lockers to change
 			for (int k = 0; k < 10 && !went; k++)
 			{
 				m.newGoal0(0, null); // free time, as the clock sends everyone at break

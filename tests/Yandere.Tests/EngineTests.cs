@@ -117,6 +117,8 @@ namespace Yandere.Tests
 		{
 			Main main = Game.NewGame("/Canvas/TopMenu/Button12"); // no zombie among the desks to run from
 			Host.Frame();
+			Main.chcc[2].transform.position = new Vector3(3, 0, 0); // off the ride at the origin, with whom she took along
+			Host.Frame();
 			Character s = Main.chcc.First(c => c != null && c.type == 0 && c.no > 2 && !c.isDead && c.transform.parent == null);
 			GameObject desk = main.getMyDesk(s.no);
 			s.transform.position = desk.transform.position + new Vector3(2f, 0f, 0f);
