@@ -62,13 +62,21 @@ namespace UnityEngine
 			return go.AddComponent(Class(className));
 		}
 
-		// Sets a field as the scene's inspector held it: a number, a text, true/false, an object path, or
-		// paths separated by ';' for an array of objects.
+		// Sets a field or a property as the scene's inspector held it: a number, a text, true/false, a vector
+		// "X Y Z", an object path, or paths separated by ';' for an array of objects.
 		public static void Set(string path, string className, string field, string value)
 		{
 			Component c = World.Find(path, true).GetComponent(Class(className));
 			FieldInfo f = c.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-			f.SetValue(c, Value(f.FieldType, value));
+			if (f != null)
+				f.SetValue(c, Value(f.FieldType, value));
+			else
+			{
+				PropertyInfo p = c.GetType().GetProperty(field, BindingFlags.Instance | BindingFlags.Public);
+				if (p == null || !p.CanWrite)
+					throw new ArgumentException("no field or property " + field + " in " + className);
+				p.SetValue(c, Value(p.PropertyType, value));
+			}
 		}
 
 		static object Value(Type type, string value)
@@ -87,7 +95,17 @@ namespace UnityEngine
 				return World.Find(value, true).GetComponent(type);
 			if (type.IsEnum)
 				return Enum.Parse(type, value);
+			if (type == typeof(Vector3))
+			{
+				string[] xyz = value.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+				return new Vector3(Number(xyz[0]), Number(xyz[1]), Number(xyz[2]));
+			}
 			return Convert.ChangeType(value, type, CultureInfo.InvariantCulture);
+		}
+
+		static float Number(string word)
+		{
+			return float.Parse(word, NumberStyles.Float, CultureInfo.InvariantCulture);
 		}
 
 		// a component class by its name: an engine component or a game behaviour
