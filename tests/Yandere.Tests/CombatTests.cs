@@ -9,17 +9,12 @@ namespace Yandere.Tests
 	{
 		static readonly Vector3 Spot = new Vector3(40, 0, 40);
 
-		// A new game with the player stepped away from the spawn, where the cast stands (and, in the
-		// blank scene, the ride "krutil" too: stepping off it first lets the ones she took on it off).
+		// A new game with the player stepped away from the spawn, where the cast stands.
 		internal static Main NewGameAwayFromTheCrowd()
 		{
 			Main main = Game.NewGame();
-			Character player = Main.chcc[2];
-			player.transform.position = new Vector3(3, 0, 0);
+			Main.chcc[2].transform.position = Spot + new Vector3(0, 0, -20);
 			Host.Frame();
-			player.transform.position = Spot + new Vector3(0, 0, -20);
-			Host.Frame();
-			Assert.False(main.inKrutil);
 			return main;
 		}
 

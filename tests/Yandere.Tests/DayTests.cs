@@ -77,6 +77,24 @@ namespace Yandere.Tests
 		}
 
 		[Fact]
+		public void AnIdlePlayerIsNotBittenByTheZombiesOfTheMorning()
+		{
+			Game.NewGame(); // zombies on
+			Character player = Main.chcc[2];
+			float hp = player.hp, nearest = float.MaxValue;
+			for (int s = 0; s < 40; s++)
+			{
+				Host.RunSeconds(1f);
+				foreach (Character z in Main.chcc.Where(c => c != null && c.type >= 50 && !c.isDead))
+					nearest = System.Math.Min(nearest, Vector3.Distance(z.transform.position, player.transform.position));
+			}
+
+			Assert.True(nearest < 1000f && nearest > 20f, "a zombie came within " + nearest + " m");
+			Assert.False(player.isDead);
+			Assert.Equal(hp, player.hp);
+		}
+
+		[Fact]
 		public void ACalledStudentComesToThePlayer()
 		{
 			NewGameAtTheSpot();

@@ -14,8 +14,6 @@ namespace Yandere.Tests
 		{
 			Game.NewGame();
 			Character player = Main.chcc[2];
-			player.transform.position = new Vector3(3, 0, 0);
-			Host.Frame();
 			player.transform.position = Spot;
 			Host.Frame();
 			return player;
@@ -116,8 +114,6 @@ namespace Yandere.Tests
 		public void AStudentSentToClassSitsOnItsEmptyChair()
 		{
 			Main main = Game.NewGame("/Canvas/TopMenu/Button12"); // no zombie among the desks to run from
-			Host.Frame();
-			Main.chcc[2].transform.position = new Vector3(3, 0, 0); // off the ride at the origin, with whom she took along
 			Host.Frame();
 			Character s = Main.chcc.First(c => c != null && c.type == 0 && c.no > 2 && !c.isDead && c.transform.parent == null);
 			GameObject desk = main.getMyDesk(s.no);

@@ -18,6 +18,17 @@ namespace Yandere.Tests
 		}
 
 		[Fact]
+		public void ANewGamesPlayerStartsOnFootWithNoOneOnTheRideNorUnderTheGround()
+		{
+			Main main = Game.NewGame();
+			Host.RunSeconds(6f); // the students who start in their homes come down to the street
+
+			Assert.False(main.inKrutil);
+			Assert.All(Main.chcc.Where(c => c != null), c => Assert.Null(c.transform.parent));
+			Assert.All(Main.chcc.Where(c => c != null), c => Assert.True(c.transform.position.y > -0.5f, c.no + " under the ground"));
+		}
+
+		[Fact]
 		public void NewGameSpawnsTheCastAndRunsTheSchoolDay()
 		{
 			Main main = Game.NewGame("/Canvas/TopMenu/Button12"); // no zombie among the desks to run from

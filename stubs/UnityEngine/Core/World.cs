@@ -272,7 +272,10 @@ namespace UnityEngine
 				go.transform.localPosition = Vector3.zero;
 			}
 			if (parent == null || scene.Contains(parent.gameObjectValue))
+			{
+				Places.Put(go.transform);
 				AddHierarchy(go);
+			}
 			else
 				go.asset = parent.gameObjectValue.asset;
 			return go.transform;
