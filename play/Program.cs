@@ -6,12 +6,13 @@
 //   axis NAME VALUE        set an input axis until it is set again
 //   type PATH TEXT         put the text into the input field at that path
 //   tap PATH               press the pointer on the object at that path for a frame
-//   where PATH             print the object's world position
+//   where PATH             print the object's world position (each one's, numbered, when the path names several)
 //   screen                 print every active text on the screen
 //   place PATH CLASS [X Y Z]        add a component by its class name, as the scene held it
 //   move PATH X Y Z                 put a scene object there
 //   set PATH CLASS FIELD VALUE      set a field as the scene's inspector held it
 //   quit
+// A PATH may end in #N: the N-th object at that path, in the scene's order.
 using System;
 using System.Globalization;
 using UnityEngine;
@@ -66,7 +67,7 @@ static class Program
                     case "axis": Host.SetAxis(string.Join(" ", words, 1, words.Length - 2), Seconds(words, words.Length - 1, 0f)); break;
                     case "type": Host.Type(words[1], rest.Substring(words[1].Length).Trim()); break;
                     case "tap": Host.Tap(rest); Host.Frame(); break;
-                    case "where": Console.WriteLine(rest + ": " + Host.Where(rest)); break;
+                    case "where": Console.Write(Host.WhereAll(rest)); break;
                     case "screen": Console.Write(Host.Screen()); break;
                     case "place":
                     {

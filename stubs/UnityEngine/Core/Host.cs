@@ -3,8 +3,10 @@
 // and the scene's part: place a behaviour, move an object, set a field as the inspector held it.
 // Other parts of the stand-in add to this partial class (Click, Type, Tap, Screen).
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using System.Reflection;
+using System.Text;
 
 namespace UnityEngine
 {
@@ -41,15 +43,46 @@ namespace UnityEngine
 			Input.SetAxis(name, value);
 		}
 
-		// The scene's part finds its object shown or not, as the editor does.
+		// The scene's part finds its object shown or not, as the editor does; but for place, it makes none: a path
+		// that names nothing is an error. A path may end in "#N", the N-th object at that path in the scene's order.
+		static GameObject Named(string path)
+		{
+			GameObject go = World.Find(path, true, false);
+			if (go == null)
+				throw new ArgumentException("no object at " + path);
+			return go;
+		}
+
 		public static Vector3 Where(string path)
 		{
-			return World.Find(path, true).transform.position;
+			return Named(path).transform.position;
+		}
+
+		// What the start prints for where: the object's position or, when the path names several, each one
+		// numbered ("PATH#N") with the name on its plate (its StatusText) where it has one.
+		public static string WhereAll(string path)
+		{
+			List<GameObject> all = World.FindAll(path);
+			if (all.Count < 2)
+				return path + ": " + Where(path) + "\n";
+			StringBuilder lines = new StringBuilder();
+			for (int i = 0; i < all.Count; i++)
+			{
+				lines.Append(path + "#" + (i + 1) + ": " + all[i].transform.position);
+				foreach (Transform child in all[i].transform.children)
+				{
+					TextMesh plate = child.gameObjectValue.name == "StatusText" ? child.gameObjectValue.GetComponent<TextMesh>() : null;
+					if (plate != null)
+						lines.Append(" " + plate.text.Replace("\n", " "));
+				}
+				lines.Append('\n');
+			}
+			return lines.ToString();
 		}
 
 		public static void Move(string path, Vector3 position)
 		{
-			World.Find(path, true).transform.position = position;
+			Named(path).transform.position = position;
 		}
 
 		// Adds the component of that class name (a game behaviour or an engine component) to the object at
@@ -66,7 +99,7 @@ namespace UnityEngine
 		// "X Y Z", an object path, or paths separated by ';' for an array of objects.
 		public static void Set(string path, string className, string field, string value)
 		{
-			Component c = World.Find(path, true).GetComponent(Class(className));
+			Component c = Named(path).GetComponent(Class(className));
 			FieldInfo f = c.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
 			if (f != null)
 				f.SetValue(c, Value(f.FieldType, value));

@@ -211,33 +211,49 @@ namespace UnityEngine
 
 		// ---- finding and placeholders ----
 
-		// "/A/B" from the top, "A/B" anywhere, "A" any object of that name; made as a placeholder when absent.
-		// Only an active object is found, as in Unity, unless the host asks for inactive ones too.
-		internal static GameObject Find(string path, bool includeInactive = false)
+		// "/A/B" from the top, "A/B" anywhere, "A" any object of that name; made as a placeholder when absent,
+		// unless the host asks for none. Only an active object is found, as in Unity, unless the host asks for
+		// inactive ones too. The host may end a path in "#N": the N-th object at that path, none made.
+		internal static GameObject Find(string path, bool includeInactive = false, bool make = true)
 		{
-			bool fromTop = path.StartsWith("/");
-			string[] parts = path.Trim('/').Split('/');
-			string last = parts[parts.Length - 1];
-			List<GameObject> list;
-			GameObject best = null;
-			if (byName.TryGetValue(last, out list))
+			int n;
+			int hash = path.LastIndexOf('#');
+			if (hash > 0 && int.TryParse(path.Substring(hash + 1), out n))
 			{
-				foreach (GameObject go in list)
-				{
-					if (go.destroyed || !Matches(go.transform, parts, fromTop))
-						continue;
-					if (go.activeInHierarchy)
-						return go;
-					if (best == null)
-						best = go;
-				}
+				List<GameObject> all = FindAll(path.Substring(0, hash));
+				GameObject nth = n >= 1 && n <= all.Count ? all[n - 1] : null;
+				return nth != null && (includeInactive || nth.activeInHierarchy) ? nth : null;
+			}
+			GameObject best = null;
+			foreach (GameObject go in FindAll(path))
+			{
+				if (go.activeInHierarchy)
+					return go;
+				if (best == null)
+					best = go;
 			}
 			if (best != null)
 				return includeInactive ? best : null;
+			if (!make)
+				return null;
+			string[] parts = path.Trim('/').Split('/');
 			Transform t = null;
 			foreach (string part in parts)
 				t = t == null ? FindRoot(part) : t.Find(part);
 			return includeInactive || t.gameObjectValue.activeInHierarchy ? t.gameObjectValue : null;
+		}
+
+		// every object at that path, shown or not, in the scene's order
+		internal static List<GameObject> FindAll(string path)
+		{
+			bool fromTop = path.StartsWith("/");
+			string[] parts = path.Trim('/').Split('/');
+			List<GameObject> list, found = new List<GameObject>();
+			if (byName.TryGetValue(parts[parts.Length - 1], out list))
+				foreach (GameObject go in list)
+					if (!go.destroyed && Matches(go.transform, parts, fromTop))
+						found.Add(go);
+			return found;
 		}
 
 		static bool Matches(Transform t, string[] parts, bool fromTop)
