@@ -110,30 +110,26 @@ namespace Yandere.Tests
 			Assert.Equal(0f, s.hp);
 		}
 
-		[Fact]
-		public void TheGoatEatsTheFeedAtItsMouthAndDiesOfItsWounds()
+		// the scene's goat at the spot: a body, and at its mouth the esa trigger
+		internal static Goat SceneGoat()
 		{
-			NewGameAwayFromTheCrowd();
-			// the scene's goat: a body, and at its mouth the esa trigger
 			GameObject goat = GameObject.Find("/goat");
 			goat.transform.position = Spot;
 			goat.GetComponent<BoxCollider>();
-			Goat g = goat.GetComponent<Goat>();
 			GameObject mouth = GameObject.Find("/goat/mouth");
 			mouth.GetComponent<esa>();
 			mouth.GetComponent<SphereCollider>();
+			Goat g = goat.GetComponent<Goat>();
 			Host.Frame();
+			return g;
+		}
 
-			// feed brought to its mouth ("esa" is the feed's part the mouth knows)
-			GameObject feed = GameObject.Find("/feed");
-			feed.GetComponent<Rigidbody>().useGravity = false;
-			GameObject.Find("/feed/esa").GetComponent<SphereCollider>();
-			feed.transform.position = mouth.transform.position;
-			Host.Frame();
-			Assert.Equal(feed, g.esa);
-			Host.RunSeconds(6f);
-			Assert.False(feed);
-			Assert.Equal(0, g.state);
+		[Fact]
+		public void TheGoatDiesOfItsWounds()
+		{
+			NewGameAwayFromTheCrowd();
+			Goat g = SceneGoat();
+			GameObject goat = g.gameObject;
 
 			// shots hit it for 5 each: 30 hp, it falls at the sixth
 			float hp = g.hp;
@@ -153,6 +149,42 @@ namespace Yandere.Tests
 				goat.transform.position = Spot;
 				goat.GetComponent<Rigidbody>().velocity = Vector3.zero;
 			}
+		}
+
+		[Fact]
+		public void ATeacherCatchesThePlayerAfterAWitnessedStab()
+		{
+			Game.NewGame("/Canvas/TopMenu/Button12"); // no zombie about
+			Character player = Main.chcc[2];
+			player.transform.position = Spot;
+			player.transform.rotation = Quaternion.identity;
+			Host.Frame();
+			// a knife as the scene holds it, its collider the knife's size
+			PrefabTests.Place("Knife", player).GetComponent<BoxCollider>().size = new Vector3(0.05f, 0.05f, 0.3f);
+			PrefabTests.PressWhen("/Canvas/Game/ActionText (1): (A)拾う Knife", "joystick button 0");
+			Character victim = FreeStudent();
+			Character witness = Main.chcc.First(c => c != null && c.type == 0 && c.no != 2 && c != victim && !c.isDead && c.clubNo < 100);
+			Character teacher = Main.chcc.First(c => c != null && c.isTeacher(c.type) && !c.isDead);
+			string seen = "";
+			for (int i = 0; i < 300 && !seen.Contains("あなたは捕まった"); i++)
+			{
+				if (!victim.isDead)
+				{
+					victim.transform.position = Spot + new Vector3(0, 0, 0.7f);
+					witness.transform.position = Spot + new Vector3(3, 0, 2);
+					witness.transform.LookAt(Spot);
+					teacher.transform.position = Spot + new Vector3(-3, 0, 2);
+					teacher.transform.LookAt(Spot);
+					if (i % 10 == 0)
+						Host.HoldKey("joystick button 2", 0.05f); // (X): stab
+				}
+				Host.RunFrames(3);
+				seen += Host.Screen();
+			}
+
+			Assert.True(victim.isDead);
+			Assert.Contains(")に見られた", seen);
+			Assert.Contains("あなたは捕まった", seen);
 		}
 
 		[Fact]

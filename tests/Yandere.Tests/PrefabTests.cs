@@ -8,7 +8,7 @@ namespace Yandere.Tests
 	public class PrefabTests
 	{
 		// an object as the scene holds it, with a collider, in front of the player
-		static GameObject Place(string name, Character player)
+		internal static GameObject Place(string name, Character player)
 		{
 			GameObject go = (GameObject)Object.Instantiate(Resources.Load(name), player.transform.position + player.transform.forward * 0.5f, Quaternion.identity);
 			go.name = name;
@@ -26,7 +26,7 @@ namespace Yandere.Tests
 		}
 
 		// runs frames until the action text shows, then presses the button
-		static void PressWhen(string prompt, string button)
+		internal static void PressWhen(string prompt, string button)
 		{
 			for (int i = 0; i < 60 && !Host.Screen().Contains(prompt); i++)
 				Host.Frame();
@@ -70,6 +70,44 @@ namespace Yandere.Tests
 
 			Assert.Equal(700, player.money);
 			Assert.Equal("Knife", player.holdItem.name);
+		}
+
+		[Fact]
+		public void AnIngredientChosenAtTheCounterLiesOnHerTray()
+		{
+			CombatTests.NewGameAwayFromTheCrowd();
+			Character player = Main.chcc[2];
+			Place("fish", player).tag = "CafeFood2"; // as the café's counter holds it
+
+			PressWhen("/Canvas/Game/ActionText (1): (A)fishを選ぶ", "joystick button 0");
+
+			Assert.Equal("tray", player.holdItem.name);
+			GameObject food = player.holdItem.GetComponent<tray>().food;
+			Assert.Equal("fish", food.name);
+			Assert.Same(player.holdItem.transform, food.transform.parent);
+		}
+
+		[Fact]
+		public void TheGoatEatsTheFeedThePlayerBought()
+		{
+			CombatTests.NewGameAwayFromTheCrowd();
+			Character player = Main.chcc[2];
+			buy b = Place("item", player).AddComponent(typeof(buy)) as buy;
+			b.itemName = "feed";
+			b.price = 200;
+			b.no = 155;
+			PressWhen("/Canvas/Game/ActionText (1): (A)餌を買う(200円)", "joystick button 0");
+			GameObject feed = player.holdItem;
+			Assert.Equal("feed", feed.name);
+
+			Goat goat = CombatTests.SceneGoat();
+			goat.transform.position = feed.transform.position; // she holds it out to its mouth
+			Host.RunFrames(2);
+			Assert.Equal(2, goat.state); // eating
+			Host.RunSeconds(6f);
+
+			Assert.False(feed);
+			Assert.Equal(0, goat.state);
 		}
 
 		[Fact]

@@ -33,6 +33,8 @@ namespace UnityEngine
 			new Part("^fastFood/(?!tray$)", p => Add(p, "", "fastFood")),
 			// bullet: a shot moves, so it meets windows and mines on its way (bullet.OnTriggerEnter)
 			new Part("^Bullet$", p => ((Rigidbody)Add(p, "", "Rigidbody")).isKinematic = true),
+			// esa: the goat's mouth eats the feed whose part named esa it meets (esa.OnTriggerEnter)
+			new Part("^feed$", p => Trigger(p, "esa", 0.1f, Vector3.zero)),
 			// trump: the card game's player picks a card in her hand by a ray that hits its slot (trump.selectCard)
 			new Part("^trump2/CardPos$", p => ((BoxCollider)Add(p, "", "BoxCollider")).size = new Vector3(0.06f, 0.09f, 0.01f)),
 		};

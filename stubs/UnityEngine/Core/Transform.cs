@@ -86,6 +86,10 @@ namespace UnityEngine
 
 		internal void SetParent(Transform p, bool worldPositionStays)
 		{
+			// as Unity, a parent that is the object itself or one of its children is refused
+			for (Transform t = p; t != null; t = t.parentValue)
+				if (t == this)
+					return;
 			Vector3 pos = position;
 			Quaternion rot = rotation;
 			Vector3 scale = lossyScale;
