@@ -11,9 +11,9 @@ namespace Yandere
         {
             if (GameObject.Find ("/Canvas/Game")) {
 				if (env1.chatOnOff && UImode == 0) {
-                    GameObject.Find ("/Canvas/Game/Button8").SetActive (true);
+                    GameObject.Find ("/Canvas/Game").transform.Find ("Button8").gameObject.SetActive (true);
 				} else {
-                    GameObject.Find ("/Canvas/Game/Button8").SetActive (false);
+                    GameObject.Find ("/Canvas/Game").transform.Find ("Button8").gameObject.SetActive (false);
 				}
             }
             if (GameObject.Find("/Canvas/SetupMenu"))
