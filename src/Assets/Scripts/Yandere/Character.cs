@@ -1274,12 +1274,12 @@ namespace Yandere
                 LookAtTarget(talkingNo);
                 main.talkWindow.SetActive(true);
                 main.talkInfoWindow.text = information0(talkingNo);
-                GameObject.Find("/Canvas/Talk/Button3").SetActive(true);
-                GameObject.Find("/Canvas/Talk/Button4").SetActive(true);
-                GameObject.Find("/Canvas/Talk/Button5").SetActive(true);
-                GameObject.Find("/Canvas/Talk/Button6").SetActive(true);
-                GameObject.Find("/Canvas/Talk/Button7").SetActive(true);
-                GameObject.Find("/Canvas/Talk/Button12").SetActive(false);
+                main.talkWindow.transform.Find("Button3").gameObject.SetActive(true);
+                main.talkWindow.transform.Find("Button4").gameObject.SetActive(true);
+                main.talkWindow.transform.Find("Button5").gameObject.SetActive(true);
+                main.talkWindow.transform.Find("Button6").gameObject.SetActive(true);
+                main.talkWindow.transform.Find("Button7").gameObject.SetActive(true);
+                main.talkWindow.transform.Find("Button12").gameObject.SetActive(false);
 
                 if (Main.English)
                 {
@@ -1442,7 +1442,7 @@ namespace Yandere
                         GameObject.Find("/Canvas/Talk/Button4/Text").GetComponent<Text>().text = "キス";
                     }
 
-                    GameObject.Find("/Canvas/Talk/Button12").SetActive(true);
+                    main.talkWindow.transform.Find("Button12").gameObject.SetActive(true);
 
                     if (Main.English)
                     {
@@ -1467,7 +1467,7 @@ namespace Yandere
 
                     if (sex == Main.chcc[talkingNo].sex)
                     {
-                        GameObject.Find("/Canvas/Talk/Button12").SetActive(true);
+                        main.talkWindow.transform.Find("Button12").gameObject.SetActive(true);
 
                         if (Main.English)
                         {
