@@ -481,7 +481,7 @@ namespace Yandere
             goalKeeperNo = -1;
             playSound(se);
             timeSchedule = 8;
-            datetime = 14.5f * 3600;//sec
+            datetime = 14.75f * 3600;//sec
             state = 15; // 下校
             for (int no = 0; no < Main.ch.Count; no++)
             {
