@@ -116,5 +116,47 @@ namespace Yandere.Tests
 				Host.Frame();
 			Assert.Same(main.getMyDesk(s.no), s.goal);
 		}
-	}
+	
+		[Fact]
+		public void ASecondConversationOffersTheTalkButtonsTheFirstHid()
+		{
+			Main main = CombatTests.NewGameAwayFromTheCrowd("/Canvas/TopMenu/Button12");
+			CombatTests.TalkTo(main, CombatTests.FreeStudent());
+			Assert.DoesNotContain("/Canvas/Talk/Button7/", Host.Screen()); // no confession offered: she does not like this one
+			Host.Click("/Canvas/Talk/Button8"); // ｷｬﾝｾﾙ
+			Character second = CombatTests.FreeStudent();
+			Main.chcc[2].reputation[second.no] = 50; // she likes the second one enough to confess
+			CombatTests.TalkTo(main, second);
+			string screen = Host.Screen();
+			Assert.Contains("/Canvas/Talk/Button1/Text: ほめる", screen);
+			Assert.Contains("/Canvas/Talk/Button7/Text: 告白", screen);
+		}
+
+		[Fact]
+		public void TheLoverOfAnAcceptedConfessionCanBeTalkedToAgainAndKissed()
+		{
+			Main main = CombatTests.NewGameAwayFromTheCrowd("/Canvas/TopMenu/Button12");
+			Character s = CombatTests.FreeStudent();
+			Main.chcc[2].reputation[s.no] = 50; // she likes the student enough to confess
+			s.reputation[2] = 140; // and is liked enough to be accepted
+			CombatTests.TalkTo(main, s);
+			Host.Click("/Canvas/Talk/Button7"); // 告白
+			Host.RunSeconds(4.5f);
+			Assert.Contains("は恋人になりました", Host.Screen());
+			Assert.Equal(2, s.lover);
+			s.timer2 = 0f; // the wait after a talk (40-100 s) and after a confession (4 min), passed
+			s.kissTimer = 0f;
+			CombatTests.TalkTo(main, s);
+			Assert.Contains("/Canvas/Talk/Button4/Text: キス", Host.Screen());
+			Random.InitState(1); // the click draws once: not the one time in ten she says "wait a bit"
+			Host.Click("/Canvas/Talk/Button4");
+			bool kissed = false;
+			for (int i = 0; i < 120 && !kissed; i++)
+			{
+				Host.Frame();
+				kissed = Balloon(s).text == "大好き";
+			}
+			Assert.True(kissed, "her balloon: " + Balloon(s).text);
+		}
+}
 }

@@ -11,9 +11,9 @@ namespace Yandere.Tests
 
 		// A new game with the player stepped away from the spawn, where the cast stands (and, in the
 		// blank scene, the ride "krutil" too: stepping off it first lets the ones she took on it off).
-		internal static Main NewGameAwayFromTheCrowd()
+		internal static Main NewGameAwayFromTheCrowd(string button = "/Canvas/TopMenu/Button1")
 		{
-			Main main = Game.NewGame();
+			Main main = Game.NewGame(button);
 			Character player = Main.chcc[2];
 			player.transform.position = new Vector3(3, 0, 0);
 			Host.Frame();
@@ -36,6 +36,25 @@ namespace Yandere.Tests
 			}
 			Assert.Fail("no student free to talk");
 			return null;
+		}
+
+		// the player walks up to the student and presses (A) when "(A)話す" (talk) shows: the talk window opens
+		internal static void TalkTo(Main main, Character s)
+		{
+			Character player = Main.chcc[2];
+			bool pressed = false;
+			for (int i = 0; i < 60 && !main.talkWindow.activeSelf; i++)
+			{
+				s.transform.position = player.transform.position + player.transform.forward * 0.7f;
+				string prompt = Host.Screen().Split('\n').FirstOrDefault(l => l.StartsWith("/Canvas/Game/ActionText (1): (A)")) ?? "";
+				if (!pressed && prompt.Contains("#" + (s.no + 1) + " "))
+				{
+					pressed = true;
+					Host.HoldKey("joystick button 0", 0.05f);
+				}
+				Host.Frame();
+			}
+			Assert.True(main.talkWindow.activeSelf);
 		}
 
 		[Fact]
@@ -163,23 +182,10 @@ namespace Yandere.Tests
 		[Fact]
 		public void PraisingAStudentInTheTalkWindowRaisesItsReputationTowardThePlayer()
 		{
-			Main main = NewGameAwayFromTheCrowd();
+			Main main = NewGameAwayFromTheCrowd("/Canvas/TopMenu/Button12"); // no zombies: a student who sees one runs, and will not talk
 			Character player = Main.chcc[2];
 			Character s = FreeStudent();
-			// she walks up to the student and presses (A) when "(A)話す" (talk) shows
-			bool pressed = false;
-			for (int i = 0; i < 60 && !main.talkWindow.activeSelf; i++)
-			{
-				s.transform.position = player.transform.position + player.transform.forward * 0.7f;
-				string prompt = Host.Screen().Split('\n').FirstOrDefault(l => l.StartsWith("/Canvas/Game/ActionText (1): (A)")) ?? "";
-				if (!pressed && prompt.Contains("#" + (s.no + 1) + " "))
-				{
-					pressed = true;
-					Host.HoldKey("joystick button 0", 0.05f);
-				}
-				Host.Frame();
-			}
-			Assert.True(main.talkWindow.activeSelf);
+			TalkTo(main, s);
 			Assert.Equal(s.no, player.talkingNo);
 			Assert.Equal(Main.English ? "崇拜" : "ほめる", Game.Text("/Canvas/Talk/Button1/Text"));
 			float before = s.reputation[2];

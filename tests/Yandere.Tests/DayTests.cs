@@ -92,6 +92,18 @@ namespace Yandere.Tests
 		}
 
 		[Fact]
+		public void ClubTimeFromTheMoveMenuDoesNotTurnTheClockBack()
+		{
+			Main main = Game.NewGame();
+			Host.Click("/Canvas/Game/Button3");
+			Host.Click("/Canvas/Move/Button29"); // 部活時間
+			Host.RunSeconds(2f);
+			Assert.Equal(15, main.state);
+			Assert.InRange(main.datetime, 53100f, 54000f);
+			Assert.Contains("部活時間 14:4", Game.Text("/Canvas/Game/StatusText"));
+		}
+
+		[Fact]
 		public void ClubTimeSendsEachStudentToItsClubNotBackToItsPeLesson()
 		{
 			Main main = NewGameAtTheSpot();

@@ -51,6 +51,23 @@ namespace Yandere.Tests
 		}
 
 		[Fact]
+		public void ASecondSetupPressChangesItsSettingWhichIsKept()
+		{
+			Game.NewGame("/Canvas/TopMenu/Button12"); // a new install: the chat is off, its HUD button hidden
+			string data = Environment.GetEnvironmentVariable("YANDERE_DATA");
+			Host.Click("/Canvas/Game/Button1");
+			Host.Click("/Canvas/SetupMenu/Button17");
+			Host.Click("/Canvas/SetupMenu/Button52");
+			Assert.Contains("/Canvas/SetupMenu/Button17/Text: ＢＧＭ:70%", Host.Screen());
+			Assert.Contains("/Canvas/SetupMenu/Button52/Text: ＳＥ:70%", Host.Screen());
+
+			NewGameOn(data);
+			Host.Click("/Canvas/Game/Button1");
+			Assert.Contains("/Canvas/SetupMenu/Button17/Text: ＢＧＭ:70%", Host.Screen());
+			Assert.Contains("/Canvas/SetupMenu/Button52/Text: ＳＥ:70%", Host.Screen());
+		}
+
+		[Fact]
 		public void ASlotSavedFromSetupLoadsFromTheTitlesButton()
 		{
 			Game.NewGame();
