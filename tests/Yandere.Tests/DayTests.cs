@@ -35,7 +35,9 @@ namespace Yandere.Tests
 		public void TwoStudentsTalkingPassOnARumour()
 		{
 			NewGameAtTheSpot();
-			Character[] s = Students(3);
+			// students on their way to the lockers, an errand that waits out the talk: one who took free
+			// time's random errand (hungry, to the cafe: state 34) breaks the talk off at once
+			Character[] s = Students(60).Where(c => c.state == 7).Take(3).ToArray();
 			Character a = s[0], b = s[1], subject = s[2];
 			a.goodRumorNo = subject.no;
 			a.goodRumorPower = 100;
