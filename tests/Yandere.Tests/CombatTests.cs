@@ -10,9 +10,9 @@ namespace Yandere.Tests
 		static readonly Vector3 Spot = new Vector3(40, 0, 40);
 
 		// A new game with the player stepped away from the spawn, where the cast stands.
-		internal static Main NewGameAwayFromTheCrowd()
+		internal static Main NewGameAwayFromTheCrowd(string button = "/Canvas/TopMenu/Button1")
 		{
-			Main main = Game.NewGame();
+			Main main = Game.NewGame(button);
 			Main.chcc[2].transform.position = Spot + new Vector3(0, 0, -20);
 			Host.Frame();
 			return main;
@@ -31,6 +31,25 @@ namespace Yandere.Tests
 			}
 			Assert.Fail("no student free to talk");
 			return null;
+		}
+
+		// the player walks up to the student and presses (A) when "(A)話す" (talk) shows: the talk window opens
+		internal static void TalkTo(Main main, Character s)
+		{
+			Character player = Main.chcc[2];
+			bool pressed = false;
+			for (int i = 0; i < 60 && !main.talkWindow.activeSelf; i++)
+			{
+				s.transform.position = player.transform.position + player.transform.forward * 0.7f;
+				string prompt = Host.Screen().Split('\n').FirstOrDefault(l => l.StartsWith("/Canvas/Game/ActionText (1): (A)")) ?? "";
+				if (!pressed && prompt.Contains("#" + (s.no + 1) + " "))
+				{
+					pressed = true;
+					Host.HoldKey("joystick button 0", 0.05f);
+				}
+				Host.Frame();
+			}
+			Assert.True(main.talkWindow.activeSelf);
 		}
 
 		[Fact]
@@ -190,23 +209,10 @@ namespace Yandere.Tests
 		[Fact]
 		public void PraisingAStudentInTheTalkWindowRaisesItsReputationTowardThePlayer()
 		{
-			Main main = NewGameAwayFromTheCrowd();
+			Main main = NewGameAwayFromTheCrowd("/Canvas/TopMenu/Button12"); // no zombies: a student who sees one runs, and will not talk
 			Character player = Main.chcc[2];
 			Character s = FreeStudent();
-			// she walks up to the student and presses (A) when "(A)話す" (talk) shows
-			bool pressed = false;
-			for (int i = 0; i < 60 && !main.talkWindow.activeSelf; i++)
-			{
-				s.transform.position = player.transform.position + player.transform.forward * 0.7f;
-				string prompt = Host.Screen().Split('\n').FirstOrDefault(l => l.StartsWith("/Canvas/Game/ActionText (1): (A)")) ?? "";
-				if (!pressed && prompt.Contains("#" + (s.no + 1) + " "))
-				{
-					pressed = true;
-					Host.HoldKey("joystick button 0", 0.05f);
-				}
-				Host.Frame();
-			}
-			Assert.True(main.talkWindow.activeSelf);
+			TalkTo(main, s);
 			Assert.Equal(s.no, player.talkingNo);
 			Assert.Equal(Main.English ? "崇拜" : "ほめる", Game.Text("/Canvas/Talk/Button1/Text"));
 			float before = s.reputation[2];

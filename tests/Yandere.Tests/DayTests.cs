@@ -35,7 +35,9 @@ namespace Yandere.Tests
 		public void TwoStudentsTalkingPassOnARumour()
 		{
 			NewGameAtTheSpot();
-			Character[] s = Students(3);
+			// students on their way to the lockers, an errand that waits out the talk: one who took free
+			// time's random errand (hungry, to the cafe: state 34) breaks the talk off at once
+			Character[] s = Students(60).Where(c => c.state == 7).Take(3).ToArray();
 			Character a = s[0], b = s[1], subject = s[2];
 			a.goodRumorNo = subject.no;
 			a.goodRumorPower = 100;
@@ -107,6 +109,18 @@ namespace Yandere.Tests
 			Host.RunSeconds(5f);
 			float d = Vector3.Distance(s.transform.position, player.transform.position);
 			Assert.True(d < 2.5f, "came beside the player: " + d);
+		}
+
+		[Fact]
+		public void ClubTimeFromTheMoveMenuDoesNotTurnTheClockBack()
+		{
+			Main main = Game.NewGame();
+			Host.Click("/Canvas/Game/Button3");
+			Host.Click("/Canvas/Move/Button29"); // 部活時間
+			Host.RunSeconds(2f);
+			Assert.Equal(15, main.state);
+			Assert.InRange(main.datetime, 53100f, 54000f);
+			Assert.Contains("部活時間 14:4", Game.Text("/Canvas/Game/StatusText"));
 		}
 
 		[Fact]
