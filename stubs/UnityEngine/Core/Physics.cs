@@ -113,7 +113,7 @@ namespace UnityEngine
 			if (motion.y <= 0f)
 			{
 				float foot = p.y + footOffset;
-				float ground = Physics.GroundBelow(new Vector3(p.x, oldFoot + stepOffset, p.z), this);
+				float ground = Physics.GroundBelow(new Vector3(p.x, oldFoot + stepOffset, p.z), transform);
 				if (foot <= ground)
 				{
 					p.y = ground - footOffset;
@@ -196,8 +196,9 @@ namespace UnityEngine
 			v *= Math.Max(0f, 1f - drag * dt);
 			Transform t = transform;
 			Vector3 p = t.position + v * dt;
-			// lands on the top of a collider underneath, or on the ground plane; a body already below it falls no further
-			float ground = Physics.GroundBelow(t.position + Vector3.up * 0.5f, GetComponent<Collider>());
+			// lands on the top of a collider underneath (not its own: asked of a placeholder, GetComponent would make
+			// one), or on the ground plane; a body already below it falls no further
+			float ground = Physics.GroundBelow(t.position + Vector3.up * 0.5f, t);
 			if (p.y < ground && v.y < 0f)
 			{
 				p.y = Math.Min(ground, t.position.y);
@@ -293,14 +294,14 @@ namespace UnityEngine
 			return false;
 		}
 
-		// the highest collider top under a point (not above it), else the ground plane
-		internal static float GroundBelow(Vector3 p, Collider self)
+		// the highest collider top under a point (not above it), else the ground plane; self's colliders left out
+		internal static float GroundBelow(Vector3 p, Transform self)
 		{
 			float ground = 0f;
 			bool found = false;
 			foreach (Collider c in World.colliders)
 			{
-				if (c.isTrigger || !c.Live || c is CharacterController || Within(c.transform, self.transform))
+				if (c.isTrigger || !c.Live || c is CharacterController || Within(c.transform, self))
 					continue;
 				Vector3 center, half;
 				c.GetBounds(out center, out half);
