@@ -20,10 +20,12 @@ namespace Yandere.Tests
 			return main;
 		}
 
-		// The title's New Game (or the one of that button), until the cast is spawned and the clock runs.
-		public static Main NewGame(string button = "/Canvas/TopMenu/Button1")
+		// The title's New Game (or the one of that button), until the cast is spawned and the clock runs;
+		// scene sets up, at the title, what only a scene held (as play's place, move and set do).
+		public static Main NewGame(string button = "/Canvas/TopMenu/Button1", Action scene = null)
 		{
 			Main main = Open();
+			scene?.Invoke();
 			Host.Click(button);
 			for (int i = 0; i < 3000 && !main.loadComplete3; i++)
 				Host.Frame();

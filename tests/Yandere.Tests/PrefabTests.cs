@@ -26,7 +26,7 @@ namespace Yandere.Tests
 		}
 
 		// runs frames until the action text shows, then presses the button
-		static void PressWhen(string prompt, string button)
+		internal static void PressWhen(string prompt, string button)
 		{
 			for (int i = 0; i < 60 && !Host.Screen().Contains(prompt); i++)
 				Host.Frame();
