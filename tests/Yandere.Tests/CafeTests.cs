@@ -173,5 +173,20 @@ namespace Yandere.Tests
 			Watch(15f, () => Balloon(s) == "おいしかった");
 			Assert.Equal("おいしかった", Balloon(s));
 		}
+
+		[Fact]
+		public void ThePlayerBuildsATrayFromTheFastFoodIngredients()
+		{
+			NewGameAtTheCafe();
+			Character player = Main.chcc[2];
+			PressAt(new Vector3(26, 0, 22.4f), "(A)bunを選ぶ");
+			Assert.Equal("tray", player.holdItem.name);
+			PressAt(new Vector3(28, 0, 22.4f), "(A)chopped_steakを選ぶ");
+			Host.RunSeconds(1f);
+
+			tray t = player.holdItem.GetComponent<tray>();
+			Assert.Equal(new[] { 1, 1, 2 }, new[] { t.bun, t.steak, t.step });
+			Assert.Equal(new[] { "bun", "chopped_steak" }, player.holdItem.GetComponentsInChildren<fastFood>().Select(f => f.name).OrderBy(n => n));
+		}
 	}
 }
