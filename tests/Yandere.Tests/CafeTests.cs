@@ -23,7 +23,7 @@ namespace Yandere.Tests
 			Host.Set("/FastFood/Chair", "chair", "type", "1");
 			Host.Set("/FastFood/Chair", "Transform", "tag", "CafeChair");
 			Host.Place("/FastFood/Chair", "BoxCollider", null);
-			Host.Move("/FastFood/burger", new Vector3(24, 0, 23));
+			Host.Place("/FastFood/burger", "BoxCollider", new Vector3(24, 0, 23));
 			Host.Set("/FastFood/burger", "Transform", "tag", "CafeFood3");
 			Host.Place("/FastFood/bun", "BoxCollider", new Vector3(26, 0, 23));
 			Host.Set("/FastFood/bun", "Transform", "tag", "CafeFood2");
@@ -34,28 +34,30 @@ namespace Yandere.Tests
 			Host.Set("/Main", "Main", "CafeFood2", "/FastFood/burger");
 		}
 
-		// A new game (no zombies) in the café's scene, the player off the ride at the spawn and by the café,
-		// the maids at work there, and no one with the money for the café but whom the test sends.
+		// A new game (no zombies) in the café's scene, the player by the café, the maids at work there, and
+		// no one with the money for the café but whom the test sends.
 		static Main NewGameAtTheCafe()
 		{
 			Main main = Game.NewGame("/Canvas/TopMenu/Button12", Cafe);
-			Character player = Main.chcc[2];
-			player.transform.position = new Vector3(3, 0, 0);
-			Host.Frame();
-			player.transform.position = new Vector3(22, 0, 15);
+			for (int i = 0; i < 300 && main.timeSchedule < 1f; i++)
+				Host.Frame(); // the morning bell refills everyone's money (GotoSchool)
+			Main.chcc[2].transform.position = new Vector3(22, 0, 15);
 			foreach (Character c in Main.chcc.Where(c => c != null && c.no != 2))
 				c.money = 0;
+			foreach (Character c in Main.chcc.Where(c => c != null && c.no != 2 && c.state == 34))
+				c.newGoal0(0, null); // one on her way to the café already: her chair is freed
 			foreach (Character maid in Main.chcc.Where(c => c != null && c.state == 35))
 				maid.transform.position = new Vector3(22, 0, 22);
 			Host.RunSeconds(3f); // the maids take their places by their courts' chairs
-			Assert.False(main.inKrutil);
 			return main;
 		}
 
-		// a hungry student with money, sent to the café as the clock's stateChange does, from near it
+		// a hungry student with money, sent to the café as the clock's stateChange does, from near it; not one
+		// who is talking, whom newGoal would send back to what she did before the talk
 		static Character Customer(Vector3 at)
 		{
-			Character s = Main.chcc.First(c => c != null && c.type == 0 && c.no != 2 && c.state != 34 && !c.isDead && c.transform.parent == null && c.transform.position.y > -0.5f);
+			Character s = Main.chcc.First(c => c != null && c.type == 0 && c.no != 2 && c.state != 34 && !c.isDead && !c.isCommunicate
+				&& c.transform.parent == null && c.transform.position.y > -0.5f);
 			s.money = 1500;
 			s.hungry = 50;
 			s.urine = 0;
