@@ -10,7 +10,7 @@
 //   screen                 print every active text on the screen
 //   place PATH CLASS [X Y Z]        add a component by its class name, as the scene held it
 //   move PATH X Y Z                 put a scene object there
-//   set PATH CLASS FIELD VALUE      set a field as the scene's inspector held it
+//   set PATH CLASS FIELD VALUE      set a field (or FIELD[N], an element) as the scene's inspector held it
 //   quit
 // A PATH may end in #N: the N-th object at that path, in the scene's order.
 using System;

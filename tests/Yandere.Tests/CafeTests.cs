@@ -48,7 +48,11 @@ namespace Yandere.Tests
 				c.newGoal0(0, null); // one on her way to the café already: her chair is freed
 			foreach (Character maid in Main.chcc.Where(c => c != null && c.state == 35))
 				maid.transform.position = new Vector3(22, 0, 22);
-			Host.RunSeconds(3f); // the maids take their places by their courts' chairs
+			Host.RunSeconds(3f); // the maids take their places by their courts' chairs, and look out for guests
+			// a few steps off, where they wait on the guests as well: one beside the player's sensor would be talked to
+			Character[] maids = Main.chcc.Where(c => c != null && c.state == 35).ToArray();
+			for (int i = 0; i < maids.Length; i++)
+				maids[i].transform.position = new Vector3(17, 0, 17 + 1.5f * i);
 			return main;
 		}
 
@@ -68,10 +72,11 @@ namespace Yandere.Tests
 			return s;
 		}
 
-		// the player stands there and presses A when the prompt shows
-		static void PressAt(Vector3 at, string prompt)
+		// the player stands in front of the thing, facing it, and presses A when the prompt shows
+		static void PressAt(Vector3 thing, string prompt)
 		{
-			Main.chcc[2].transform.position = at;
+			Main.chcc[2].transform.position = thing + new Vector3(0, 0, -0.6f);
+			Main.chcc[2].transform.LookAt(thing);
 			PrefabTests.PressWhen("/Canvas/Game/ActionText (1): " + prompt, "joystick button 0");
 		}
 
@@ -144,7 +149,7 @@ namespace Yandere.Tests
 		{
 			NewGameAtTheCafe();
 			Character player = Main.chcc[2];
-			PressAt(CafeChair + new Vector3(0, 0, -0.6f), "(A)座る");
+			PressAt(CafeChair, "(A)座る");
 			Assert.Equal("Cake\nを頂戴", Balloon(player));
 			Watch(40f, () => player.holdItem != null);
 
@@ -158,8 +163,15 @@ namespace Yandere.Tests
 		public void ThePlayerBuysCafeFoodFor120YenAndServesItToTheCustomerWhoOrderedIt()
 		{
 			NewGameAtTheCafe();
+			// the maids on a break, taken from their work as the card game takes its players: she serves herself
+			foreach (Character maid in Main.chcc.Where(c => c != null && c.state == 35))
+			{
+				maid.state = 99;
+				maid.StopAllCoroutines();
+				maid.transform.position = new Vector3(60, 0, 60);
+			}
 			Character player = Main.chcc[2];
-			PressAt(new Vector3(20, 0, 22.4f), "(A)Cakeを選ぶ(cafe)");
+			PressAt(new Vector3(20, 0, 23), "(A)Cakeを選ぶ(cafe)");
 			Assert.Equal("Cake", player.holdItem.name);
 			Assert.Contains("1380円", Game.Text("/Canvas/Game/StatusText2"));
 
@@ -181,9 +193,9 @@ namespace Yandere.Tests
 		{
 			NewGameAtTheCafe();
 			Character player = Main.chcc[2];
-			PressAt(new Vector3(26, 0, 22.4f), "(A)bunを選ぶ");
+			PressAt(new Vector3(26, 0, 23), "(A)bunを選ぶ");
 			Assert.Equal("tray", player.holdItem.name);
-			PressAt(new Vector3(28, 0, 22.4f), "(A)chopped_steakを選ぶ");
+			PressAt(new Vector3(28, 0, 23), "(A)chopped_steakを選ぶ");
 			Host.RunSeconds(1f);
 
 			tray t = player.holdItem.GetComponent<tray>();

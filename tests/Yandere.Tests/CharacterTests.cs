@@ -116,7 +116,7 @@ namespace Yandere.Tests
 				Host.Frame();
 			Assert.Same(main.getMyDesk(s.no), s.goal);
 		}
-	
+
 		[Fact]
 		public void ASecondConversationOffersTheTalkButtonsTheFirstHid()
 		{
@@ -158,5 +158,5 @@ namespace Yandere.Tests
 			}
 			Assert.True(kissed, "her balloon: " + Balloon(s).text);
 		}
-}
+	}
 }

@@ -187,10 +187,11 @@ namespace Yandere.Tests
 		{
 			CombatTests.NewGameAwayFromTheCrowd();
 			Character player = Main.chcc[2];
-			foreach (Character c in Main.chcc.Where(c => c != null && c.type == 0 && c.no != 2 && !c.isDead).Take(3).ToList())
-				c.transform.position = player.transform.position + player.transform.right * 2f;
 			PickUp("Cards", player);
 			PressWhen("(A)アイテム・メニュー", "joystick button 0");
+			// three students beside her, not talking (one who is frozen in a talk is not dealt in)
+			foreach (Character c in Main.chcc.Where(c => c != null && c.type == 0 && c.no != 2 && !c.isDead && !c.freeze && !c.isCommunicate).Take(3).ToList())
+				c.transform.position = player.transform.position + player.transform.right * 2f;
 			PressWhen("(L)大富豪", "joystick button 4");		// (L): three students sit down to play
 			trump game = GameObject.Find("/Main").GetComponent<trump>();
 			// the scene's camera looks over her shoulder at her hand

@@ -96,12 +96,18 @@ namespace UnityEngine
 		}
 
 		// Sets a field or a property as the scene's inspector held it: a number, a text, true/false, a vector
-		// "X Y Z", an object path, or paths separated by ';' for an array of objects.
+		// "X Y Z", an object path, or paths separated by ';' for an array of objects; FIELD[N] sets one element.
 		public static void Set(string path, string className, string field, string value)
 		{
 			Component c = Named(path).GetComponent(Class(className));
-			FieldInfo f = c.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-			if (f != null)
+			string[] element = field.TrimEnd(']').Split('[');
+			FieldInfo f = c.GetType().GetField(element[0], BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+			if (f != null && element.Length == 2)
+			{
+				Array array = (Array)f.GetValue(c);
+				array.SetValue(Value(f.FieldType.GetElementType(), value), int.Parse(element[1], CultureInfo.InvariantCulture));
+			}
+			else if (f != null)
 				f.SetValue(c, Value(f.FieldType, value));
 			else
 			{
