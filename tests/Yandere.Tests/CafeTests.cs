@@ -80,11 +80,6 @@ namespace Yandere.Tests
 			PrefabTests.PressWhen("/Canvas/Game/ActionText (1): " + prompt, "joystick button 0");
 		}
 
-		static string Balloon(Character c)
-		{
-			return Character.FindDeep(c.gameObject, "FukidasiText").GetComponent<TextMesh>().text;
-		}
-
 		// runs until done (at most the seconds), keeping what each character's balloon said meanwhile
 		static Dictionary<Character, List<string>> Watch(float seconds, Func<bool> done)
 		{
@@ -94,7 +89,7 @@ namespace Yandere.Tests
 				{
 					if (!said.ContainsKey(c))
 						said[c] = new List<string>();
-					string text = Balloon(c);
+					string text = DayTests.Balloon(c);
 					if (text != "" && said[c].LastOrDefault() != text)
 						said[c].Add(text);
 				}
@@ -106,13 +101,13 @@ namespace Yandere.Tests
 		{
 			Main main = NewGameAtTheCafe();
 			Character s = Customer(new Vector3(22, 0, 17));
-			var said = Watch(60f, () => Balloon(s) == "おいしかった");
+			var said = Watch(60f, () => DayTests.Balloon(s) == "おいしかった");
 
 			chair seat = main.CafeChair.Select(g => g.GetComponent<chair>()).Single(c => c.reserveNo == s.no);
 			Assert.True(Vector3.Distance(seat.transform.position, s.transform.position) < 0.3f, "sits on her chair");
 			Assert.Contains(said[s], t => t.EndsWith("\nを頂戴"));
 			Assert.Contains(said.Keys, c => c.state == 35 && said[c].Contains("お待たせしました"));
-			Assert.Equal("おいしかった", Balloon(s));
+			Assert.Equal("おいしかった", DayTests.Balloon(s));
 			Assert.Equal(1350, s.money);
 			Assert.True(s.hungry < 5f, "ate: hungry " + s.hungry);
 		}
@@ -134,9 +129,9 @@ namespace Yandere.Tests
 		{
 			NewGameAtTheCafe();
 			Character s = CafeCustomer(0);
-			var said = Watch(40f, () => Main.chcc.Any(c => c != null && c.state == 35 && Balloon(c).StartsWith("萌え")));
+			var said = Watch(40f, () => Main.chcc.Any(c => c != null && c.state == 35 && DayTests.Balloon(c).StartsWith("萌え")));
 
-			Character maid = said.Keys.Single(c => c.state == 35 && said[c].Contains("お待たせしました") && Balloon(c).StartsWith("萌え"));
+			Character maid = said.Keys.Single(c => c.state == 35 && said[c].Contains("お待たせしました") && DayTests.Balloon(c).StartsWith("萌え"));
 			Assert.Contains(said.Keys, c => c.state == 35 && said[c].Any(t => t.StartsWith("お帰りなさいませ\n")));
 			List<string> work = said[maid].SkipWhile(t => t != "オーダーを\nお聞きします").ToList();
 			Assert.Equal(new[] { "オーダーを\nお聞きします", "Cake\nですね", "少々\nお待ちください", "お待たせしました" }, work.Take(4));
@@ -150,7 +145,7 @@ namespace Yandere.Tests
 			NewGameAtTheCafe();
 			Character player = Main.chcc[2];
 			PressAt(CafeChair, "(A)座る");
-			Assert.Equal("Cake\nを頂戴", Balloon(player));
+			Assert.Equal("Cake\nを頂戴", DayTests.Balloon(player));
 			Watch(40f, () => player.holdItem != null);
 
 			Assert.Equal("Cake", player.holdItem.name);
@@ -183,9 +178,9 @@ namespace Yandere.Tests
 			PrefabTests.PressWhen("/Canvas/Game/ActionText (1): (A)渡す", "joystick button 0");
 
 			Assert.Equal(1580, player.money);
-			Assert.StartsWith("萌え", Balloon(player));
-			Watch(15f, () => Balloon(s) == "おいしかった");
-			Assert.Equal("おいしかった", Balloon(s));
+			Assert.StartsWith("萌え", DayTests.Balloon(player));
+			Watch(15f, () => DayTests.Balloon(s) == "おいしかった");
+			Assert.Equal("おいしかった", DayTests.Balloon(s));
 		}
 
 		[Fact]

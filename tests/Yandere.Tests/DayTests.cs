@@ -26,7 +26,7 @@ namespace Yandere.Tests
 				&& !c.freeze && c.transform.parent == null && c.transform.position.y > -0.5f).Take(n).ToArray();
 		}
 
-		static string Balloon(Character c)
+		internal static string Balloon(Character c)
 		{
 			return Character.FindDeep(c.gameObject, "FukidasiText").GetComponent<TextMesh>().text;
 		}
