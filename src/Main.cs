@@ -357,7 +357,7 @@ namespace Yandere
         {
             yield return new WaitForSeconds(0.2f);
             int yaru;
-            if (jc1 == 0 && jc2 == 0)
+            if (jc1 == jc2)
             {
                 //引き分け
                 chcc[no1].showTalkText("あいこで・・・"); yield return new WaitForSeconds(0.8f);
@@ -367,8 +367,8 @@ namespace Yandere
                 yaru = jankenPose(no2); chcc[no2].anim.CrossFade("JankenPose", 0);
                 yield return new WaitForSeconds(1);
                 int result = 0;
-                if (yaru == 0) { result = 0; }
-                if (yaru == 1) { result = 2; }
+                if (yaru == 0) { result = 2; }
+                if (yaru == 1) { result = 0; }
                 if (yaru == 2) { result = 1; }
                 if (result == 0)
                 {

@@ -177,24 +177,47 @@ namespace Yandere.Tests
 		}
 
 		[Fact]
-		public void JankenNamesTheWinner()
+		public void JankenResultFollowsTheHandsShownADrawIncluded()
 		{
-			Main main = Game.NewGame();
+			Game.NewGame();
 			Host.Frame();
 			Character player = Main.chcc[2];
 			Character s = Main.chcc.First(c => c != null && c.type == 0 && c.no != 2 && !c.isDead);
-			string message = "";
-			for (int round = 0; round < 20 && !message.EndsWith("の勝ち!"); round++)
+			string[] hands = { "グー", "チョキ", "パー" }; // as jankenPose draws them
+			string[] buttons = { "Button9", "Button11", "Button10" };
+			string win = player.getName(2) + "の勝ち!", loss = player.getName(s.no) + "の勝ち!";
+			var seen = new System.Collections.Generic.HashSet<string>();
+			for (int round = 0; round < 60 && !(seen.Contains(win) && seen.Contains(loss) && (seen.Contains("あいこ 0") || seen.Contains("あいこ 1"))); round++)
 			{
+				int mine = 1 + round % 2; // チョキ or パー: グー is the rematch's hand
 				s.transform.position = player.transform.position + player.transform.forward * 0.7f;
 				player.startTalk(s.no, "お話しよう"); // as (A) starts a talk; it opens the talk window
 				s.startTalk2(2, string.Empty);
 				Host.Frame();
-				Host.Click("/Canvas/Talk/Button9"); // グー
-				Host.RunSeconds(3f);
-				message = Game.Text("/Canvas/Game/Message");
+				GameObject.Find("/Canvas/Game/Message").GetComponent<UnityEngine.UI.Text>().text = "";
+				Host.Click("/Canvas/Talk/" + buttons[mine]);
+				int hers = Array.IndexOf(hands, DayTests.Balloon(s));
+				Assert.True(hers >= 0, "her hand: " + DayTests.Balloon(s));
+				string expected = hers == (mine + 1) % 3 ? win : loss;
+				if (hers == mine) // あいこで・・・ しょっ！: the player shows グー, and she draws again
+				{
+					int again = -1;
+					bool shot = false;
+					for (int i = 0; i < 90 && again < 0; i++)
+					{
+						Host.Frame();
+						shot |= DayTests.Balloon(s) == "しょっ！";
+						again = shot ? Array.IndexOf(hands, DayTests.Balloon(s)) : -1;
+					}
+					Assert.True(again >= 0, "a draw goes to a rematch");
+					expected = new[] { "引き分けだ...", win, loss }[again];
+					seen.Add("あいこ " + again);
+				}
+				Host.RunSeconds(1.5f);
+				Assert.Equal(expected, Game.Text("/Canvas/Game/Message"));
+				seen.Add(expected);
 			}
-			Assert.Contains(message, new[] { player.getName(2) + "の勝ち!", player.getName(s.no) + "の勝ち!" });
+			Assert.True(seen.Contains(win) && seen.Contains(loss) && (seen.Contains("あいこ 0") || seen.Contains("あいこ 1")), string.Join(", ", seen));
 		}
 	}
 }
