@@ -111,6 +111,34 @@ namespace Yandere.Tests
 		}
 
 		[Fact]
+		public void AnItemPutIntoAStudentsDeskIsTakenByHerAtHerSeatWhoThanksThePlayer()
+		{
+			Main main = CombatTests.NewGameAwayFromTheCrowd("/Canvas/TopMenu/Button12"); // no zombies among the desks
+			Character player = Main.chcc[2];
+			Character s = Main.chcc.First(c => c != null && c.type == 0 && c.no > 2 && !c.isDead && c.transform.parent == null);
+			GameObject choco = PickUp("choco", player);
+			s.myDesk.transform.position = player.transform.position + player.transform.forward; // in front of her, as play's move puts it
+			PressWhen("/Canvas/Game/ActionText (1): (A)机の中にchocoを入れる", "joystick button 0");
+			Assert.Same(choco, s.myDesk.GetComponent<desk>().item);
+
+			float regard = s.reputation[2];
+			GameObject seat = main.getMyDesk(s.no);
+			s.transform.position = seat.transform.position + new Vector3(2f, 0f, 0f);
+			s.newGoal0(11, seat); // as Main's clock sends the school to class
+			bool asked = false;
+			for (int i = 0; i < 600 && !DayTests.Balloon(s).EndsWith("\nチョコ\nありがとう！"); i++)
+			{
+				Host.Frame();
+				asked |= DayTests.Balloon(s) == "机になにか入ってる？";
+			}
+
+			Assert.True(asked, "she asked what is in her desk");
+			Assert.Equal(player.getLname(2) + "\nチョコ\nありがとう！", DayTests.Balloon(s));
+			Assert.Same(choco, s.holdItem);
+			Assert.True(s.reputation[2] > regard, "she thinks better of the player");
+		}
+
+		[Fact]
 		public void AKickHitsTheStudentInFrontWhoFleesFromThePlayer()
 		{
 			Character s = StudentAside();

@@ -37,6 +37,9 @@ namespace UnityEngine
 			new Part("^feed$", p => Trigger(p, "esa", 0.1f, Vector3.zero)),
 			// trump: the card game's player picks a card in her hand by a ray that hits its slot (trump.selectCard)
 			new Part("^trump2/CardPos$", p => ((BoxCollider)Add(p, "", "BoxCollider")).size = new Vector3(0.06f, 0.09f, 0.01f)),
+			// desk: the player puts what she holds into a student's desk through its part schoolDesk (Assets/Scripts/Yandere/Character.cs),
+			// which her owner finds at her seat (Yandere/Character.cs, stateGetItemFromDesk); a trigger small enough to miss the spawn
+			new Part("^desk02$", p => { Add(p, "", "desk"); Trigger(p, "schoolDesk", 0.03f, new Vector3(0f, 0.14f, 0f)); }),
 		};
 
 		class Part
