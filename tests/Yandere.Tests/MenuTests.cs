@@ -187,7 +187,8 @@ namespace Yandere.Tests
 			string[] buttons = { "Button9", "Button11", "Button10" };
 			string win = player.getName(2) + "の勝ち!", loss = player.getName(s.no) + "の勝ち!";
 			var seen = new System.Collections.Generic.HashSet<string>();
-			for (int round = 0; round < 60 && !(seen.Contains(win) && seen.Contains(loss) && (seen.Contains("あいこ 0") || seen.Contains("あいこ 1"))); round++)
+			Func<bool> everyKind = () => seen.Contains(win) && seen.Contains(loss) && (seen.Contains("あいこ 0") || seen.Contains("あいこ 1"));
+			for (int round = 0; round < 60 && !everyKind(); round++)
 			{
 				int mine = 1 + round % 2; // チョキ or パー: グー is the rematch's hand
 				s.transform.position = player.transform.position + player.transform.forward * 0.7f;
@@ -217,7 +218,7 @@ namespace Yandere.Tests
 				Assert.Equal(expected, Game.Text("/Canvas/Game/Message"));
 				seen.Add(expected);
 			}
-			Assert.True(seen.Contains(win) && seen.Contains(loss) && (seen.Contains("あいこ 0") || seen.Contains("あいこ 1")), string.Join(", ", seen));
+			Assert.True(everyKind(), string.Join(", ", seen));
 		}
 	}
 }

@@ -115,8 +115,11 @@ namespace Yandere.Tests
 		{
 			Main main = CombatTests.NewGameAwayFromTheCrowd("/Canvas/TopMenu/Button12"); // no zombies among the desks
 			Character player = Main.chcc[2];
-			Character s = Main.chcc.First(c => c != null && c.type == 0 && c.no > 2 && !c.isDead && c.transform.parent == null);
 			GameObject choco = PickUp("choco", player);
+			for (int i = 0; i < 300 && main.timeSchedule < 1f; i++)
+				Host.Frame(); // the 7:00 bell has rung: the errands it hands out (holiday) would override her class
+			Character s = CombatTests.FreeStudent(); // not mid-talk, whose end would send her back to what she did before
+			s.timer2 = 120; // as if she had just talked: no chat breaks off her way to class
 			s.myDesk.transform.position = player.transform.position + player.transform.forward; // in front of her, as play's move puts it
 			PressWhen("/Canvas/Game/ActionText (1): (A)机の中にchocoを入れる", "joystick button 0");
 			Assert.Same(choco, s.myDesk.GetComponent<desk>().item);
