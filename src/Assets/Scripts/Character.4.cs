@@ -542,12 +542,12 @@ namespace Yandere
 					{
 						hei = hei + 0.005f;
 						ob.transform.localScale = new Vector3(1.0f,1.2f,1.8f);
-						ob.transform.localPosition = new Vector3(0.0026f,0.1101f,0.0168f+hei);
+						ob.transform.localPosition = new Vector3(0.0026f,0.1101f+hei,0.0168f);
 						ob.transform.localRotation = Quaternion.Euler(new Vector3(-92.9f,3.45f,-3.42f));
 					}
 					else
 					{
-						ob.transform.localPosition = new Vector3(0.0051f,0.0961f,0.0152f+hei);
+						ob.transform.localPosition = new Vector3(0.0051f,0.0961f+hei,0.0152f);
 						ob.transform.localRotation = Quaternion.Euler(new Vector3(-92.9f,3.45f,-3.42f));
 					}
 				}
