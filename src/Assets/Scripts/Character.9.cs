@@ -209,7 +209,7 @@ namespace Yandere {
 
             if (sex == 1)
             {
-                if (taikuNo == 3 || taikuNo == 6 || taikuNo == 7 || taikuNo == 8)
+                if (taikuNo == 3 || taikuNo == 6 || taikuNo == 7 || taikuNo == 8 || taikuNo == 10)
                 {
                     if (Main.English) { showTalkText("我换了球衣"); }
                     else { showTalkText("制服にチェンジ"); }
@@ -218,6 +218,7 @@ namespace Yandere {
                     if (taikuNo == 6) { state = 46; }
                     if (taikuNo == 7) { state = 43; }
                     if (taikuNo == 8) { state = 45; }
+                    if (taikuNo == 10) { state = 53; }
                 }
             }
 
@@ -295,7 +296,7 @@ namespace Yandere {
 
             if (sex == 0)
             {
-                if (taikuNo == 3 || taikuNo == 6 || taikuNo == 7 || taikuNo == 8)
+                if (taikuNo == 3 || taikuNo == 6 || taikuNo == 7 || taikuNo == 8 || taikuNo == 10)
                 {
                     if (Main.English) { showTalkText("我换了球衣"); }
                     else { showTalkText("制服にチェンジ"); }
@@ -304,6 +305,7 @@ namespace Yandere {
                     if (taikuNo == 6) { state = 46; }
                     if (taikuNo == 7) { state = 43; }
                     if (taikuNo == 8) { state = 45; }
+                    if (taikuNo == 10) { state = 53; }
                 }
             }
 
