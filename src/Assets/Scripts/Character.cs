@@ -415,11 +415,11 @@ namespace Yandere
 					Main.chcc [no2].armBand.enabled = true;
 				}
 			}
-			if (type == 50 || type == 49 || type == 56) {
+			if (Main.chcc [no2].type == 50 || Main.chcc [no2].type == 49 || Main.chcc [no2].type == 56) {
 				if (Main.chcc [no2].playerTorso == null && FindDeep (Main.ch [no2], "joint_Torso")) {
 					if (Main.chcc [no2].anim == null) {
 						if (Main.chcc [no2].mecanim != null) {
-							Main.chcc [no2].anim = mecanim.GetComponent<Animator> ();
+							Main.chcc [no2].anim = Main.chcc [no2].mecanim.GetComponent<Animator> ();
 						}
 					}
 					if (Main.chcc [no2].mecanim == null && Main.chcc [no2].type == 50) {
@@ -449,12 +449,12 @@ namespace Yandere
 					Main.chcc [no2].playerNeck = FindDeep (Main.ch [no2], "joint_Neck");
 				}
 			} else {
-				if (type != 45 && type != 47 && type != 52 && type != 53 && type != 54) {
+				if (Main.chcc [no2].type != 45 && Main.chcc [no2].type != 47 && Main.chcc [no2].type != 52 && Main.chcc [no2].type != 53 && Main.chcc [no2].type != 54) {
 					//npc全般
 					if (Main.chcc [no2].playerHipmaster == null && FindDeep (Main.ch [no2], "Hips")) {
 						if (Main.chcc [no2].anim == null) {
 							if (Main.chcc [no2].mecanim != null) {
-								Main.chcc [no2].anim = mecanim.GetComponent<Animator> ();
+								Main.chcc [no2].anim = Main.chcc [no2].mecanim.GetComponent<Animator> ();
 							}
 						}
 						if (Main.chcc [no2].mecanim == null && Main.chcc [no2].type == 48) {
@@ -509,7 +509,7 @@ namespace Yandere
             }
             if (Main.chcc[no2].Fukidasi == null)
             {
-                Main.chcc[no2].Fukidasi = FindDeep(Baloon, "FukidasiImage");
+                Main.chcc[no2].Fukidasi = FindDeep(Main.chcc[no2].Baloon, "FukidasiImage");
             }
             if (Main.chcc[no2].FukidasiImage == null)
             {
