@@ -292,7 +292,8 @@ namespace Yandere
 										isSitdown = true;
 										transform.rotation=goal.transform.root.transform.rotation;
 										transform.position=goal.transform.root.transform.position;
-										lastSittingChair.reserveNo=no;
+										if(lastSittingChair!=null)
+											lastSittingChair.reserveNo=no;
 									}
 								}
 							}
