@@ -54,7 +54,7 @@ namespace Yandere
                 if (type == 0)
                 {
                     flag = false;
-                    StartCoroutine(upMagic(c.no));
+                    c.StartCoroutine(upMagic(c.no));
                 }
                 else if (type == 1)
                 {
