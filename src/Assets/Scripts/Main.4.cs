@@ -4,6 +4,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Xml.Serialization;
+using System.Globalization;
 namespace Yandere
 {
 	public partial class Main : MonoBehaviour
@@ -282,8 +283,8 @@ namespace Yandere
 							}
 							if (sep3.Length>=4 && netGhost[i]!=null)
 							{
-								netGhost[i].transform.position=new Vector3(float.Parse(sep3[0]),float.Parse(sep3[1]),float.Parse(sep3[2]));
-								netGhost[i].transform.rotation=Quaternion.Euler(0,float.Parse(sep3[3]),0);
+								netGhost[i].transform.position=new Vector3(float.Parse(sep3[0], CultureInfo.InvariantCulture),float.Parse(sep3[1], CultureInfo.InvariantCulture),float.Parse(sep3[2], CultureInfo.InvariantCulture));
+								netGhost[i].transform.rotation=Quaternion.Euler(0,float.Parse(sep3[3], CultureInfo.InvariantCulture),0);
 								if (netGhostName[i]!=null)
 									netGhostName[i].text=sep2[0];
 								if (netGhostName2[i]!=null)
