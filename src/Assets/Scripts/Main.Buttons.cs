@@ -396,6 +396,7 @@ namespace Yandere
                 if (c.sex == 0 && c.model == 0 && c.cosNo > cosNoMax) c.cosNo = 0;
                 if (c.sex == 0 && c.model == 1 && c.cosNo > cosNoMax1) c.cosNo = 0;
                 if (c.sex == 0 && c.model == 2 && c.cosNo >= naokoMaterials.Length) c.cosNo = 0;
+                if (c.sex == 0 && c.model == 3) c.cosNo = 0;
                 if (c.sex == 1 && c.cosNo > 10) c.cosNo = 0;
             }
             else if (b == 4)
