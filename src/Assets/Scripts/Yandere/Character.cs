@@ -4301,17 +4301,20 @@ namespace Yandere
                             isItemHave = pickupBuy.no;
                             holdItem = fastfood4;
 
-                            Main.chcc[main.clothes2].money += pickupBuy.price;
-                            Main.chcc[main.clothes2].LookAtNow(playerNo);
-                            Main.chcc[main.clothes2].anim.SetTrigger("Greet");
+                            if (main.clothes2 != -1)
+                            {
+                                Main.chcc[main.clothes2].money += pickupBuy.price;
+                                Main.chcc[main.clothes2].LookAtNow(playerNo);
+                                Main.chcc[main.clothes2].anim.SetTrigger("Greet");
 
-                            if (Main.English)
-                            {
-                                Main.chcc[main.clothes2].showTalkText("谢谢");
-                            }
-                            else
-                            {
-                                Main.chcc[main.clothes2].showTalkText("ありがとう");
+                                if (Main.English)
+                                {
+                                    Main.chcc[main.clothes2].showTalkText("谢谢");
+                                }
+                                else
+                                {
+                                    Main.chcc[main.clothes2].showTalkText("ありがとう");
+                                }
                             }
                         }
                         else if (pickupBuy.itemName == "FireWorks" || pickupBuy.itemName == "FireWorks2" || pickupBuy.itemName == "FireWorks3" || pickupBuy.itemName == "FireWorks4")
