@@ -211,6 +211,8 @@ namespace Yandere
                 cafeOrder = "";
                 cafeTargeted = -1;
                 anim.SetBool("SitDown", false);
+                state = 0;
+                newGoalTanomu = true;
                 yield break;
             }
 
@@ -742,7 +744,7 @@ namespace Yandere
                         calcPath();
                         isGoal = isGoal2 = false;
 
-                        while (!isGoal)
+                        while (!isGoal && !isGoal2)
                         {
                             if (Main.chcc[playerNo].cafeState == 0) break;
                             yield return null;
