@@ -617,7 +617,7 @@ public class trump : MonoBehaviour {
 	// 選択
 	void Sort(int start, int end){
 		for(int i = start; i <= end; i++){
-			for (int j = start; j < i; j++) {
+			for (int j = start; j < end; j++) {
 				if(CardPower(myCardNo[j]) > CardPower(myCardNo[j+1])){
 					int temp     = myCardNo[j+1];
 					myCardNo [j+1] = myCardNo[j];
@@ -752,7 +752,7 @@ public class trump : MonoBehaviour {
 
 			int error = 0;
 			for(int l = 0; l < k; l++){
-				if(CardPower(myCardNo[i]) != CardPower(myCardNo[i+l])){
+				if(i+l > (playerNo)*13+12 || CardPower(myCardNo[i]) != CardPower(myCardNo[i+l])){
 					error = 1;
 					break;
 				}
