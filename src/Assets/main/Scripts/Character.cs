@@ -75,17 +75,17 @@ namespace Yandere
             {
                 rb.useGravity = false;
                 rb.isKinematic = false;
-                if (gameObject.GetComponent<SphereCollider>())
+                if (outObj.GetComponent<SphereCollider>())
                 {
                     outObj.GetComponent<SphereCollider>().isTrigger = false;
                 }
-                else if (gameObject.GetComponent<BoxCollider>())
+                else if (outObj.GetComponent<BoxCollider>())
                 {
-                    gameObject.GetComponent<BoxCollider>().isTrigger = false;
+                    outObj.GetComponent<BoxCollider>().isTrigger = false;
                 }
-                else if (gameObject.GetComponent<CapsuleCollider>())
+                else if (outObj.GetComponent<CapsuleCollider>())
                 {
-                    gameObject.GetComponent<CapsuleCollider>().isTrigger = false;
+                    outObj.GetComponent<CapsuleCollider>().isTrigger = false;
                 }
 
                 float speed = 1f;
@@ -139,17 +139,17 @@ namespace Yandere
             {
                 rb.useGravity = false;
                 rb.isKinematic = false;
-                if (gameObject.GetComponent<SphereCollider>())
+                if (obj2.GetComponent<SphereCollider>())
                 {
                     obj2.GetComponent<SphereCollider>().isTrigger = false;
                 }
-                else if (gameObject.GetComponent<BoxCollider>())
+                else if (obj2.GetComponent<BoxCollider>())
                 {
-                    gameObject.GetComponent<BoxCollider>().isTrigger = false;
+                    obj2.GetComponent<BoxCollider>().isTrigger = false;
                 }
-                else if (gameObject.GetComponent<CapsuleCollider>())
+                else if (obj2.GetComponent<CapsuleCollider>())
                 {
-                    gameObject.GetComponent<CapsuleCollider>().isTrigger = false;
+                    obj2.GetComponent<CapsuleCollider>().isTrigger = false;
                 }
 
                 ball2 ballobj = obj2.GetComponent<ball2>();
