@@ -420,7 +420,7 @@ namespace Yandere{
 							cMats [0] = main.LODFaceMat;
 							cMats [1] = main.costuneMaterials [cosNo];
 							skinRender.sharedMaterials = cMats;
-						}else if(((cosNo >=  8 && cosNo <=  10) || cosNo >= 13 || cosNo == 1) && (useLOD != 2)){
+						}else if(((cosNo >=  8 && cosNo <=  10) || (cosNo >=  13 && cosNo <= 23) || cosNo == 1) && (useLOD != 2)){
 							skinRender.sharedMesh = main.LODMESH_L;
 							Material[] cMats = skinRender.materials;
 							cMats [0] = main.LODFaceMat;
