@@ -48,10 +48,13 @@ namespace Yandere
 				else			  showTalkText("体操着にチェンジ");
 				loker1Door.transform.localRotation = Quaternion.identity;
 				loker1Door.transform.localPosition = Vector3.zero;
-				goal = null; goalPos = nurse4.transform.position;
-				calcPath(); isGoal = isGoal2 = false;
-
-				while (!isGoal) yield return null;
+				while (true){
+					goal = null; goalPos = nurse4.transform.position;
+					calcPath(); isGoal = isGoal2 = false;
+					while (!isGoal && !isGoal2) yield return null;
+					if (!isGoal){ yield return new WaitForSeconds(5f / Main.speed4 + 1f); continue; }
+					break;
+				}
 				showTalkText("");
 				transform.position = goalPos;
 				personalSpace();
@@ -72,7 +75,8 @@ namespace Yandere
 					goal = null; goalPos = nurse2.transform.position;
 					speed = 0.6f;
 					calcPath(); isGoal = isGoal2 = false;
-					while (!isGoal) yield return null;
+					while (!isGoal && !isGoal2) yield return null;
+					if (!isGoal){ Main.mesure1 = -1; yield return new WaitForSeconds(5f / Main.speed4 + 1f); continue; }
 					if (Main.English) showTalkText("我的身高\n增加了吗?");
 					else			  showTalkText("背伸びたかな？");
 					for (int c = 0; c < Main.ch.Count; c++)
