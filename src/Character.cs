@@ -133,6 +133,8 @@ namespace Yandere
                                 yield return new WaitForSeconds(3f);
                                 this.wait = false;
                             }
+                            this.anim.SetBool("SitDown", false);
+                            this.isSitdown = false;
                             break;
                         }
                     }
@@ -594,6 +596,7 @@ namespace Yandere
 								{
 									this.anim.SetBool("SitDown", true);
 									yield return new WaitForSeconds(UnityEngine.Random.Range(60f, 100f) / Main.speed4);
+									this.anim.SetBool("SitDown", false);
 								}
 								this.isSitdown = false;
 								this.wait = false;
