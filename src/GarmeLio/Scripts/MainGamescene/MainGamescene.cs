@@ -47,6 +47,7 @@ namespace Yandere
 				if(hairNo>40) hairNo=40;
 				
 				if(hairColor>=13) hairColor=12;
+				if(hairColor<0) hairColor=0;
 			}
 			
 			if(no == 2 && chcc[no].sex==0)
