@@ -1,4 +1,4 @@
-// Stand-in for Unity's Application and Screen (not their code): the platform is this machine (a Linux
+// Stand-in for Unity's Application, Screen and Display (not their code): the platform is this machine (a Linux
 // player), the language follows LANG, saved data live in YANDERE_DATA (default ./data). There are no
 // scene files: loading a level opens the main scene again at the end of the frame (see World).
 using System;
@@ -91,8 +91,8 @@ namespace UnityEngine
 
 	public static class Screen
 	{
-		static int screenWidth = 1280;
-		static int screenHeight = 720;
+		static int screenWidth = Display.main.systemWidth;
+		static int screenHeight = Display.main.systemHeight;
 
 		public static int width
 		{
@@ -108,6 +108,22 @@ namespace UnityEngine
 		{
 			screenWidth = width;
 			screenHeight = height;
+		}
+	}
+
+	// The one display: its native size, which the screen starts at.
+	public class Display
+	{
+		public static readonly Display main = new Display();
+
+		public int systemWidth
+		{
+			get { return 1280; }
+		}
+
+		public int systemHeight
+		{
+			get { return 720; }
 		}
 	}
 }
