@@ -251,6 +251,13 @@ namespace Yandere
 			{
 				gameObject = UnityEngine.Object.Instantiate<GameObject>(this.pf7, this.points[23].transform.position, this.points[23].transform.rotation);
 			}
+			else if (type == 48)
+			{
+				gameObject = UnityEngine.Object.Instantiate<GameObject>((GameObject)Resources.Load("Yandere/npc"), this.points[23].transform.position, this.points[23].transform.rotation);
+				gameObject2 = UnityEngine.Object.Instantiate<GameObject>((GameObject)Resources.Load("Yandere/furyo_norag"), Vector3.zero, Quaternion.identity, gameObject.transform);
+				gameObject2.transform.localPosition = Vector3.zero;
+				gameObject2.transform.localRotation = Quaternion.identity;
+			}
 			else if (type == 50)
 			{
 				gameObject = UnityEngine.Object.Instantiate<GameObject>((GameObject)Resources.Load("Yandere/npc"), this.SpawnZ.transform.position, this.SpawnZ.transform.rotation);
@@ -293,12 +300,14 @@ namespace Yandere
 				gameObject = UnityEngine.Object.Instantiate<GameObject>((GameObject)Resources.Load("Yandere/npc"), this.Spawn2.transform.position + Vector3.right * (float)this.chIndex * 0.4f, this.Spawn2.transform.rotation);
 				gameObject2 = UnityEngine.Object.Instantiate<GameObject>((GameObject)Resources.Load("Yandere/m01_h_noRag"), Vector3.zero, Quaternion.identity, gameObject.transform);
 				gameObject2.transform.localPosition = Vector3.zero;
+				gameObject2.transform.localRotation = Quaternion.identity;
 			}
 			else
 			{
 				gameObject = UnityEngine.Object.Instantiate<GameObject>((GameObject)Resources.Load("Yandere/npc"), this.Spawn2.transform.position + Vector3.right * (float)this.chIndex * 0.4f, this.Spawn2.transform.rotation);
 				gameObject2 = UnityEngine.Object.Instantiate<GameObject>((GameObject)Resources.Load("Yandere/f02_h_noRag"), Vector3.zero, Quaternion.identity, gameObject.transform);
 				gameObject2.transform.localPosition = Vector3.zero;
+				gameObject2.transform.localRotation = Quaternion.identity;
 			}
 			gameObject.name = gameObject.name.Replace("(Clone)", string.Empty);
 			if (gameObject2 != null)
