@@ -344,7 +344,7 @@ namespace Yandere
 		{
 			while (true) {
 				goalNo = -1;
-				goal = Main.ch [lookTarget];
+				goal = Main.ch [lookTarget >= 0 ? lookTarget : 2];
 				if (goal != null) {
 					calcPath ();
 					isGoal = isGoal2 = false;
