@@ -147,22 +147,22 @@ public partial class Character : MonoBehaviour
                 }
             }
 
-            if (mobileNo <= 1 || transform.position.z < -210f) {
+            if (mobileNo <= 1 || (mobileNo == 2 && transform.position.z < -210f)) {
                 MobileCC.Move(transform.forward * 2f * speed * Time.deltaTime);
             }
-            if (mobileNo == 3 || transform.position.z < -210f)
+            if (mobileNo == 3)
             {
                 MobileCC.Move(transform.forward * 2f * speed * Time.deltaTime);
             }
-            if (mobileNo == 5 || transform.position.z < -210f)
+            if (mobileNo == 5)
             {
                 MobileCC.Move(transform.forward * 2f * speed * Time.deltaTime);
             }
-            if (mobileNo == 6 || transform.position.z < -210f)
+            if (mobileNo == 6)
             {
                 MobileCC.Move(transform.forward * 2f * speed * Time.deltaTime);
             }
-            if (mobileNo == 7 || transform.position.z < -210f)
+            if (mobileNo == 7)
             {
                 MobileCC.Move(transform.forward * 2f * speed * Time.deltaTime);
             }
