@@ -107,7 +107,7 @@ namespace Yandere
 
             LookAtNow(locker);
 
-            GameObject door = GameObject.Find("/SCHOOL_ALL/lockers/locker" + (no + 1) + "/door");
+            GameObject door = locker.transform.Find("door").gameObject;
             door.transform.localRotation = Quaternion.Euler(new Vector3(0f, 90f, 0f));
             door.transform.localPosition = new Vector3(0.015f, 0f, 0.523f);
 
