@@ -120,7 +120,7 @@ namespace Yandere
 				}
 				if (Main.chcc[no2].Fukidasi == null)
 				{
-					Main.chcc[no2].Fukidasi = FindDeep(Baloon, "FukidasiImage");
+					Main.chcc[no2].Fukidasi = FindDeep(Main.chcc[no2].Baloon, "FukidasiImage");
 				}
 				if (Main.chcc[no2].FukidasiImage == null)
 				{
