@@ -3,6 +3,7 @@ using UnityEngine.UI;
 using System.IO;
 using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
 
 namespace Yandere
 {
@@ -352,16 +353,16 @@ namespace Yandere
 		public void webPosSendNow(string name)
 		{
 			string text;
-			text = ch[2].transform.position.x.ToString("N1");
-			text = text + "," + ch[2].transform.position.y.ToString("N1");
-			text = text + "," + ch[2].transform.position.z.ToString("N1");
-			text = text + "," + ch[2].transform.eulerAngles.y.ToString("N1");
+			text = ch[2].transform.position.x.ToString("N1", CultureInfo.InvariantCulture);
+			text = text + "," + ch[2].transform.position.y.ToString("N1", CultureInfo.InvariantCulture);
+			text = text + "," + ch[2].transform.position.z.ToString("N1", CultureInfo.InvariantCulture);
+			text = text + "," + ch[2].transform.eulerAngles.y.ToString("N1", CultureInfo.InvariantCulture);
 			text = text + "," + chcc[2].sex;
 			text = text + "," + chcc[2].hairNo;
 			text = text + "," + chcc[2].cosNo;
 			text = text + "," + chcc[2].megane;
 			text = text + "," + chcc[2].isItemHave;
-			text = text + "," + chcc[2].speed.ToString("N1");
+			text = text + "," + chcc[2].speed.ToString("N1", CultureInfo.InvariantCulture);
 			webPosSend(name,text);
 		}
 		public void webChat(string name,string text){
