@@ -118,6 +118,30 @@ namespace Yandere.Tests
 		}
 
 		[Fact]
+		public void AStudentOutOfHerUniformChangesAtHerLockerForTheTeaCeremonyLesson()
+		{
+			Main main = Game.NewGame("/Canvas/TopMenu/Button12");
+			for (int i = 0; i < 300 && main.timeSchedule < 1f; i++)
+				Host.Frame(); // the 7:00 bell has rung: the errands it hands out would override her lesson
+			Character s = Main.chcc.First(c => c != null && c.type == 0 && c.no != 2 && c.sex == 0 && !c.isDead
+				&& c.transform.parent == null && c.timer2 <= 0 && !c.isCommunicate && c.transform.position.y > -0.5f);
+			s.timer2 = 120; // as if she had just talked: no chat breaks off her way
+			s.cosNo = 5; // her gym clothes, as a tennis lesson left her
+			s.taikuNo = 10; // 茶道
+			s.newGoal0(5, null); // as Main's TaikuClass sends the class to its lockers
+			string said = string.Empty;
+			for (int i = 0; i < 900 && s.state != 53; i++)
+			{
+				Host.Frame();
+				said += Balloon(s).text + "|";
+			}
+			Assert.Contains("茶道の授業です\nロッカーに行きます", said);
+			Assert.Contains("制服にチェンジ", said);
+			Assert.Equal(53, s.state); // the tea ceremony lesson
+			Assert.True(s.isUniform(s.no));
+		}
+
+		[Fact]
 		public void ASecondConversationOffersTheTalkButtonsTheFirstHid()
 		{
 			Main main = CombatTests.NewGameAwayFromTheCrowd("/Canvas/TopMenu/Button12");

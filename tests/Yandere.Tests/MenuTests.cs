@@ -60,6 +60,11 @@ namespace Yandere.Tests
 			Host.Click("/Canvas/SetupMenu/Button52");
 			Assert.Contains("/Canvas/SetupMenu/Button17/Text: ＢＧＭ:70%", Host.Screen());
 			Assert.Contains("/Canvas/SetupMenu/Button52/Text: ＳＥ:70%", Host.Screen());
+			Assert.Contains("/Canvas/SetupMenu/Button43/Text: 低画質", Host.Screen()); // the default: a smaller screen
+			Assert.Equal(1024, Screen.width);
+			Host.Click("/Canvas/SetupMenu/Button43");
+			Assert.Contains("/Canvas/SetupMenu/Button43/Text: 中画質", Host.Screen());
+			Assert.Equal(Display.main.systemWidth, Screen.width); // the display's own size again
 
 			NewGameOn(data);
 			Host.Click("/Canvas/Game/Button1");

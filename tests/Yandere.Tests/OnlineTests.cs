@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Linq;
 using System.Net;
 using System.Net.Http;
@@ -93,6 +94,20 @@ namespace Yandere.Tests
 			Assert.Contains("/StatusText: Alice:al1", Host.Screen());
 			TextMesh plate = Plate(main, "Alice:al1");
 			Assert.True(Vector3.Distance(new Vector3(1f, 0f, 2f), plate.transform.position) < 0.01f);
+
+			// on a device whose locale writes a decimal comma, the server's numbers (with a point) still read right
+			PutGhost("Bob:bo1", new Vector3(1.5f, 0f, 2.5f));
+			CultureInfo culture = CultureInfo.CurrentCulture;
+			CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+			try
+			{
+				Host.RunSeconds(6f);
+			}
+			finally
+			{
+				CultureInfo.CurrentCulture = culture;
+			}
+			Assert.True(Vector3.Distance(new Vector3(1.5f, 0f, 2.5f), Plate(main, "Bob:bo1").transform.position) < 0.01f);
 		}
 
 		[Fact]
