@@ -376,8 +376,8 @@ namespace Yandere
         public string[] b_bad2 = { "ブス", "きもい", "ださ", "大飯ぐらい", "あっち行けよ", "うざ", "寝ぐせついてるぜ", "きらいだ", "バカ", "あほ", "ばーか", "ださださじゃん" };
         string[] teach = { "E=mc^2", "F=ma", "f'=3x^2+x", "营养在\n小肠中\n被吸收", "抗生素\n对病毒无效", "爱迪生出生于\n1847年 " };
         string[] teachJ = { "E=mc^2", "F=ma", "f'=3x^2+x", "栄養は小腸で\n吸収される", "抗生物質は\nウイルスには\n効かない", "エジソンは\n1847年に\n生まれた" };
-        public string[] clubNameJ = { "", "テニス", "水泳", "ゲーム", "空手", "バスケ", "園芸", "音楽", "調理", "サッカー" };
-        public string[] clubNameE = { "", "网球", "游泳", "游戏", "空手道", "篮子", "园艺", "音乐", "烹饪", "足球" };
+        public string[] clubNameJ = { "", "テニス", "水泳", "ゲーム", "空手", "バスケ", "園芸", "音楽", "調理", "サッカー", "茶道" };
+        public string[] clubNameE = { "", "网球", "游泳", "游戏", "空手道", "篮子", "园艺", "音乐", "烹饪", "足球", "茶道" };
 
        public void setupNPC2(int no2, bool flag)
         {
@@ -415,11 +415,11 @@ namespace Yandere
 					Main.chcc [no2].armBand.enabled = true;
 				}
 			}
-			if (type == 50 || type == 49 || type == 56) {
+			if (Main.chcc [no2].type == 50 || Main.chcc [no2].type == 49 || Main.chcc [no2].type == 56) {
 				if (Main.chcc [no2].playerTorso == null && FindDeep (Main.ch [no2], "joint_Torso")) {
 					if (Main.chcc [no2].anim == null) {
 						if (Main.chcc [no2].mecanim != null) {
-							Main.chcc [no2].anim = mecanim.GetComponent<Animator> ();
+							Main.chcc [no2].anim = Main.chcc [no2].mecanim.GetComponent<Animator> ();
 						}
 					}
 					if (Main.chcc [no2].mecanim == null && Main.chcc [no2].type == 50) {
@@ -449,12 +449,12 @@ namespace Yandere
 					Main.chcc [no2].playerNeck = FindDeep (Main.ch [no2], "joint_Neck");
 				}
 			} else {
-				if (type != 45 && type != 47 && type != 52 && type != 53 && type != 54) {
+				if (Main.chcc [no2].type != 45 && Main.chcc [no2].type != 47 && Main.chcc [no2].type != 52 && Main.chcc [no2].type != 53 && Main.chcc [no2].type != 54) {
 					//npc全般
 					if (Main.chcc [no2].playerHipmaster == null && FindDeep (Main.ch [no2], "Hips")) {
 						if (Main.chcc [no2].anim == null) {
 							if (Main.chcc [no2].mecanim != null) {
-								Main.chcc [no2].anim = mecanim.GetComponent<Animator> ();
+								Main.chcc [no2].anim = Main.chcc [no2].mecanim.GetComponent<Animator> ();
 							}
 						}
 						if (Main.chcc [no2].mecanim == null && Main.chcc [no2].type == 48) {
@@ -509,7 +509,7 @@ namespace Yandere
             }
             if (Main.chcc[no2].Fukidasi == null)
             {
-                Main.chcc[no2].Fukidasi = FindDeep(Baloon, "FukidasiImage");
+                Main.chcc[no2].Fukidasi = FindDeep(Main.chcc[no2].Baloon, "FukidasiImage");
             }
             if (Main.chcc[no2].FukidasiImage == null)
             {
