@@ -8,7 +8,7 @@ namespace Yandere
         //================================================================
         // 行動スケジューラ: state ごとのコルーチン
         //================================================================
-        IEnumerator eventSystem() { return new ez(0) { atg = this }; }
+        IEnumerator eventSystem() { return new EventSystemRoutine(0) { owner = this }; }
 
         IEnumerator stateFreeTime() { return stateNormal(); }
         IEnumerator stateEscape2() { return escape2(); }
@@ -20,18 +20,18 @@ namespace Yandere
         IEnumerator stateGotoClassRoom() { return stateClassTime(); }
         IEnumerator stateGotoSchool() { return stateMoveToLesson(); }
         IEnumerator stateAfterSchool() { return stateGoHome(); }
-        IEnumerator stateGotoShop() { return job3(); }
-        IEnumerator stateGotoToilet() { return job5(); }
+        IEnumerator stateGotoShop() { return goSchoolShop(); }
+        IEnumerator stateGotoToilet() { return goToilet(); }
         IEnumerator stateFollowMe() { return behaviour(); }
         IEnumerator stateGameClub() { return gameClub(); }
         IEnumerator stateHome() { return phase1(); }
         IEnumerator stateHome2() { return phase1(); } // 一人部屋(OneRoom)の家
         IEnumerator statekarateClub() { return karateClub(); }
-        IEnumerator stateGotoShop2() { return job7(); }
+        IEnumerator stateGotoShop2() { return goShopFromHome(); }
         IEnumerator stateAttack() { return stateChaseAndEscape(); }
         IEnumerator stateBaskeClub() { return basketClub(); }
         IEnumerator stateAllSchoolMeetings() { return stateGymMove(); }
-        IEnumerator statePhysicalMeasure() { return new cg { adj = this, adm = 0 }; }
+        IEnumerator statePhysicalMeasure() { return new PhysicalMeasureRoutine { owner = this, step = 0 }; }
         IEnumerator stateCafeMaid() { return stateCafeStaff(); }
         IEnumerator stateMensToilet() { return toilet(); }
         IEnumerator stateLibrary() { return library(); }
@@ -41,18 +41,18 @@ namespace Yandere
         IEnumerator stateSoccerClub() { return goSoccer(); }
         IEnumerator stateCookingClub() { return cook(); }
         IEnumerator stateGardeningClub() { return art(); }
-        IEnumerator stateBasement() { return new co { aez = this, afc = 0 }; }
+        IEnumerator stateBasement() { return new BasementCaptiveRoutine { owner = this, step = 0 }; }
         IEnumerator stateCatchBall() { return doTrap(); }
-        IEnumerator stateCleanSchool() { return new cn { aet = this, step = 0 }; }
+        IEnumerator stateCleanSchool() { return new CleanSchoolRoutine { owner = this, step = 0 }; }
         IEnumerator stateShrine() { return goShrine(); }
         IEnumerator stateBarber() { return doHair(); }
         IEnumerator stateClothes() { return doClothes(); }
 
-        IEnumerator statePee() { return new ci { adn = this, step = 0 }; }
+        IEnumerator statePee() { return new PeeAccidentRoutine { owner = this, step = 0 }; }
         IEnumerator stateDrink() { return drinking(); }
-        IEnumerator stateEat() { return new fa(0) { atj = this }; }
-        IEnumerator stateEat2() { return new fb(0) { atn = this }; }
-        IEnumerator stateHeartAttack2(int no2) { return new ck { aec = this, no2 = no2, step = 0 }; }
+        IEnumerator stateEat() { return new EatRoutine(0) { owner = this }; }
+        IEnumerator stateEat2() { return new EatTrayRoutine(0) { owner = this }; }
+        IEnumerator stateHeartAttack2(int no2) { return new ZombieCureHeartRoutine { owner = this, no2 = no2, step = 0 }; }
 
         //----------------------------------------------------------------
         // 死体を見つけて駆けつける (3)

@@ -1,8 +1,8 @@
 namespace Yandere
 {
-	// キャラの状態 (Character.state, Main.st)
+	// キャラの状態 (Character.state, Main.GameStateName)
 	public enum STATE
 	{
-		SchoolGym_mesure = 31		// 身体測定 (Main.st.physicalMeasure)
+		SchoolGym_mesure = 31		// 身体測定 (Main.GameStateName.physicalMeasure)
 	}
 }

@@ -8,7 +8,7 @@ namespace Yandere
 {
 	public partial class Character : MonoBehaviour
 	{
-		private enum st
+		private enum StateName
 		{
 			freetime = 0,
 			escape = 1,
@@ -82,16 +82,16 @@ namespace Yandere
 		}
 #endif
 
-		private sealed partial class hf : IEnumerator, IDisposable, IEnumerator<object>
+		private sealed partial class ReviveRoutine : IEnumerator, IDisposable, IEnumerator<object>
 		{
-			internal int bcw; internal object bcx; internal Character bcy; internal int no2;
-			void IDisposable.Dispose() { this.bcw = -1; }
+			internal int step; internal object current; internal Character owner; internal int no2;
+			void IDisposable.Dispose() { this.step = -1; }
 			object IEnumerator<object>.Current
 			{
 				[DebuggerHidden]
 				get
 				{
-					return this.bcx;
+					return this.current;
 				}
 			}
 
@@ -106,19 +106,19 @@ namespace Yandere
 				[DebuggerHidden]
 				get
 				{
-					return this.bcx;
+					return this.current;
 				}
 			}
 
 			bool IEnumerator.MoveNext()
 			{
-				int num = this.bcw;
-				Character ch = this.bcy;
+				int num = this.step;
+				Character ch = this.owner;
 				if (num != 0)
 				{
 					return false;
 				}
-				this.bcw = -1;
+				this.step = -1;
 				if (!Main.chcc[this.no2].isDead)
 				{
 					return false;
@@ -202,13 +202,13 @@ namespace Yandere
 			}
 		}
 
-		private sealed class hg : IEnumerator, IDisposable, IEnumerator<object>
+		private sealed class EscapeRoutine : IEnumerator, IDisposable, IEnumerator<object>
 		{
 			private int step;
 
 			private object current;
 
-			public Character bdb;
+			public Character owner;
 
 			private int lookIndex;
 
@@ -243,14 +243,14 @@ namespace Yandere
 			}
 
 			[DebuggerHidden]
-			public hg(int initialState)
+			public EscapeRoutine(int initialState)
 			{
 				this.step = initialState;
 			}
 
 			bool IEnumerator.MoveNext()
 			{
-				Character ch = this.bdb;
+				Character ch = this.owner;
 				while (true)
 				{
 					switch (this.step)
@@ -545,13 +545,13 @@ namespace Yandere
 			}
 		}
 
-		private sealed class hh : IEnumerator, IDisposable, IEnumerator<object>
+		private sealed class ExchangeSnsRoutine : IEnumerator, IDisposable, IEnumerator<object>
 		{
 			private int step;
 
 			private object current;
 
-			public Character bdi;
+			public Character owner;
 
 			public int no2;
 
@@ -580,7 +580,7 @@ namespace Yandere
 			}
 
 			[DebuggerHidden]
-			public hh(int initialState)
+			public ExchangeSnsRoutine(int initialState)
 			{
 				this.step = initialState;
 			}
@@ -588,7 +588,7 @@ namespace Yandere
 			bool IEnumerator.MoveNext()
 			{
 				int num = this.step;
-				Character ch = this.bdi;
+				Character ch = this.owner;
 				switch (num)
 				{
 				case 0:

@@ -102,7 +102,7 @@ namespace Yandere
             }
         }
 
-        IEnumerator job3()
+        IEnumerator goSchoolShop()
         {
             if (holdItem != null && isFoods(holdItem))
             {
@@ -250,7 +250,7 @@ namespace Yandere
             }
         }
 
-        IEnumerator job7()
+        IEnumerator goShopFromHome()
         {
             if (holdItem != null && isFoods(holdItem))
             {
@@ -393,7 +393,7 @@ namespace Yandere
             newGoalTanomu = true;
         }
 
-        IEnumerator job5()
+        IEnumerator goToilet()
         {
             if (urine < 80f)
             {

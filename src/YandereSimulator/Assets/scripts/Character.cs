@@ -328,7 +328,7 @@ namespace Yandere
 				if (no2 != this.playerNo || Main.Auto)
 				{
 					text += "state:";
-					text += ((Character.st)Main.chcc[no2].state).ToString();
+					text += ((Character.StateName)Main.chcc[no2].state).ToString();
 				}
 				if (no2 == this.playerNo)
 				{
@@ -647,7 +647,7 @@ namespace Yandere
 				if (no2 != this.playerNo || Main.Auto)
 				{
 					text += "状态:";
-					text += ((Character.st)Main.chcc[no2].state).ToString();
+					text += ((Character.StateName)Main.chcc[no2].state).ToString();
 				}
 				if (no2 == this.playerNo)
 				{
@@ -965,7 +965,7 @@ namespace Yandere
 				}
 				if (no2 != this.playerNo || Main.Auto)
 				{
-					text = text + "\nstate:" + ((Character.st)Main.chcc[no2].state).ToString();
+					text = text + "\nstate:" + ((Character.StateName)Main.chcc[no2].state).ToString();
 				}
 				if (no2 == this.playerNo)
 				{

@@ -8,52 +8,52 @@ namespace Yandere
 {
 	public partial class Character : MonoBehaviour
 	{
-		private sealed partial class cg : IEnumerator, IDisposable, IEnumerator<object>
+		private sealed partial class PhysicalMeasureRoutine : IEnumerator, IDisposable, IEnumerator<object>
 		{
-			internal GameObject adf, adg; internal float adh, adi; internal Character adj; internal object adk; internal bool adl; internal int adm;
+			internal GameObject locker, lockerDoor; internal float heightCm, weightKg; internal Character owner; internal object current; internal bool disposing; internal int step;
 			[DebuggerHidden]
 			public void Dispose()
 			{
-				this.adl = true;
-				this.adm = -1;
+				this.disposing = true;
+				this.step = -1;
 			}
 
 			public bool MoveNext()
 			{
-				uint num = (uint)this.adm;
-				this.adm = -1;
+				uint num = (uint)this.step;
+				this.step = -1;
 				switch (num)
 				{
 				case 0u:
-					if (this.adj.sex == 1 || this.adj.type > 5)
+					if (this.owner.sex == 1 || this.owner.type > 5)
 					{
-						this.adj.newGoalTanomu = true;
-						this.adj.state = 0;
+						this.owner.newGoalTanomu = true;
+						this.owner.state = 0;
 						return false;
 					}
-					if (this.adj.type == 0)
+					if (this.owner.type == 0)
 					{
-						this.adj.speed = UnityEngine.Random.Range(1f, 2.5f);
+						this.owner.speed = UnityEngine.Random.Range(1f, 2.5f);
 						if (Main.English)
 						{
-							this.adj.showTalkText("Phyical Mesurement\nI'll go to my locker");
+							this.owner.showTalkText("Phyical Mesurement\nI'll go to my locker");
 						}
 						else
 						{
-							this.adj.showTalkText("身体測定だから\nロッカーに行きます");
+							this.owner.showTalkText("身体測定だから\nロッカーに行きます");
 						}
-						this.adf = GameObject.Find("/SCHOOL_ALL/lockers/locker" + (this.adj.no + 1).ToString());
+						this.locker = GameObject.Find("/SCHOOL_ALL/lockers/locker" + (this.owner.no + 1).ToString());
 						return this.walkToLocker();
 					}
-					if (this.adj.type == 4)
+					if (this.owner.type == 4)
 					{
 						Main.mesure1 = -2;
 						Main.mesure2 = -2;
-						this.adj.goal = null;
-						this.adj.goalPos = this.adj.nurse.transform.position;
-						this.adj.calcPath();
-						this.adj.isGoal = (this.adj.isGoal2 = false);
-						this.adj.speed = 2.5f;
+						this.owner.goal = null;
+						this.owner.goalPos = this.owner.nurse.transform.position;
+						this.owner.calcPath();
+						this.owner.isGoal = (this.owner.isGoal2 = false);
+						this.owner.speed = 2.5f;
 						return this.waitNurseArrival();
 					}
 					return false;
@@ -64,41 +64,41 @@ namespace Yandere
 				case 3u:
 					return this.changeToBathTowel(4);
 				case 4u:
-					this.adj.cosNo = 5;
-					this.adj.main.costumeEyeChange(this.adj.no, this.adj.cosNo, this.adj.eyeColor, 0);
+					this.owner.cosNo = 5;
+					this.owner.main.costumeEyeChange(this.owner.no, this.owner.cosNo, this.owner.eyeColor, 0);
 					if (Main.English)
 					{
-						this.adj.showTalkText("I changed to the gym suit");
+						this.owner.showTalkText("I changed to the gym suit");
 					}
 					else
 					{
-						this.adj.showTalkText("体操着にチェンジ");
+						this.owner.showTalkText("体操着にチェンジ");
 					}
-					this.adg.transform.localRotation = Quaternion.identity;
-					this.adg.transform.localPosition = Vector3.zero;
-					this.adj.goal = null;
-					this.adj.goalPos = this.adj.nurse4.transform.position;
-					this.adj.calcPath();
-					this.adj.isGoal = (this.adj.isGoal2 = false);
+					this.lockerDoor.transform.localRotation = Quaternion.identity;
+					this.lockerDoor.transform.localPosition = Vector3.zero;
+					this.owner.goal = null;
+					this.owner.goalPos = this.owner.nurse4.transform.position;
+					this.owner.calcPath();
+					this.owner.isGoal = (this.owner.isGoal2 = false);
 					return this.waitMeasureArrival();
 				case 5u:
 					return this.waitMeasureArrival();
 				case 6u:
 					return this.waitHeightArrival();
 				case 7u:
-					this.adh = 158f + (this.adj.height - 1f) * 158f;
+					this.heightCm = 158f + (this.owner.height - 1f) * 158f;
 					if (Main.English)
 					{
-						Main.chcc[Main.nurseNo].showTalkText("your height is\n" + this.adh.ToString("0.0") + "cm");
+						Main.chcc[Main.nurseNo].showTalkText("your height is\n" + this.heightCm.ToString("0.0") + "cm");
 					}
 					else
 					{
-						Main.chcc[Main.nurseNo].showTalkText("身長" + this.adh.ToString("0.0") + "cm");
+						Main.chcc[Main.nurseNo].showTalkText("身長" + this.heightCm.ToString("0.0") + "cm");
 					}
-					this.adk = new WaitForSeconds(2f / Main.speed4 + 1f);
-					if (!this.adl)
+					this.current = new WaitForSeconds(2f / Main.speed4 + 1f);
+					if (!this.disposing)
 					{
-						this.adm = 8;
+						this.step = 8;
 					}
 					return true;
 				case 8u:
@@ -107,26 +107,26 @@ namespace Yandere
 				case 9u:
 					return this.waitWeightArrival();
 				case 10u:
-					this.adi = 53f + (this.adj.height - 1f) * 53f;
+					this.weightKg = 53f + (this.owner.height - 1f) * 53f;
 					if (Main.English)
 					{
-						Main.chcc[Main.nurseNo].showTalkText("Your weight is\n" + this.adi.ToString("0.0") + "kg");
+						Main.chcc[Main.nurseNo].showTalkText("Your weight is\n" + this.weightKg.ToString("0.0") + "kg");
 					}
 					else
 					{
-						Main.chcc[Main.nurseNo].showTalkText("体重" + this.adi.ToString("0.0") + "kg");
+						Main.chcc[Main.nurseNo].showTalkText("体重" + this.weightKg.ToString("0.0") + "kg");
 					}
-					if (this.adi >= 54f)
+					if (this.weightKg >= 54f)
 					{
 						if (Main.English)
 						{
-							this.adj.showTalkText("I’m \nfreaking out.");
+							this.owner.showTalkText("I’m \nfreaking out.");
 						}
 						else
 						{
-							this.adj.showTalkText("やばい");
+							this.owner.showTalkText("やばい");
 						}
-						this.adj.anim.SetTrigger("Sad");
+						this.owner.anim.SetTrigger("Sad");
 						for (int i = 0; i < Main.ch.Count; i++)
 						{
 							if (Main.ch[i] && Main.chcc[i].isGoal && Main.chcc[i].type == 0 && UnityEngine.Random.Range(0, 10000) < 5000)
@@ -142,10 +142,10 @@ namespace Yandere
 							}
 						}
 					}
-					this.adk = new WaitForSeconds(2f / Main.speed4 + 1f);
-					if (!this.adl)
+					this.current = new WaitForSeconds(2f / Main.speed4 + 1f);
+					if (!this.disposing)
 					{
-						this.adm = 11;
+						this.step = 11;
 					}
 					return true;
 				case 11u:
@@ -159,34 +159,34 @@ namespace Yandere
 					}
 					Main.mesure1 = -1;
 					Main.mesure2 = -1;
-					this.adj.showTalkText(string.Empty);
-					this.adj.goal = null;
-					this.adf = GameObject.Find("/SCHOOL_ALL/lockers/locker" + (this.adj.no + 1).ToString());
-					this.adj.goalPos = this.adf.transform.position + this.adf.transform.forward * 0.5f;
-					this.adj.calcPath();
-					this.adj.anim.SetBool("SitDown", false);
-					this.adj.anim.SetBool("SitDown2", false);
-					this.adj.isGoal = (this.adj.isGoal2 = false);
-					this.adj.speed = 2f;
+					this.owner.showTalkText(string.Empty);
+					this.owner.goal = null;
+					this.locker = GameObject.Find("/SCHOOL_ALL/lockers/locker" + (this.owner.no + 1).ToString());
+					this.owner.goalPos = this.locker.transform.position + this.locker.transform.forward * 0.5f;
+					this.owner.calcPath();
+					this.owner.anim.SetBool("SitDown", false);
+					this.owner.anim.SetBool("SitDown2", false);
+					this.owner.isGoal = (this.owner.isGoal2 = false);
+					this.owner.speed = 2f;
 					return this.waitLockerReturn();
 				case 12u:
 					return this.waitLockerReturn();
 				case 13u:
 					return this.changeToBathTowel(14);
 				case 14u:
-					this.adj.setSchoolUniform();
+					this.owner.setSchoolUniform();
 					if (Main.English)
 					{
-						this.adj.showTalkText("I changed to uniform");
+						this.owner.showTalkText("I changed to uniform");
 					}
 					else
 					{
-						this.adj.showTalkText("制服にチェンジ");
+						this.owner.showTalkText("制服にチェンジ");
 					}
-					this.adg.transform.localPosition = Vector3.zero;
-					this.adg.transform.localRotation = Quaternion.identity;
-					this.adj.state = 0;
-					this.adj.newGoalTanomu = true;
+					this.lockerDoor.transform.localPosition = Vector3.zero;
+					this.lockerDoor.transform.localRotation = Quaternion.identity;
+					this.owner.state = 0;
+					this.owner.newGoalTanomu = true;
 					return false;
 				case 16u:
 					return this.queueHeight();
@@ -201,31 +201,31 @@ namespace Yandere
 
 			private bool walkToLocker()
 			{
-				this.adj.goal = null;
-				this.adj.goalNo = -1;
-				this.adj.goalPos = this.adf.transform.position + this.adf.transform.forward * 0.5f;
-				this.adj.calcPath();
-				this.adj.isGoal = (this.adj.isGoal2 = false);
+				this.owner.goal = null;
+				this.owner.goalNo = -1;
+				this.owner.goalPos = this.locker.transform.position + this.locker.transform.forward * 0.5f;
+				this.owner.calcPath();
+				this.owner.isGoal = (this.owner.isGoal2 = false);
 				return this.checkLockerArrival();
 			}
 
 			private bool checkLockerArrival()
 			{
-				if (!this.adj.isGoal && !this.adj.isGoal2)
+				if (!this.owner.isGoal && !this.owner.isGoal2)
 				{
-					this.adk = null;
-					if (!this.adl)
+					this.current = null;
+					if (!this.disposing)
 					{
-						this.adm = 1;
+						this.step = 1;
 					}
 					return true;
 				}
-				if (!this.adj.isGoal)
+				if (!this.owner.isGoal)
 				{
-					this.adk = new WaitForSeconds(5f / Main.speed4 + 1f);
-					if (!this.adl)
+					this.current = new WaitForSeconds(5f / Main.speed4 + 1f);
+					if (!this.disposing)
 					{
-						this.adm = 2;
+						this.step = 2;
 					}
 					return true;
 				}
@@ -234,53 +234,53 @@ namespace Yandere
 
 			private bool openLocker(int next)
 			{
-				this.adj.LookAtNow(this.adf);
-				this.adg = GameObject.Find("/SCHOOL_ALL/lockers/locker" + (this.adj.no + 1).ToString() + "/door");
-				this.adg.transform.localRotation = Quaternion.Euler(new Vector3(0f, 90f, 0f));
-				this.adg.transform.localPosition = new Vector3(0.015f, 0f, 0.523f);
-				this.adk = new WaitForSeconds(5f / Main.speed4 + 1f);
-				if (!this.adl)
+				this.owner.LookAtNow(this.locker);
+				this.lockerDoor = GameObject.Find("/SCHOOL_ALL/lockers/locker" + (this.owner.no + 1).ToString() + "/door");
+				this.lockerDoor.transform.localRotation = Quaternion.Euler(new Vector3(0f, 90f, 0f));
+				this.lockerDoor.transform.localPosition = new Vector3(0.015f, 0f, 0.523f);
+				this.current = new WaitForSeconds(5f / Main.speed4 + 1f);
+				if (!this.disposing)
 				{
-					this.adm = next;
+					this.step = next;
 				}
 				return true;
 			}
 
 			private bool changeToBathTowel(int next)
 			{
-				this.adj.cosNo = 4;
-				this.adj.main.costumeEyeChange(this.adj.no, this.adj.cosNo, this.adj.eyeColor, 0);
+				this.owner.cosNo = 4;
+				this.owner.main.costumeEyeChange(this.owner.no, this.owner.cosNo, this.owner.eyeColor, 0);
 				if (Main.English)
 				{
-					this.adj.showTalkText("I changed to bath towel");
+					this.owner.showTalkText("I changed to bath towel");
 				}
 				else
 				{
-					this.adj.showTalkText("バスタオルにチェンジ");
+					this.owner.showTalkText("バスタオルにチェンジ");
 				}
-				this.adk = new WaitForSeconds(5f / Main.speed4 + 1f);
-				if (!this.adl)
+				this.current = new WaitForSeconds(5f / Main.speed4 + 1f);
+				if (!this.disposing)
 				{
-					this.adm = next;
+					this.step = next;
 				}
 				return true;
 			}
 
 			private bool waitMeasureArrival()
 			{
-				if (!this.adj.isGoal)
+				if (!this.owner.isGoal)
 				{
-					this.adk = null;
-					if (!this.adl)
+					this.current = null;
+					if (!this.disposing)
 					{
-						this.adm = 5;
+						this.step = 5;
 					}
 					return true;
 				}
-				this.adj.showTalkText(string.Empty);
-				this.adj.transform.position = this.adj.goalPos;
-				this.adj.personalSpace();
-				this.adj.LookAtNow(this.adj.nurse2.transform.position);
+				this.owner.showTalkText(string.Empty);
+				this.owner.transform.position = this.owner.goalPos;
+				this.owner.personalSpace();
+				this.owner.LookAtNow(this.owner.nurse2.transform.position);
 				return this.queueHeight();
 			}
 
@@ -292,40 +292,40 @@ namespace Yandere
 				}
 				if (Main.mesure1 == -1)
 				{
-					Main.mesure1 = this.adj.no;
-					this.adj.goal = null;
-					this.adj.goalPos = this.adj.nurse2.transform.position;
-					this.adj.speed = 0.6f;
-					this.adj.calcPath();
-					this.adj.isGoal = (this.adj.isGoal2 = false);
+					Main.mesure1 = this.owner.no;
+					this.owner.goal = null;
+					this.owner.goalPos = this.owner.nurse2.transform.position;
+					this.owner.speed = 0.6f;
+					this.owner.calcPath();
+					this.owner.isGoal = (this.owner.isGoal2 = false);
 					return this.waitHeightArrival();
 				}
-				this.adk = new WaitForSeconds(0.1f);
-				if (!this.adl)
+				this.current = new WaitForSeconds(0.1f);
+				if (!this.disposing)
 				{
-					this.adm = 16;
+					this.step = 16;
 				}
 				return true;
 			}
 
 			private bool waitHeightArrival()
 			{
-				if (!this.adj.isGoal)
+				if (!this.owner.isGoal)
 				{
-					this.adk = null;
-					if (!this.adl)
+					this.current = null;
+					if (!this.disposing)
 					{
-						this.adm = 6;
+						this.step = 6;
 					}
 					return true;
 				}
 				if (Main.English)
 				{
-					this.adj.showTalkText("Has my height\nincreased?");
+					this.owner.showTalkText("Has my height\nincreased?");
 				}
 				else
 				{
-					this.adj.showTalkText("背伸びたかな？");
+					this.owner.showTalkText("背伸びたかな？");
 				}
 				for (int i = 0; i < Main.ch.Count; i++)
 				{
@@ -335,12 +335,12 @@ namespace Yandere
 					}
 				}
 				Main.chcc[Main.nurseNo].showTalkText(string.Empty);
-				this.adj.transform.rotation = this.adj.nurse2.transform.rotation;
-				this.adj.transform.position = this.adj.nurse2.transform.position;
-				this.adk = new WaitForSeconds(5f / Main.speed4 + 1f);
-				if (!this.adl)
+				this.owner.transform.rotation = this.owner.nurse2.transform.rotation;
+				this.owner.transform.position = this.owner.nurse2.transform.position;
+				this.current = new WaitForSeconds(5f / Main.speed4 + 1f);
+				if (!this.disposing)
 				{
-					this.adm = 7;
+					this.step = 7;
 				}
 				return true;
 			}
@@ -349,52 +349,52 @@ namespace Yandere
 			{
 				if (Main.mesure2 == -1)
 				{
-					Main.mesure2 = this.adj.no;
-					this.adj.goal = null;
-					this.adj.goalPos = this.adj.nurse3.transform.position;
-					this.adj.speed = 0.6f;
-					this.adj.calcPath();
-					this.adj.isGoal = (this.adj.isGoal2 = false);
+					Main.mesure2 = this.owner.no;
+					this.owner.goal = null;
+					this.owner.goalPos = this.owner.nurse3.transform.position;
+					this.owner.speed = 0.6f;
+					this.owner.calcPath();
+					this.owner.isGoal = (this.owner.isGoal2 = false);
 					return this.waitWeightArrival();
 				}
-				this.adk = null;
-				if (!this.adl)
+				this.current = null;
+				if (!this.disposing)
 				{
-					this.adm = 15;
+					this.step = 15;
 				}
 				return true;
 			}
 
 			private bool waitWeightArrival()
 			{
-				if (!this.adj.isGoal)
+				if (!this.owner.isGoal)
 				{
-					this.adk = null;
-					if (!this.adl)
+					this.current = null;
+					if (!this.disposing)
 					{
-						this.adm = 9;
+						this.step = 9;
 					}
 					return true;
 				}
-				this.adj.showTalkText("・・・");
-				this.adj.transform.rotation = this.adj.nurse3.transform.rotation;
-				this.adj.transform.position = this.adj.nurse3.transform.position;
-				this.adk = new WaitForSeconds(5f / Main.speed4 + 1f);
-				if (!this.adl)
+				this.owner.showTalkText("・・・");
+				this.owner.transform.rotation = this.owner.nurse3.transform.rotation;
+				this.owner.transform.position = this.owner.nurse3.transform.position;
+				this.current = new WaitForSeconds(5f / Main.speed4 + 1f);
+				if (!this.disposing)
 				{
-					this.adm = 10;
+					this.step = 10;
 				}
 				return true;
 			}
 
 			private bool waitLockerReturn()
 			{
-				if (!this.adj.isGoal)
+				if (!this.owner.isGoal)
 				{
-					this.adk = null;
-					if (!this.adl)
+					this.current = null;
+					if (!this.disposing)
 					{
-						this.adm = 12;
+						this.step = 12;
 					}
 					return true;
 				}
@@ -403,25 +403,25 @@ namespace Yandere
 
 			private bool waitNurseArrival()
 			{
-				if (!this.adj.isGoal)
+				if (!this.owner.isGoal)
 				{
-					this.adk = null;
-					if (!this.adl)
+					this.current = null;
+					if (!this.disposing)
 					{
-						this.adm = 17;
+						this.step = 17;
 					}
 					return true;
 				}
 				if (Main.English)
 				{
-					this.adj.showTalkText("Start \nPhisical Mesurement!");
+					this.owner.showTalkText("Start \nPhisical Mesurement!");
 				}
 				else
 				{
-					this.adj.showTalkText("身体測定\nはじめるわよ");
+					this.owner.showTalkText("身体測定\nはじめるわよ");
 				}
-				this.adj.transform.position = this.adj.goalPos;
-				this.adj.LookAtNow(2);
+				this.owner.transform.position = this.owner.goalPos;
+				this.owner.LookAtNow(2);
 				Main.mesure1 = -1;
 				Main.mesure2 = -1;
 				return this.watchMeasurement();
@@ -431,16 +431,16 @@ namespace Yandere
 			{
 				if (Main.mesure1 >= 0)
 				{
-					this.adj.LookAtNow(Main.mesure1);
+					this.owner.LookAtNow(Main.mesure1);
 				}
 				else if (Main.mesure2 >= 0)
 				{
-					this.adj.LookAtNow(Main.mesure2);
+					this.owner.LookAtNow(Main.mesure2);
 				}
-				this.adk = new WaitForSeconds(0.1f);
-				if (!this.adl)
+				this.current = new WaitForSeconds(0.1f);
+				if (!this.disposing)
 				{
-					this.adm = 18;
+					this.step = 18;
 				}
 				return true;
 			}
@@ -450,7 +450,7 @@ namespace Yandere
 				[DebuggerHidden]
 				get
 				{
-					return this.adk;
+					return this.current;
 				}
 			}
 
@@ -459,7 +459,7 @@ namespace Yandere
 				[DebuggerHidden]
 				get
 				{
-					return this.adk;
+					return this.current;
 				}
 			}
 
@@ -470,9 +470,9 @@ namespace Yandere
 			}
 		}
 
-		private sealed class ci : IEnumerator, IDisposable, IEnumerator<object>
+		private sealed class PeeAccidentRoutine : IEnumerator, IDisposable, IEnumerator<object>
 		{
-			internal Character adn;
+			internal Character owner;
 
 			internal object current;
 
@@ -496,19 +496,19 @@ namespace Yandere
 				case 0u:
 					if (Main.English)
 					{
-						this.adn.showTalkText("I had an accident.");
+						this.owner.showTalkText("I had an accident.");
 					}
-					else if (this.adn.sex == 0)
+					else if (this.owner.sex == 0)
 					{
-						this.adn.showTalkText("いやーん");
+						this.owner.showTalkText("いやーん");
 					}
 					else
 					{
-						this.adn.showTalkText("うわー");
+						this.owner.showTalkText("うわー");
 					}
-					this.adn.isSitdown = true;
-					this.adn.anim.SetBool("APPREHENDED", true);
-					this.adn.wait = true;
+					this.owner.isSitdown = true;
+					this.owner.anim.SetBool("APPREHENDED", true);
+					this.owner.wait = true;
 					this.current = new WaitForSeconds(2f);
 					if (!this.disposing)
 					{
@@ -516,10 +516,10 @@ namespace Yandere
 					}
 					return true;
 				case 1u:
-					this.adn.StartCoroutine(this.adn.EmotionMarkMoving("Namida", -1));
-					UnityEngine.Object.Instantiate(Resources.Load("Urine"), this.adn.playerHipmaster.transform.position, Quaternion.identity);
-					this.adn.urine = 0f;
-					this.adn.wow(false);
+					this.owner.StartCoroutine(this.owner.EmotionMarkMoving("Namida", -1));
+					UnityEngine.Object.Instantiate(Resources.Load("Urine"), this.owner.playerHipmaster.transform.position, Quaternion.identity);
+					this.owner.urine = 0f;
+					this.owner.wow(false);
 					this.current = new WaitForSeconds(3f + 25f / Main.speed4);
 					if (!this.disposing)
 					{
@@ -527,19 +527,19 @@ namespace Yandere
 					}
 					return true;
 				case 2u:
-					this.adn.wait = false;
-					this.adn.anim.SetBool("APPREHENDED", false);
-					this.adn.isSitdown = false;
+					this.owner.wait = false;
+					this.owner.anim.SetBool("APPREHENDED", false);
+					this.owner.isSitdown = false;
 					if (Main.English)
 					{
-						this.adn.showTalkText("It's awful");
+						this.owner.showTalkText("It's awful");
 					}
 					else
 					{
-						this.adn.showTalkText("最悪");
+						this.owner.showTalkText("最悪");
 					}
-					this.adn.emotion -= 50f;
-					this.adn.pointText("-50emotion", Color.blue);
+					this.owner.emotion -= 50f;
+					this.owner.pointText("-50emotion", Color.blue);
 					this.step = -1;
 					break;
 				}
@@ -571,7 +571,7 @@ namespace Yandere
 			}
 		}
 
-		private sealed class cj : IEnumerator, IDisposable, IEnumerator<object>
+		private sealed class CafeHeartRoutine : IEnumerator, IDisposable, IEnumerator<object>
 		{
 			internal int no2;
 
@@ -581,7 +581,7 @@ namespace Yandere
 
 			internal int frame;
 
-			internal Character adv;
+			internal Character owner;
 
 			internal object current;
 
@@ -603,23 +603,23 @@ namespace Yandere
 				switch (num)
 				{
 				case 0u:
-					this.adv.showTalkText(string.Empty);
+					this.owner.showTalkText(string.Empty);
 					if (Main.chcc[this.no2].cafeState == 0)
 					{
 						return false;
 					}
-					this.adv.freeze = true;
-					this.heartStart = this.adv.heart.transform.position;
-					this.adv.heart.Play();
-					this.adv.anim.SetTrigger("HeartInjection");
+					this.owner.freeze = true;
+					this.heartStart = this.owner.heart.transform.position;
+					this.owner.heart.Play();
+					this.owner.anim.SetTrigger("HeartInjection");
 					this.round = 0;
 					return this.nextRound();
 				case 1u:
-					this.adv.heart.transform.position = this.heartStart;
+					this.owner.heart.transform.position = this.heartStart;
 					this.frame = 0;
 					return this.moveHeart();
 				case 2u:
-					this.adv.LookAtNow(this.no2);
+					this.owner.LookAtNow(this.no2);
 					if (Main.chcc[this.no2].cafeState == 0)
 					{
 						return this.finish();
@@ -635,7 +635,7 @@ namespace Yandere
 			{
 				if (this.frame < 40)
 				{
-					this.adv.heart.transform.position = Vector3.Lerp(this.adv.heart.transform.position, Main.chcc[this.no2].playerHead.transform.position, Time.deltaTime);
+					this.owner.heart.transform.position = Vector3.Lerp(this.owner.heart.transform.position, Main.chcc[this.no2].playerHead.transform.position, Time.deltaTime);
 					this.current = null;
 					if (!this.disposing)
 					{
@@ -657,11 +657,11 @@ namespace Yandere
 				{
 					if (Main.English)
 					{
-						this.adv.showTalkText("Moe\n Moe\n injection!");
+						this.owner.showTalkText("Moe\n Moe\n injection!");
 					}
 					else
 					{
-						this.adv.showTalkText("萌え、\n萌え、\nきゅ～ん！");
+						this.owner.showTalkText("萌え、\n萌え、\nきゅ～ん！");
 					}
 					this.current = null;
 					if (!this.disposing)
@@ -675,14 +675,14 @@ namespace Yandere
 
 			private bool finish()
 			{
-				this.adv.showTalkText(string.Empty);
-				this.adv.heart.Stop();
-				this.adv.heart.transform.position = this.heartStart;
+				this.owner.showTalkText(string.Empty);
+				this.owner.heart.Stop();
+				this.owner.heart.transform.position = this.heartStart;
 				if (Main.chcc[this.no2].cafeState != 0)
 				{
-					Main.chcc[this.no2].sendEval0(this.adv.no, 5f);
+					Main.chcc[this.no2].sendEval0(this.owner.no, 5f);
 				}
-				this.adv.freeze = false;
+				this.owner.freeze = false;
 				this.step = -1;
 				return false;
 			}
@@ -712,7 +712,7 @@ namespace Yandere
 			}
 		}
 
-		private sealed class ck : IEnumerator, IDisposable, IEnumerator<object>
+		private sealed class ZombieCureHeartRoutine : IEnumerator, IDisposable, IEnumerator<object>
 		{
 			internal int no2;
 
@@ -722,7 +722,7 @@ namespace Yandere
 
 			internal int frame;
 
-			internal Character aec;
+			internal Character owner;
 
 			internal object current;
 
@@ -744,19 +744,19 @@ namespace Yandere
 				switch (num)
 				{
 				case 0u:
-					this.aec.showTalkText(string.Empty);
-					this.aec.freeze = true;
-					this.heartStart = this.aec.heart.transform.position;
-					this.aec.heart.Play();
-					this.aec.anim.SetTrigger("HeartInjection");
+					this.owner.showTalkText(string.Empty);
+					this.owner.freeze = true;
+					this.heartStart = this.owner.heart.transform.position;
+					this.owner.heart.Play();
+					this.owner.anim.SetTrigger("HeartInjection");
 					this.round = 0;
 					return this.nextRound();
 				case 1u:
-					this.aec.heart.transform.position = this.heartStart;
+					this.owner.heart.transform.position = this.heartStart;
 					this.frame = 0;
 					return this.moveHeart();
 				case 2u:
-					this.aec.LookAtNow(this.no2);
+					this.owner.LookAtNow(this.no2);
 					this.frame++;
 					return this.moveHeart();
 				case 3u:
@@ -772,7 +772,7 @@ namespace Yandere
 			{
 				if (this.frame < 100)
 				{
-					this.aec.heart.transform.position = Vector3.Lerp(this.aec.heart.transform.position, Main.chcc[this.no2].playerHead.transform.position, Time.deltaTime);
+					this.owner.heart.transform.position = Vector3.Lerp(this.owner.heart.transform.position, Main.chcc[this.no2].playerHead.transform.position, Time.deltaTime);
 					this.current = null;
 					if (!this.disposing)
 					{
@@ -790,11 +790,11 @@ namespace Yandere
 				{
 					if (Main.English)
 					{
-						this.aec.showTalkText("Moe\n Moe\n injection!");
+						this.owner.showTalkText("Moe\n Moe\n injection!");
 					}
 					else
 					{
-						this.aec.showTalkText("萌え、\n萌え、\nきゅ～ん！");
+						this.owner.showTalkText("萌え、\n萌え、\nきゅ～ん！");
 					}
 					this.current = null;
 					if (!this.disposing)
@@ -803,11 +803,11 @@ namespace Yandere
 					}
 					return true;
 				}
-				this.aec.showTalkText(string.Empty);
-				this.aec.heart.Stop();
-				this.aec.heart.transform.position = this.heartStart;
-				this.aec.freeze = false;
-				this.aec.RestoreZombie(this.no2);
+				this.owner.showTalkText(string.Empty);
+				this.owner.heart.Stop();
+				this.owner.heart.transform.position = this.heartStart;
+				this.owner.freeze = false;
+				this.owner.RestoreZombie(this.no2);
 				this.current = new WaitForSeconds(1f + 3f / Main.speed4);
 				if (!this.disposing)
 				{
@@ -841,7 +841,7 @@ namespace Yandere
 			}
 		}
 
-		private sealed class cl : IEnumerator, IDisposable, IEnumerator<object>
+		private sealed class HealHeartRoutine : IEnumerator, IDisposable, IEnumerator<object>
 		{
 			internal int no2;
 
@@ -851,7 +851,7 @@ namespace Yandere
 
 			internal int frame;
 
-			internal Character aej;
+			internal Character owner;
 
 			internal object current;
 
@@ -873,19 +873,19 @@ namespace Yandere
 				switch (num)
 				{
 				case 0u:
-					this.aej.showTalkText(string.Empty);
-					this.aej.freeze = true;
-					this.heartStart = this.aej.heart.transform.position;
-					this.aej.heart.Play();
-					this.aej.anim.SetTrigger("HeartInjection");
+					this.owner.showTalkText(string.Empty);
+					this.owner.freeze = true;
+					this.heartStart = this.owner.heart.transform.position;
+					this.owner.heart.Play();
+					this.owner.anim.SetTrigger("HeartInjection");
 					this.round = 0;
 					return this.nextRound();
 				case 1u:
-					this.aej.heart.transform.position = this.heartStart;
+					this.owner.heart.transform.position = this.heartStart;
 					this.frame = 0;
 					return this.moveHeart();
 				case 2u:
-					this.aej.LookAtNow(this.no2);
+					this.owner.LookAtNow(this.no2);
 					this.frame++;
 					return this.moveHeart();
 				case 3u:
@@ -901,7 +901,7 @@ namespace Yandere
 			{
 				if (this.frame < 100)
 				{
-					this.aej.heart.transform.position = Vector3.Lerp(this.aej.heart.transform.position, Main.chcc[this.no2].playerHead.transform.position, Time.deltaTime);
+					this.owner.heart.transform.position = Vector3.Lerp(this.owner.heart.transform.position, Main.chcc[this.no2].playerHead.transform.position, Time.deltaTime);
 					this.current = null;
 					if (!this.disposing)
 					{
@@ -919,11 +919,11 @@ namespace Yandere
 				{
 					if (Main.English)
 					{
-						this.aej.showTalkText("Moe\n Moe\n injection!");
+						this.owner.showTalkText("Moe\n Moe\n injection!");
 					}
 					else
 					{
-						this.aej.showTalkText("萌え、\n萌え、\nきゅ～ん！");
+						this.owner.showTalkText("萌え、\n萌え、\nきゅ～ん！");
 					}
 					this.current = null;
 					if (!this.disposing)
@@ -932,10 +932,10 @@ namespace Yandere
 					}
 					return true;
 				}
-				this.aej.showTalkText(string.Empty);
-				this.aej.heart.Stop();
-				this.aej.heart.transform.position = this.heartStart;
-				this.aej.freeze = false;
+				this.owner.showTalkText(string.Empty);
+				this.owner.heart.Stop();
+				this.owner.heart.transform.position = this.heartStart;
+				this.owner.freeze = false;
 				Main.chcc[this.no2].hp = Main.chcc[this.no2].hpMax;
 				Main.chcc[this.no2].pointText("hp recovery", new Color(1f, 1f, 1f));
 				this.current = new WaitForSeconds(1f + 3f / Main.speed4);
@@ -971,13 +971,13 @@ namespace Yandere
 			}
 		}
 
-		private sealed class cn : IEnumerator, IDisposable, IEnumerator<object>
+		private sealed class CleanSchoolRoutine : IEnumerator, IDisposable, IEnumerator<object>
 		{
 			internal Vector3 deskPos;
 
 			internal GameObject brush;
 
-			internal Character aet;
+			internal Character owner;
 
 			internal object current;
 
@@ -999,22 +999,22 @@ namespace Yandere
 				switch (num)
 				{
 				case 0u:
-					if (this.aet.type != 0)
+					if (this.owner.type != 0)
 					{
-						this.aet.state = 0;
-						this.aet.newGoalTanomu = true;
+						this.owner.state = 0;
+						this.owner.newGoalTanomu = true;
 						return false;
 					}
 					if (Main.English)
 					{
-						this.aet.showTalkText("Let's clean");
+						this.owner.showTalkText("Let's clean");
 					}
 					else
 					{
-						this.aet.showTalkText("掃除しよ");
+						this.owner.showTalkText("掃除しよ");
 					}
-					this.aet.isSitdown = false;
-					this.aet.anim.SetBool("SitDown", false);
+					this.owner.isSitdown = false;
+					this.owner.anim.SetBool("SitDown", false);
 					return this.goToDesk();
 				case 1u:
 					return this.checkDeskArrival();
@@ -1023,10 +1023,10 @@ namespace Yandere
 				case 3u:
 					return this.checkCleanArrival();
 				case 4u:
-					this.aet.anim.SetBool("Sanity", false);
+					this.owner.anim.SetBool("Sanity", false);
 					return this.walkOn();
 				case 5u:
-					this.aet.anim.SetBool("Sanity", false);
+					this.owner.anim.SetBool("Sanity", false);
 					return this.pickNextSpot();
 				default:
 					return false;
@@ -1035,16 +1035,16 @@ namespace Yandere
 
 			private bool goToDesk()
 			{
-				this.aet.goal = this.aet.getMyDesk(this.aet.no);
-				this.aet.goalNo = -1;
-				this.aet.calcPath();
-				this.aet.isGoal = (this.aet.isGoal2 = false);
+				this.owner.goal = this.owner.getMyDesk(this.owner.no);
+				this.owner.goalNo = -1;
+				this.owner.calcPath();
+				this.owner.isGoal = (this.owner.isGoal2 = false);
 				return this.checkDeskArrival();
 			}
 
 			private bool checkDeskArrival()
 			{
-				if (!this.aet.isGoal && !this.aet.isGoal2)
+				if (!this.owner.isGoal && !this.owner.isGoal2)
 				{
 					this.current = null;
 					if (!this.disposing)
@@ -1053,7 +1053,7 @@ namespace Yandere
 					}
 					return true;
 				}
-				if (!this.aet.isGoal)
+				if (!this.owner.isGoal)
 				{
 					this.current = new WaitForSeconds(1f + 3f / Main.speed4);
 					if (!this.disposing)
@@ -1062,37 +1062,37 @@ namespace Yandere
 					}
 					return true;
 				}
-				this.deskPos = this.aet.getMyDesk(this.aet.no).transform.position;
-				if (this.aet.tempItem != null)
+				this.deskPos = this.owner.getMyDesk(this.owner.no).transform.position;
+				if (this.owner.tempItem != null)
 				{
-					UnityEngine.Object.Destroy(this.aet.tempItem);
+					UnityEngine.Object.Destroy(this.owner.tempItem);
 				}
 				this.brush = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("deckbrush"));
 				this.brush.name = this.brush.name.Replace("(Clone)", string.Empty);
-				this.aet.itemEquipRightHand(this.brush);
-				this.aet.tempItem = this.brush;
+				this.owner.itemEquipRightHand(this.brush);
+				this.owner.tempItem = this.brush;
 				return this.pickNextSpot();
 			}
 
 			private bool pickNextSpot()
 			{
-				this.aet.goal = null;
-				this.aet.goalNo = -1;
-				this.aet.goalPos = this.aet.getEscapePos(this.deskPos, 2f);
-				this.aet.speed = UnityEngine.Random.Range(0.3f, 1f);
+				this.owner.goal = null;
+				this.owner.goalNo = -1;
+				this.owner.goalPos = this.owner.getEscapePos(this.deskPos, 2f);
+				this.owner.speed = UnityEngine.Random.Range(0.3f, 1f);
 				return this.walkOn();
 			}
 
 			private bool walkOn()
 			{
-				this.aet.calcPath();
-				this.aet.isGoal = (this.aet.isGoal2 = false);
+				this.owner.calcPath();
+				this.owner.isGoal = (this.owner.isGoal2 = false);
 				return this.checkCleanArrival();
 			}
 
 			private bool checkCleanArrival()
 			{
-				if (!this.aet.isGoal && !this.aet.isGoal2)
+				if (!this.owner.isGoal && !this.owner.isGoal2)
 				{
 					this.current = null;
 					if (!this.disposing)
@@ -1101,8 +1101,8 @@ namespace Yandere
 					}
 					return true;
 				}
-				this.aet.anim.SetBool("Sanity", true);
-				if (this.aet.isGoal)
+				this.owner.anim.SetBool("Sanity", true);
+				if (this.owner.isGoal)
 				{
 					this.current = new WaitForSeconds(UnityEngine.Random.Range(5f, 15f) / Main.speed4);
 					if (!this.disposing)
@@ -1144,38 +1144,38 @@ namespace Yandere
 			}
 		}
 
-		private sealed partial class co : IEnumerator, IDisposable, IEnumerator<object>
+		private sealed partial class BasementCaptiveRoutine : IEnumerator, IDisposable, IEnumerator<object>
 		{
 			internal int talkRoll;
 
 			internal int bathRoll;
 
-			internal Character aez;
+			internal Character owner;
 
-			internal object afa;
+			internal object current;
 
-			internal bool afb;
+			internal bool disposing;
 
-			internal int afc;
-			object IEnumerator<object>.Current { get { return this.afa; } }
-			object IEnumerator.Current { get { return this.afa; } }
+			internal int step;
+			object IEnumerator<object>.Current { get { return this.current; } }
+			object IEnumerator.Current { get { return this.current; } }
 			public void Reset() { throw new NotSupportedException(); }
-			public void Dispose() { this.afb = true; this.afc = -1; }
+			public void Dispose() { this.disposing = true; this.step = -1; }
 
 			public bool MoveNext()
 			{
-				uint num = (uint)this.afc;
-				this.afc = -1;
+				uint num = (uint)this.step;
+				this.step = -1;
 				switch (num)
 				{
 				case 0u:
 					if (Main.English)
 					{
-						this.aez.showTalkText("help me");
+						this.owner.showTalkText("help me");
 					}
 					else
 					{
-						this.aez.showTalkText("助けて");
+						this.owner.showTalkText("助けて");
 					}
 					return this.flee();
 				case 1u:
@@ -1190,30 +1190,30 @@ namespace Yandere
 
 			private bool flee()
 			{
-				if (this.aez.no == this.aez.playerNo && !Main.Auto)
+				if (this.owner.no == this.owner.playerNo && !Main.Auto)
 				{
-					this.aez.showTalkText(string.Empty);
+					this.owner.showTalkText(string.Empty);
 					return false;
 				}
-				this.aez.isSitdown = false;
-				this.aez.anim.SetBool("Bath", false);
-				this.aez.speed = UnityEngine.Random.Range(0.4f, 1.3f);
-				this.aez.goal = null;
-				this.aez.goalNo = -1;
-				this.aez.goalPos = this.aez.getEscapePos(2f);
-				this.aez.calcPath();
-				this.aez.isGoal = (this.aez.isGoal2 = false);
+				this.owner.isSitdown = false;
+				this.owner.anim.SetBool("Bath", false);
+				this.owner.speed = UnityEngine.Random.Range(0.4f, 1.3f);
+				this.owner.goal = null;
+				this.owner.goalNo = -1;
+				this.owner.goalPos = this.owner.getEscapePos(2f);
+				this.owner.calcPath();
+				this.owner.isGoal = (this.owner.isGoal2 = false);
 				return this.checkArrival();
 			}
 
 			private bool checkArrival()
 			{
-				if (!this.aez.isGoal && !this.aez.isGoal2)
+				if (!this.owner.isGoal && !this.owner.isGoal2)
 				{
-					this.afa = null;
-					if (!this.afb)
+					this.current = null;
+					if (!this.disposing)
 					{
-						this.afc = 1;
+						this.step = 1;
 					}
 					return true;
 				}
@@ -1222,53 +1222,53 @@ namespace Yandere
 				{
 					if (this.talkRoll < 1000)
 					{
-						this.aez.showTalkText("help me");
+						this.owner.showTalkText("help me");
 					}
 					else if (this.talkRoll < 2000)
 					{
-						this.aez.showTalkText("I want to go home");
+						this.owner.showTalkText("I want to go home");
 					}
 					else if (this.talkRoll < 3000)
 					{
-						this.aez.showTalkText("I'm scared!");
+						this.owner.showTalkText("I'm scared!");
 					}
 					else
 					{
-						this.aez.showTalkText(string.Empty);
+						this.owner.showTalkText(string.Empty);
 					}
 				}
 				else if (this.talkRoll < 1000)
 				{
-					this.aez.showTalkText("助けて");
+					this.owner.showTalkText("助けて");
 				}
 				else if (this.talkRoll < 2000)
 				{
-					this.aez.showTalkText("家に帰りたい");
+					this.owner.showTalkText("家に帰りたい");
 				}
 				else if (this.talkRoll < 3000)
 				{
-					this.aez.showTalkText("怖い!");
+					this.owner.showTalkText("怖い!");
 				}
 				else
 				{
-					this.aez.showTalkText(string.Empty);
+					this.owner.showTalkText(string.Empty);
 				}
 				this.bathRoll = UnityEngine.Random.Range(0, 10000);
 				if (this.bathRoll < 2000)
 				{
-					this.aez.isSitdown = true;
-					this.aez.anim.SetBool("Bath", true);
-					this.afa = new WaitForSeconds(UnityEngine.Random.Range(10f, 20f) / Main.speed4);
-					if (!this.afb)
+					this.owner.isSitdown = true;
+					this.owner.anim.SetBool("Bath", true);
+					this.current = new WaitForSeconds(UnityEngine.Random.Range(10f, 20f) / Main.speed4);
+					if (!this.disposing)
 					{
-						this.afc = 2;
+						this.step = 2;
 					}
 					return true;
 				}
-				this.afa = new WaitForSeconds(UnityEngine.Random.Range(1f, 20f) / Main.speed4);
-				if (!this.afb)
+				this.current = new WaitForSeconds(UnityEngine.Random.Range(1f, 20f) / Main.speed4);
+				if (!this.disposing)
 				{
-					this.afc = 3;
+					this.step = 3;
 				}
 				return true;
 			}

@@ -343,7 +343,7 @@ namespace Yandere
 			}
 		}
 
-		private enum st
+		private enum StateName
 		{
 			freetime = 0,
 			escape = 1,

@@ -4,13 +4,13 @@ using UnityEngine;
 
 namespace Yandere {
     public partial class Character : MonoBehaviour {
-        private sealed partial class ey : System.Collections.Generic.IEnumerator<object>, System.Collections.IEnumerator, System.IDisposable {
-            private object atc;
+        private sealed partial class EmptyRoutine : System.Collections.Generic.IEnumerator<object>, System.Collections.IEnumerator, System.IDisposable {
+            private object current;
             bool System.Collections.IEnumerator.MoveNext() { return false; }
             void System.IDisposable.Dispose() { }
             object System.Collections.Generic.IEnumerator<object>.Current {
                 [System.Diagnostics.DebuggerHiddenAttribute]
-                get { return this.atc; }
+                get { return this.current; }
             }
             [System.Diagnostics.DebuggerHiddenAttribute]
             void System.Collections.IEnumerator.Reset() {
@@ -19,17 +19,17 @@ namespace Yandere {
 
             object System.Collections.IEnumerator.Current {
                 [System.Diagnostics.DebuggerHiddenAttribute]
-                get { return this.atc; }
+                get { return this.current; }
             }
         }
 
-        private sealed class ez : System.Collections.Generic.IEnumerator<object>, System.Collections.IEnumerator, System.IDisposable {
+        private sealed class EventSystemRoutine : System.Collections.Generic.IEnumerator<object>, System.Collections.IEnumerator, System.IDisposable {
             private int step;
             private object current;
-            public Character atg;
+            public Character owner;
 
             [System.Diagnostics.DebuggerHiddenAttribute]
-            public ez(int initialStep) {
+            public EventSystemRoutine(int initialStep) {
                 this.step = initialStep;
             }
 
@@ -39,7 +39,7 @@ namespace Yandere {
 
             bool System.Collections.IEnumerator.MoveNext() {
                 int num = this.step;
-                Character character = this.atg;
+                Character character = this.owner;
                 bool resumeFreeze = false;
                 bool resumeLesson = false;
                 switch (num) {
@@ -774,7 +774,7 @@ namespace Yandere {
 
                 character.newGoalTanomu = false;
                 if (character.routine == null) {
-                    Debug.Log("#" + character.no + " state" + (Character.st) character.state +
+                    Debug.Log("#" + character.no + " state" + (Character.StateName) character.state +
                         " clubNo=" + character.clubNo + "type=" + character.type + " no=" + character.no);
                     if (character.type >= 50) {
                         return false;
@@ -807,14 +807,14 @@ namespace Yandere {
             }
         }
 
-        private sealed class fa : System.Collections.Generic.IEnumerator<object>, System.Collections.IEnumerator, System.IDisposable {
+        private sealed class EatRoutine : System.Collections.Generic.IEnumerator<object>, System.Collections.IEnumerator, System.IDisposable {
             private int step;
             private object current;
-            public Character atj;
+            public Character owner;
             private string itemName;
 
             [System.Diagnostics.DebuggerHiddenAttribute]
-            public fa(int initialStep) {
+            public EatRoutine(int initialStep) {
                 this.step = initialStep;
             }
 
@@ -824,7 +824,7 @@ namespace Yandere {
 
             bool System.Collections.IEnumerator.MoveNext() {
                 int num = this.step;
-                Character character = this.atj;
+                Character character = this.owner;
                 switch (num) {
                     default:
                         return false;
@@ -958,14 +958,14 @@ namespace Yandere {
             }
         }
 
-        private sealed class fb : System.Collections.Generic.IEnumerator<object>, System.Collections.IEnumerator, System.IDisposable {
+        private sealed class EatTrayRoutine : System.Collections.Generic.IEnumerator<object>, System.Collections.IEnumerator, System.IDisposable {
             private int step;
             private object current;
-            public Character atn;
+            public Character owner;
             private tray trayItem;
 
             [System.Diagnostics.DebuggerHiddenAttribute]
-            public fb(int initialStep) {
+            public EatTrayRoutine(int initialStep) {
                 this.step = initialStep;
             }
 
@@ -975,7 +975,7 @@ namespace Yandere {
 
             bool System.Collections.IEnumerator.MoveNext() {
                 int num = this.step;
-                Character character = this.atn;
+                Character character = this.owner;
                 switch (num) {
                     default:
                         return false;
@@ -1056,21 +1056,21 @@ namespace Yandere {
             }
         }
 
-        private sealed partial class fc : System.Collections.Generic.IEnumerator<object>, System.Collections.IEnumerator, System.IDisposable {
-            private int atp;
-            private object atq;
-            public Character atr;
+        private sealed partial class EmptyOwnedRoutine : System.Collections.Generic.IEnumerator<object>, System.Collections.IEnumerator, System.IDisposable {
+            private int step;
+            private object current;
+            public Character owner;
 
             [System.Diagnostics.DebuggerHiddenAttribute]
-            public fc(int initialStep) {
-                this.atp = initialStep;
+            public EmptyOwnedRoutine(int initialStep) {
+                this.step = initialStep;
             }
 
             [System.Diagnostics.DebuggerHiddenAttribute]
             void System.IDisposable.Dispose() {
             }
-            object System.Collections.Generic.IEnumerator<object>.Current { get { return this.atq; } }
-            object System.Collections.IEnumerator.Current { get { return this.atq; } }
+            object System.Collections.Generic.IEnumerator<object>.Current { get { return this.current; } }
+            object System.Collections.IEnumerator.Current { get { return this.current; } }
             bool System.Collections.IEnumerator.MoveNext() { return false; }
             void System.Collections.IEnumerator.Reset() { throw new System.NotSupportedException(); }
         }
