@@ -513,12 +513,12 @@ namespace Yandere
                     env1.outline = false;
                     setOutline();
 
-                    float xx;
-                    xx = 1024.0f / Screen.width;
-                    if (xx > 1.0f) xx = 1.0f;
-                    int width = (int)(Screen.width * xx);
-                    int height = (int)(Screen.height * xx);
-                    if (Screen.width * xx < Screen.width)
+                    float scale;
+                    scale = 1024.0f / Screen.width;
+                    if (scale > 1.0f) scale = 1.0f;
+                    int width = (int)(Screen.width * scale);
+                    int height = (int)(Screen.height * scale);
+                    if (Screen.width * scale < Screen.width)
                     {
                         Screen.SetResolution(width, height, true);
                     }

@@ -557,47 +557,47 @@ namespace Yandere
         //c_chara→user
         public void copyChcc2user()
         {
-            if (p1 == null)
-                p1 = new user();
-            if (p1b == null)
-                p1b = new user2();
+            if (saveUser == null)
+                saveUser = new user();
+            if (saveUser2 == null)
+                saveUser2 = new user2();
 
-            p1.day = day;
-            p1.ZombieSpawn = ZombieSpawn;
-            p1.noZombie = noZombie;
+            saveUser.day = day;
+            saveUser.ZombieSpawn = ZombieSpawn;
+            saveUser.noZombie = noZombie;
 
             //main char
-            p1.sex = chcc[playerNo].sex;
-            p1.hairNo = chcc[playerNo].hairNo;
-            p1.rev = chcc[playerNo].rev;
-            p1.hairColor = chcc[playerNo].hairColor;
-            p1.megane = chcc[playerNo].megane;
-            p1.eyeColor = chcc[playerNo].eyeColor;
-            p1.cosNo = chcc[playerNo].cosNo;
-            p1.clubNo = chcc[playerNo].clubNo;
-            p1.model = chcc[playerNo].model;
+            saveUser.sex = chcc[playerNo].sex;
+            saveUser.hairNo = chcc[playerNo].hairNo;
+            saveUser.rev = chcc[playerNo].rev;
+            saveUser.hairColor = chcc[playerNo].hairColor;
+            saveUser.megane = chcc[playerNo].megane;
+            saveUser.eyeColor = chcc[playerNo].eyeColor;
+            saveUser.cosNo = chcc[playerNo].cosNo;
+            saveUser.clubNo = chcc[playerNo].clubNo;
+            saveUser.model = chcc[playerNo].model;
 
             for (int i = 0; i < ch.Count; i++)
             {
                 if (i >= maxPlayer) break;
-                if (i >= p1.money.Length) continue;
+                if (i >= saveUser.money.Length) continue;
                 if (ch[i] == null) continue;
                 if (chcc[i] == null) continue;
                 if (chcc[i].type == 50 || chcc[i].type == 54 || chcc[i].type == 45) continue;
-                p1.isDead[i] = chcc[i].isDead;
-                p1.isExit[i] = chcc[i].isExit;
-                p1.money[i] = chcc[i].money;
-                p1.inteli[i] = chcc[i].inteli;
+                saveUser.isDead[i] = chcc[i].isDead;
+                saveUser.isExit[i] = chcc[i].isExit;
+                saveUser.money[i] = chcc[i].money;
+                saveUser.inteli[i] = chcc[i].inteli;
                 for (int j = 0; j < maxPlayer; j++)
                 {
                     if (j >= chcc[i].reputation.Length) continue;
                     if (i * maxPlayer + j >= 70*70) continue;
-                    p1.reputation[i*maxPlayer+j] = chcc[i].reputation[j];
+                    saveUser.reputation[i*maxPlayer+j] = chcc[i].reputation[j];
                 }
-                p1.lover[i] = chcc[i].lover;
+                saveUser.lover[i] = chcc[i].lover;
 
-                p1b.hatNo[i] = chcc[i].hatNo;
-                p1b.nekoMimi[i] = chcc[i].nekoMimi;
+                saveUser2.hatNo[i] = chcc[i].hatNo;
+                saveUser2.nekoMimi[i] = chcc[i].nekoMimi;
             }
         }
 
@@ -605,11 +605,11 @@ namespace Yandere
         public void copyUser2chcc()
         {
             loadComplete = false;
-            day = p1.day;
-            ZombieSpawn = p1.ZombieSpawn;
-            noZombie = p1.noZombie;
+            day = saveUser.day;
+            ZombieSpawn = saveUser.ZombieSpawn;
+            noZombie = saveUser.noZombie;
 
-            chcc[playerNo].clubNo = p1.clubNo;
+            chcc[playerNo].clubNo = saveUser.clubNo;
 
             for (int i = 0; i < ch.Count; i++)
             {
@@ -617,7 +617,7 @@ namespace Yandere
                 if (ch[i] == null) continue;
                 if (chcc[i] == null) continue;
                 if (chcc[i].type == 50 || chcc[i].type == 54 || chcc[i].type == 45) continue;
-                if (i >= p1.money.Length) continue;
+                if (i >= saveUser.money.Length) continue;
 
                 if (chcc[i].type == 2)//shopperNo
                 { 
@@ -629,8 +629,8 @@ namespace Yandere
                 }
                 if (i != 2)//病院以外の人は次回初期状態にするか
                 {
-                    chcc[i].isDead = p1.isDead[i];
-                    chcc[i].isExit = p1.isExit[i];
+                    chcc[i].isDead = saveUser.isDead[i];
+                    chcc[i].isExit = saveUser.isExit[i];
                     if (chcc[i].isExit && (chcc[i].type >= 1 && chcc[i].type <= 5))
                     {
                         chcc[i].isExit = false;
@@ -639,8 +639,8 @@ namespace Yandere
                     {
                         chcc[i].isDead = false;
                     }
-                    chcc[i].hatNo = p1b.hatNo[i];
-                    chcc[i].nekoMimi = p1b.nekoMimi[i];
+                    chcc[i].hatNo = saveUser2.hatNo[i];
+                    chcc[i].nekoMimi = saveUser2.nekoMimi[i];
                     if (chcc[i].hatNo >= 1)
                     {
                         GameObject hat = UnityEngine.Object.Instantiate(Resources.Load("hats/" + hats[chcc[i].hatNo - 1]) as GameObject) as GameObject;
@@ -673,17 +673,17 @@ namespace Yandere
                     }
                 }
 
-                chcc[i].money = p1.money[i];
+                chcc[i].money = saveUser.money[i];
                 if (chcc[i].money < 1500) chcc[i].money = 1500;
 
-                chcc[i].inteli = p1.inteli[i];
-                chcc[i].lover = p1.lover[i];
+                chcc[i].inteli = saveUser.inteli[i];
+                chcc[i].lover = saveUser.lover[i];
 
                 for (int j = 0; j < maxPlayer; j++)
                 {
                     if (j >= chcc[i].reputation.Length) continue;
                     if (i * maxPlayer + j >= 70*70) continue;
-                    chcc[i].reputation[j] = p1.reputation[i*maxPlayer+j];
+                    chcc[i].reputation[j] = saveUser.reputation[i*maxPlayer+j];
                 }
                 chcc[i].UpdateStatusName();
 

@@ -487,9 +487,9 @@ namespace Yandere
 		//================================================================
 		// サウンド
 		//================================================================
-		public void playSound (AudioClip au)
+		public void playSound (AudioClip clip)
 		{
-			audioSource.PlayOneShot (au);
+			audioSource.PlayOneShot (clip);
 		}
 
 		bool lookable (int no2, float maxDis)

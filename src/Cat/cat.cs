@@ -225,8 +225,8 @@ namespace Yandere
 			return pos0;
 		}
 
-		public void playSound(AudioClip au){
-			audioSource.PlayOneShot(au);
+		public void playSound(AudioClip clip){
+			audioSource.PlayOneShot(clip);
 		}
 
 		void LookAtNow(){

@@ -1040,22 +1040,22 @@ namespace Yandere
             }
         }
 
-        public void playBGM(AudioClip au)
+        public void playBGM(AudioClip clip)
         {
             audioSource.loop = true;
-            audioSource.clip = au;
+            audioSource.clip = clip;
             audioSource.Play();
         }
 
-        public void playSound(AudioClip au)
+        public void playSound(AudioClip clip)
         {
-            audioSource.PlayOneShot(au);
+            audioSource.PlayOneShot(clip);
         }
 
-        public void playSoundLoop2(AudioClip au)
+        public void playSoundLoop2(AudioClip clip)
         {
             audioSource2.loop = true;
-            audioSource2.clip = au;
+            audioSource2.clip = clip;
             audioSource2.Play();
         }
 

@@ -280,7 +280,7 @@ namespace Yandere
                 preHour = t1;
                 if (ZombieSpawn >= 1 && noZombie == false)
                 {
-                    int zN = 0;
+                    int zombieCount = 0;
                     for (int n = 0; n < Main.ch.Count; n++)
                     {
                         if (Main.ch[n] == null)
@@ -291,7 +291,7 @@ namespace Yandere
                         {
                             if (Main.chcc[n].type == 50 || Main.chcc[n].type == 54)
                             {
-                                zN++;
+                                zombieCount++;
                             }
                         }
                     }
@@ -301,9 +301,9 @@ namespace Yandere
                     {
                         sMax = 20;
                     }
-                    if (num + zN > sMax)
+                    if (num + zombieCount > sMax)
                     {
-                        num = sMax - zN;
+                        num = sMax - zombieCount;
                     }
                     for (int n = 0; n < num; n++)
                     {
@@ -430,14 +430,14 @@ namespace Yandere
             {
                 RenderSettings.skybox = rainSkyBox;
             }
-            Quaternion tC1 = Quaternion.Euler(new Vector3(0f, 0, ((float)t1 + (float)m1 / 60f) * 180f / 6f));
-            Quaternion m1C1 = Quaternion.Euler(new Vector3(0f, 0, (float)m1 * 180f / 30f));
-            ClockShort.transform.localRotation = tC1;
-            ClockLong.transform.localRotation = m1C1;
+            Quaternion hourHandRot = Quaternion.Euler(new Vector3(0f, 0, ((float)t1 + (float)m1 / 60f) * 180f / 6f));
+            Quaternion minuteHandRot = Quaternion.Euler(new Vector3(0f, 0, (float)m1 * 180f / 30f));
+            ClockShort.transform.localRotation = hourHandRot;
+            ClockLong.transform.localRotation = minuteHandRot;
             for (int n = 0; n < ClockLong2.Length; n++)
             {
-                ClockShort2[n].transform.localRotation = tC1;
-                ClockLong2[n].transform.localRotation = m1C1;
+                ClockShort2[n].transform.localRotation = hourHandRot;
+                ClockLong2[n].transform.localRotation = minuteHandRot;
             }
             return ((int)t1).ToString("00") + ":" + ((int)m1).ToString("00");
         }

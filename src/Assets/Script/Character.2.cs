@@ -430,15 +430,15 @@ namespace Yandere
 						this.isSitdown = true;
 						this.updateSeat ();
 						this.emotion += 15;
-						float ggg = UnityEngine.Random.Range (20f, 50f) / Main.speed4;
+						float remaining = UnityEngine.Random.Range (20f, 50f) / Main.speed4;
 						if (Main.English) {
 							this.showTalkText ("It's fun");
 						} else {
 							this.showTalkText ("楽しいね");
 						}
-						while (ggg > 0) {
+						while (remaining > 0) {
 							yield return null;
-							ggg -= Time.deltaTime;
+							remaining -= Time.deltaTime;
 						}
 					}
 					if (this.power < 30f) {
@@ -466,10 +466,10 @@ namespace Yandere
 							this.transform.position = this.goal.transform.position;
 							this.transform.rotation = this.goal.transform.rotation;
 							this.anim.SetBool ("SitDown", true);
-							float ggg = UnityEngine.Random.Range (20f, 50f) / Main.speed4;
-							while (ggg > 0) {
+							float remaining = UnityEngine.Random.Range (20f, 50f) / Main.speed4;
+							while (remaining > 0) {
 								yield return null;
-								ggg -= Time.deltaTime;
+								remaining -= Time.deltaTime;
 							}
 							break;
 						}

@@ -745,8 +745,8 @@ namespace Yandere
             {
                 str = "p2";
             }
-            p2 = SaveData.GetClass<user>(str, new user());
-            p1 = new user();
+            loadedUser = SaveData.GetClass<user>(str, new user());
+            saveUser = new user();
             userCopy();
             if (no == 1)
             {
@@ -756,8 +756,8 @@ namespace Yandere
             {
                 str = "p2b";
             }
-            p2b = SaveData.GetClass<user2>(str, new user2());
-            p1b = new user2();
+            loadedUser2 = SaveData.GetClass<user2>(str, new user2());
+            saveUser2 = new user2();
             userCopy2();
 
             state = 12;
@@ -807,7 +807,7 @@ namespace Yandere
                 str = "p2";
             }
 
-            SaveData.SetClass<user>(str, p1);
+            SaveData.SetClass<user>(str, saveUser);
             SaveData.Save();
 
             if (no == 1)
@@ -819,7 +819,7 @@ namespace Yandere
                 str = "p2b";
             }
 
-            SaveData.SetClass<user2>(str, p1b);
+            SaveData.SetClass<user2>(str, saveUser2);
             SaveData.Save();
 
             if (English)

@@ -180,15 +180,15 @@ namespace Yandere
         //================================================================
         // サウンド
         //================================================================
-        public void playSound(AudioClip au)
+        public void playSound(AudioClip clip)
         {
-            audioSource.PlayOneShot(au);
+            audioSource.PlayOneShot(clip);
         }
 
-        public void playSoundLoop(AudioClip au)
+        public void playSoundLoop(AudioClip clip)
         {
             audioSource.loop = true;
-            audioSource.clip = au;
+            audioSource.clip = clip;
             audioSource.Play();
         }
 

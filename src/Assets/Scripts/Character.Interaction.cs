@@ -707,10 +707,10 @@ namespace Yandere
         {
             GameObject r = Instantiate(Resources.Load("Rocket"), start + dir, Quaternion.LookRotation(dir)) as GameObject;
             r.name = r.name.Replace("(Clone)", string.Empty);
-            Rigidbody rrb = r.GetComponent<Rigidbody>();
-            rrb.useGravity = false;
-            rrb.isKinematic = false;
-            rrb.velocity = dir * 30f;
+            Rigidbody rocketBody = r.GetComponent<Rigidbody>();
+            rocketBody.useGravity = false;
+            rocketBody.isKinematic = false;
+            rocketBody.velocity = dir * 30f;
         }
 
         //================================================================

@@ -11,26 +11,26 @@ namespace Yandere
 	{
 		private IEnumerator Janken1(int jc1, int jc2, int no1, int no2)
 		{
-			int w4=0;
+			int winnings=0;
 			yield return new WaitForSeconds(3);
 			if (jc1==0 && jc2==1)
 			{
-				w4=300*(chcc[no1].jankenCombo+=1);
+				winnings=300*(chcc[no1].jankenCombo+=1);
 			}else if(jc1==1 && jc2==2){
-				w4=300*(chcc[no1].jankenCombo+=1);
+				winnings=300*(chcc[no1].jankenCombo+=1);
 			}else if(jc1==2 && jc2==0){
-				w4=300*(chcc[no1].jankenCombo+=1);
+				winnings=300*(chcc[no1].jankenCombo+=1);
 			}else if(jc1==0 && jc2==2){
-				w4=-(chcc[no1].jankenCombo)*100-100;
+				winnings=-(chcc[no1].jankenCombo)*100-100;
 				chcc[no1].jankenCombo=0;
 			}else if(jc1==1 && jc2==0){
-				w4=-(chcc[no1].jankenCombo)*100-100;
+				winnings=-(chcc[no1].jankenCombo)*100-100;
 				chcc[no1].jankenCombo=0;
 			}else if(jc1==2 && jc2==1){
-				w4=-(chcc[no1].jankenCombo)*100-100;
+				winnings=-(chcc[no1].jankenCombo)*100-100;
 				chcc[no1].jankenCombo=0;
 			}
-			if (w4>0)
+			if (winnings>0)
 			{
 				if (Main.English) {
 					if (chcc[no1].jankenCombo>=2)
@@ -49,7 +49,7 @@ namespace Yandere
 				chcc[no1].anim.SetTrigger ("Joy");
 				chcc[no2].anim.CrossFade ("idle", 0f);
 				chcc[no2].anim.SetTrigger ("Sad");
-			}else if(w4<0){
+			}else if(winnings<0){
 				if (Main.English) {
 					chcc[no2].showTalkText ("Win!");
 					chcc[no1].showTalkText ("Lost");
@@ -70,18 +70,18 @@ namespace Yandere
 					chcc [no1].showTalkText ("あいこ");
 				}
 			}
-			if (w4>0 || w4<0) {
-				if (w4<0)
-					chcc [no1].pointText (w4.ToString (), Color.red);
+			if (winnings>0 || winnings<0) {
+				if (winnings<0)
+					chcc [no1].pointText (winnings.ToString (), Color.red);
 				else
-					chcc [no1].pointText (w4.ToString (), Color.yellow);
+					chcc [no1].pointText (winnings.ToString (), Color.yellow);
 
-				chcc [no1].money += w4;
-				if (w4>0)
-					chcc [no2].pointText (w4.ToString (), Color.red);
+				chcc [no1].money += winnings;
+				if (winnings>0)
+					chcc [no2].pointText (winnings.ToString (), Color.red);
 				else
-					chcc [no2].pointText (w4.ToString (), Color.yellow);
-				chcc [no2].money -= w4;
+					chcc [no2].pointText (winnings.ToString (), Color.yellow);
+				chcc [no2].money -= winnings;
 			}
 		}
 		IEnumerator GotKuji(string url){

@@ -189,7 +189,7 @@ namespace Yandere
         public int BGMmode;
         public GameObject[] points;
         public Material[] armBands;
-        public static List<string[]> qq;
+        public static List<string[]> multiLangRows;
         public static Hashtable MultiLang;
         public static int humanKillerCount;
         public static int mesure1;
@@ -291,10 +291,10 @@ namespace Yandere
         public Main.envData env1 = new Main.envData();
         public Main.envData env2 = new Main.envData();
         public Main.missionData mis1 = new Main.missionData();
-        private Main.user p1;
-        private Main.user p2;
-        private Main.user2 p1b;
-        private Main.user2 p2b;
+        private Main.user saveUser;
+        private Main.user loadedUser;
+        private Main.user2 saveUser2;
+        private Main.user2 loadedUser2;
         private GameObject pf;
         private GameObject pf2;
         private GameObject pf2m;

@@ -272,11 +272,11 @@ namespace Yandere
             playerRightHand.GetComponent<CharacterJoint>().enablePreprocessing = false;
             playerRightHand.GetComponent<CharacterJoint>().enableCollision = false;
             playerRightHand.GetComponent<CharacterJoint>().enableProjection = true;
-            CharacterJoint chj = playerRightHand.GetComponent<CharacterJoint>();
-            chj.lowTwistLimit = setJointLimit(chj.lowTwistLimit, -30);
-            chj.highTwistLimit = setJointLimit(chj.highTwistLimit, 30);
-            chj.swing1Limit = setJointLimit(chj.swing1Limit, 0);
-            chj.swing2Limit = setJointLimit(chj.swing2Limit, 0);
+            CharacterJoint joint = playerRightHand.GetComponent<CharacterJoint>();
+            joint.lowTwistLimit = setJointLimit(joint.lowTwistLimit, -30);
+            joint.highTwistLimit = setJointLimit(joint.highTwistLimit, 30);
+            joint.swing1Limit = setJointLimit(joint.swing1Limit, 0);
+            joint.swing2Limit = setJointLimit(joint.swing2Limit, 0);
         }
 
         SoftJointLimit setJointLimit(SoftJointLimit sjl, int a)
@@ -306,8 +306,8 @@ namespace Yandere
                     ob = FindDeep(Main.chcc[no2].mecanim, dragPart);
                 }
             }
-            Rigidbody orb = ob.GetComponent<Rigidbody>();
-            if ((orb == null))
+            Rigidbody targetBody = ob.GetComponent<Rigidbody>();
+            if ((targetBody == null))
             {
                 Debug.Log("dragConnect : rb=null error");
             }
@@ -323,7 +323,7 @@ namespace Yandere
             Main.ch[no2].transform.rotation = transform.rotation;
             Main.ch[no2].transform.Rotate(new Vector3(0f, 0f, 180f));
             Main.ch[no2].transform.position += (playerRightHand.transform.position - ob.transform.position);
-            playerRightHand.GetComponent<CharacterJoint>().connectedBody = orb;
+            playerRightHand.GetComponent<CharacterJoint>().connectedBody = targetBody;
         }
 
         void dragDisConnect(int no2)

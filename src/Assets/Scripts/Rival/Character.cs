@@ -387,15 +387,15 @@ public partial class Character : MonoBehaviour {
 
 		float timer = 10;
 
-		Rigidbody trb = null;
+		Rigidbody torsoBody = null;
 
 		while (timer > 0) {
 
 			//死んですぐは、まだPlayerTorsoが取れないだす。
 			//　なので、取れるまで定期的に取得するようにしてみます。
-			if (trb == null) {
-				trb = playerTorso.GetComponent<Rigidbody> ();
-				if (trb != null) {
+			if (torsoBody == null) {
+				torsoBody = playerTorso.GetComponent<Rigidbody> ();
+				if (torsoBody != null) {
 					
 					GameObject sweat = Instantiate (Resources.Load ("Eff_Fire_Fix"), Vector3.zero, Quaternion.identity, playerTorso.transform) as GameObject;
 					sweat.transform.localPosition = Vector3.zero;
@@ -403,8 +403,8 @@ public partial class Character : MonoBehaviour {
 				}
 			}
 			yield return new WaitForSeconds (1);
-			if (trb != null) {
-				trb.AddForce (Vector3.up * (20 + UnityEngine.Random.Range(0, 20)), ForceMode.Impulse);
+			if (torsoBody != null) {
+				torsoBody.AddForce (Vector3.up * (20 + UnityEngine.Random.Range(0, 20)), ForceMode.Impulse);
 			}
 			timer--;
 		}

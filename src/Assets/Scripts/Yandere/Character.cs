@@ -51,23 +51,23 @@ namespace Yandere
 
             if (type >= 50)
             {
-                int nea = GetNearestHuman();
-                float dis0a = 0;
+                int nearest = GetNearestHuman();
+                float nearestDist = 0;
 
-                if (nea != -1)
+                if (nearest != -1)
                 {
-                    dis0a = Vector3.Distance(transform.position, Main.ch[nea].transform.position);
+                    nearestDist = Vector3.Distance(transform.position, Main.ch[nearest].transform.position);
                 }
 
-                if (nea != -1 && dis0a > 0 && dis0a < 0.7f && !isAnime("ZomAttack"))
+                if (nearest != -1 && nearestDist > 0 && nearestDist < 0.7f && !isAnime("ZomAttack"))
                 {
                     showActionText("(X)Attack");
 
                     if (timer4 <= 0 && main.buttonX())
                     {
                         timer4 = 2;
-                        main.getBloodFlush(Main.chcc[nea].playerTorso.transform.position, Main.ch[nea]);
-                        StartCoroutine(ZombieAttack(nea));
+                        main.getBloodFlush(Main.chcc[nearest].playerTorso.transform.position, Main.ch[nearest]);
+                        StartCoroutine(ZombieAttack(nearest));
                     }
                 }
 
@@ -104,8 +104,8 @@ namespace Yandere
 
             if (no == playerNo && lover >= 0)
             {
-                float disa = Vector3.Distance(transform.position, Main.ch[lover].transform.position);
-                if (disa <= 0.6f)
+                float loverDist = Vector3.Distance(transform.position, Main.ch[lover].transform.position);
+                if (loverDist <= 0.6f)
                 {
                     isHandShake = true;
                 }
@@ -1907,9 +1907,9 @@ namespace Yandere
             {
                 if (main.netGhost[i] != null && main.netGhostName[i].text != string.Empty)
                 {
-                    float disb = Vector3.Distance(transform.position, main.netGhost[i].transform.position);
+                    float ghostDist = Vector3.Distance(transform.position, main.netGhost[i].transform.position);
 
-                    if (disb < 0.7f && holdItem != null && main.netGhostIsItemHave[i] == -1 && isFoods(holdItem))
+                    if (ghostDist < 0.7f && holdItem != null && main.netGhostIsItemHave[i] == -1 && isFoods(holdItem))
                     {
                         if (Main.English)
                         {
@@ -3055,18 +3055,18 @@ namespace Yandere
 
             dis = Vector3.Distance(transform.position, shop.transform.position);
 
-            float disx = 99f;
+            float shopperDist = 99f;
 
             if (Main.shopperNo >= 0 && Main.chcc[Main.shopperNo] != null && !Main.chcc[Main.shopperNo].isDead)
             {
-                disx = Vector3.Distance(Main.ch[Main.shopperNo].transform.position, shop.transform.position);
+                shopperDist = Vector3.Distance(Main.ch[Main.shopperNo].transform.position, shop.transform.position);
             }
 
             if (dis < 0.6f && isDrag >= 0 && Main.chcc[isDrag].type >= 50 && !Main.chcc[isDrag].isExit)
             {
                 if (Main.English)
                 {
-                    if (disx > 2)
+                    if (shopperDist > 2)
                     {
                         showActionText1("你不能买\n因为没有店员");
                     }
@@ -3090,7 +3090,7 @@ namespace Yandere
                 }
                 else
                 {
-                    if (disx > 2)
+                    if (shopperDist > 2)
                     {
                         showActionText1("店員がいないので\n買えない");
                     }
@@ -3135,7 +3135,7 @@ namespace Yandere
             {
                 if (Main.English)
                 {
-                    if (disx > 2)
+                    if (shopperDist > 2)
                     {
                         showActionText1("子弹:无法购买\n因为没有店员");
                     }
@@ -3165,7 +3165,7 @@ namespace Yandere
                 }
                 else
                 {
-                    if (disx > 2)
+                    if (shopperDist > 2)
                     {
                         showActionText1("弾丸:店員がいないので\n買えない");
                     }
@@ -6473,7 +6473,7 @@ namespace Yandere
 
             if (dis < 0.6f && holdItem == null)
             {
-                if (disx > 2)
+                if (shopperDist > 2)
                 {
                     if (Main.English)
                     {

@@ -169,8 +169,8 @@ namespace Yandere
                     {
                         Vector3 posdir = Main.ch[lover].transform.position - transform.position;
                         float dot = Vector3.Dot(transform.right, posdir.normalized);
-                        float dotr = Vector3.Dot(transform.forward, Main.ch[lover].transform.forward);
-                        if (dotr > 0)
+                        float facingDot = Vector3.Dot(transform.forward, Main.ch[lover].transform.forward);
+                        if (facingDot > 0)
                         {
                             if (dot > 0) SetIk3(AvatarIKGoal.RightHand, Main.chcc[lover].LeftHandPos);
                             else SetIk3(AvatarIKGoal.LeftHand, Main.chcc[lover].RightHandPos);
@@ -211,8 +211,8 @@ namespace Yandere
                                     {
                                         gunTarget.position = hit.point;
                                         Main.isGunUse = true;
-                                        string abc = hit.collider.transform.root.name;
-                                        if (abc == "npc" || abc == "Sakura" || abc == "Naoko")
+                                        string rootName = hit.collider.transform.root.name;
+                                        if (rootName == "npc" || rootName == "Sakura" || rootName == "Naoko")
                                         {
                                             crosshair.enabled = true;
                                             crosshair2.enabled = false;
@@ -247,8 +247,8 @@ namespace Yandere
                             {
 
                                 gunTarget.position = hit.point;
-                                string abc = hit.collider.transform.root.name;
-                                if (abc == "npc" || abc == "Sakura" || abc == "Naoko")
+                                string rootName = hit.collider.transform.root.name;
+                                if (rootName == "npc" || rootName == "Sakura" || rootName == "Naoko")
                                 {
                                     crosshair.enabled = true;
                                     crosshair2.enabled = false;
@@ -285,8 +285,8 @@ namespace Yandere
                                 {
                                     gunTarget.position = hit.point;
                                     Main.isGunUse = true;
-                                    string abc = hit.collider.transform.root.name;
-                                    if (abc == "npc" || abc == "Sakura" || abc == "Naoko")
+                                    string rootName = hit.collider.transform.root.name;
+                                    if (rootName == "npc" || rootName == "Sakura" || rootName == "Naoko")
                                     {
                                         crosshair.enabled = true;
                                         crosshair2.enabled = false;

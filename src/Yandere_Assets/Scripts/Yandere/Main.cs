@@ -11,104 +11,104 @@ namespace Yandere
 	{
 		private void userCopy()
 		{
-			p1.day = p2.day;
+			saveUser.day = loadedUser.day;
 
-			p1.ZombieSpawn = p2.ZombieSpawn;
+			saveUser.ZombieSpawn = loadedUser.ZombieSpawn;
 
-			p1.noZombie = p2.noZombie;
+			saveUser.noZombie = loadedUser.noZombie;
 
 			//CHARACTERS
 
-			for(int i = 0; i < p2.reputation.Length; i++)
+			for(int i = 0; i < loadedUser.reputation.Length; i++)
 			{
 				if(i < 4900)
 				{
-					if(i < p1.reputation.Length)
+					if(i < saveUser.reputation.Length)
 					{
-						p1.reputation[i] = p2.reputation[i];
+						saveUser.reputation[i] = loadedUser.reputation[i];
 					}
 				}
 			}
 
-			for(int i = 0; i < p2.isDead.Length; i++)
+			for(int i = 0; i < loadedUser.isDead.Length; i++)
 			{
-				if(i < p1.isDead.Length)
+				if(i < saveUser.isDead.Length)
 				{
-					p1.isDead[i] = p2.isDead[i];
+					saveUser.isDead[i] = loadedUser.isDead[i];
 				}
 			}
 
-			for(int i = 0; i < p2.isExit.Length; i++)
+			for(int i = 0; i < loadedUser.isExit.Length; i++)
 			{
-				if(i < p1.isExit.Length)
+				if(i < saveUser.isExit.Length)
 				{
-					p1.isExit[i] = p2.isExit[i];
+					saveUser.isExit[i] = loadedUser.isExit[i];
 				}
 			}
 
-			for(int i = 0; i < p2.money.Length; i++)
+			for(int i = 0; i < loadedUser.money.Length; i++)
 			{
-				if(i < p1.money.Length)
+				if(i < saveUser.money.Length)
 				{
-					p1.money[i] = p2.money[i];
+					saveUser.money[i] = loadedUser.money[i];
 				}
 			}
 
-			for(int i = 0; i < p2.inteli.Length; i++)
+			for(int i = 0; i < loadedUser.inteli.Length; i++)
 			{
-				if(i < p1.inteli.Length)
+				if(i < saveUser.inteli.Length)
 				{
-					p1.inteli[i] = p2.inteli[i];
+					saveUser.inteli[i] = loadedUser.inteli[i];
 				}
 			}
 
-			for(int i = 0; i < p2.lover.Length; i++)
+			for(int i = 0; i < loadedUser.lover.Length; i++)
 			{
-				if(i < p1.lover.Length)
+				if(i < saveUser.lover.Length)
 				{
-					p1.lover[i] = p2.lover[i];
+					saveUser.lover[i] = loadedUser.lover[i];
 				}
 			}
 
-			p1.sex = p2.sex;
+			saveUser.sex = loadedUser.sex;
 
-			p1.model = p2.model;
+			saveUser.model = loadedUser.model;
 
-			p1.cosNo = p2.cosNo;
+			saveUser.cosNo = loadedUser.cosNo;
 
-			p1.hairNo = p2.hairNo;
+			saveUser.hairNo = loadedUser.hairNo;
 
-			p1.hairColor = p2.hairColor;
+			saveUser.hairColor = loadedUser.hairColor;
 
-			p1.megane = p2.megane;
+			saveUser.megane = loadedUser.megane;
 
-			p1.eyeColor = p2.eyeColor;
+			saveUser.eyeColor = loadedUser.eyeColor;
 
-			p1.rev = p2.rev;
+			saveUser.rev = loadedUser.rev;
 
-			p1.clubNo = p2.clubNo;
+			saveUser.clubNo = loadedUser.clubNo;
 		}
 
 		private void userCopy2()
 		{
-			Debug.Log(p1b);
-			Debug.Log(p2b);
-			Debug.Log(p1b.hatNo.Length);
-			Debug.Log(p2b.hatNo.Length);
+			Debug.Log(saveUser2);
+			Debug.Log(loadedUser2);
+			Debug.Log(saveUser2.hatNo.Length);
+			Debug.Log(loadedUser2.hatNo.Length);
 
-			for(int i = 0; i < p1b.hatNo.Length; i++)
+			for(int i = 0; i < saveUser2.hatNo.Length; i++)
 			{
-				if(i < p2b.hatNo.Length)
+				if(i < loadedUser2.hatNo.Length)
 				{
-					p1b.hatNo[i] = p2b.hatNo[i];
+					saveUser2.hatNo[i] = loadedUser2.hatNo[i];
 				}
 			}
 
-			for(int i = 0; i < p1b.nekoMimi.Length; i++)
+			for(int i = 0; i < saveUser2.nekoMimi.Length; i++)
 			{
-				if(i < p2b.nekoMimi.Length)
+				if(i < loadedUser2.nekoMimi.Length)
 				{
-					p1b.nekoMimi[i] = p2b.nekoMimi[i];
+					saveUser2.nekoMimi[i] = loadedUser2.nekoMimi[i];
 				}
 			}
 		}
@@ -419,12 +419,12 @@ namespace Yandere
 					foreach(Transform cc in tr)
 					{
 						if(cc.name == "clock01")
-							foreach(Transform cccc in cc)
+							foreach(Transform hand in cc)
 							{
-								if(cccc.name == "long")
-									ClockLong2[l++] = cccc.gameObject;
-								if(cccc.name == "short")
-									ClockShort2[s++] = cccc.gameObject;
+								if(hand.name == "long")
+									ClockLong2[l++] = hand.gameObject;
+								if(hand.name == "short")
+									ClockShort2[s++] = hand.gameObject;
 							}
 
 

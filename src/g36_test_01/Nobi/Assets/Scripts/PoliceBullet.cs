@@ -12,7 +12,7 @@ namespace Yandere
 		float timer;
 		bool firstFlag;
 		GameObject ps;
-		GameObject gm;
+		GameObject hitEffect;
 
 		void Start() {
 			CapsuleCollider col = GetComponent<CapsuleCollider>();
@@ -48,11 +48,11 @@ namespace Yandere
 				|| go.name == "m01_h_satosi" || go.name == "p_Naoko" || go.name == "p_Sakura"
 				|| go.name == "npc" || go.name == "Sakura" || go.name == "Naoko")
 			{
-				Character ccc = go.GetComponent<Character>();
+				Character victim = go.GetComponent<Character>();
 				firstFlag = false;		// もう処理はしない
 				Destroy(gameObject);
-				if (ccc.isDead) return;
-				ccc.getDamage2(owner, other.name, transform.position, fw, damage, damage);
+				if (victim.isDead) return;
+				victim.getDamage2(owner, other.name, transform.position, fw, damage, damage);
 				return;
 			}
 
@@ -60,8 +60,8 @@ namespace Yandere
 			firstFlag = false;
 			Destroy(gameObject);
 			ps = (GameObject)Resources.Load("Explosion");
-			gm = Instantiate(ps, transform.position - fw * 0.2f, transform.rotation) as GameObject;
-			Destroy(gm, 2.0f);
+			hitEffect = Instantiate(ps, transform.position - fw * 0.2f, transform.rotation) as GameObject;
+			Destroy(hitEffect, 2.0f);
 		}
 	}
 }

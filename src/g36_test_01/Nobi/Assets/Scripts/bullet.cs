@@ -13,7 +13,7 @@ namespace Yandere
 		bool firstFlag;
 		Vector3 shootPos;
 		Main main;
-		GameObject gm;
+		GameObject hitEffect;
 		public float speed;
 		CapsuleCollider col;
 
@@ -59,8 +59,8 @@ namespace Yandere
 
 				// 爆発する
 				ps = (GameObject)Resources.Load("Explosion");
-				gm = Instantiate(ps, transform.position - transform.forward * 0.2f, transform.rotation) as GameObject;
-				Destroy(gm, 2.0f);
+				hitEffect = Instantiate(ps, transform.position - transform.forward * 0.2f, transform.rotation) as GameObject;
+				Destroy(hitEffect, 2.0f);
 				return;
 
 			}
@@ -149,21 +149,21 @@ namespace Yandere
 				// 当事者以外は、ダメージを受けて、この銃弾は消えて先に行かない
 				if (go.name == "npc" || go.name == "Sakura" || go.name == "Naoko")
 				{
-					Character ccc = go.GetComponent<Character>();
-					if (ccc.isMobile) return;		// 既に移動系の死体
+					Character victim = go.GetComponent<Character>();
+					if (victim.isMobile) return;		// 既に移動系の死体
 
 					// アニメを短縮して、移動系の死体にする
-					ccc.timer3 = 0;
+					victim.timer3 = 0;
 
 					// 一定距離以上は、移動系の死体にする
 					float dist = Vector3.Distance(shootPos, go.transform.position);
 					if (dist >= 30.0f)
 					{
-						ccc.getDamage2b(owner, other.name, transform.position, transform.forward, damage, damage);
+						victim.getDamage2b(owner, other.name, transform.position, transform.forward, damage, damage);
 					}
 					else
 					{
-						ccc.getDamage2(owner, other.name, transform.position, transform.forward, damage, damage);
+						victim.getDamage2(owner, other.name, transform.position, transform.forward, damage, damage);
 					}
 
 					firstFlag = false;		// もう処理はしない
@@ -197,8 +197,8 @@ namespace Yandere
 
 						// 爆発する
 						ps = (GameObject)Resources.Load("Explosion");
-						gm = Instantiate(ps, transform.position - transform.forward * 0.2f, transform.rotation) as GameObject;
-						Destroy(gm, 2.0f);
+						hitEffect = Instantiate(ps, transform.position - transform.forward * 0.2f, transform.rotation) as GameObject;
+						Destroy(hitEffect, 2.0f);
 
 						return;
 					}
@@ -213,8 +213,8 @@ namespace Yandere
 
 				// 爆発する
 				ps = (GameObject)Resources.Load("Explosion");
-				gm = Instantiate(ps, transform.position - transform.forward * 0.2f, transform.rotation) as GameObject;
-				Destroy(gm, 2.0f);
+				hitEffect = Instantiate(ps, transform.position - transform.forward * 0.2f, transform.rotation) as GameObject;
+				Destroy(hitEffect, 2.0f);
 			}
 		}
 

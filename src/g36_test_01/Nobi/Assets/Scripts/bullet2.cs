@@ -6,7 +6,7 @@ namespace Yandere
 	public class bullet2 : MonoBehaviour {
 
 		GameObject ps;
-		GameObject gm;
+		GameObject hitEffect;
 		Main main;
 
 		// Use this for initialization
@@ -22,8 +22,8 @@ namespace Yandere
 
 			// 爆発する
 			ps = (GameObject)Resources.Load("Explosion");
-			gm = Instantiate(ps, transform.position - transform.forward * 0.2f, transform.rotation) as GameObject;
-			Destroy(gm, 2.0f);
+			hitEffect = Instantiate(ps, transform.position - transform.forward * 0.2f, transform.rotation) as GameObject;
+			Destroy(hitEffect, 2.0f);
 
 			// 車に当たったとき
 			if (other.name == "Car" || other.name == "Car2")
