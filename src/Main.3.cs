@@ -12,7 +12,7 @@ namespace Yandere
 			GameObject gameObject2 = null;
 			if (type == 44)
 			{
-				gameObject = UnityEngine.Object.Instantiate<GameObject>((GameObject)Resources.Load("Yandere/npc"), this.Spawn2.transform.position + Vector3.right * (float)this.chIndex * 0.4f, this.Spawn2.transform.rotation);
+				gameObject = UnityEngine.Object.Instantiate<GameObject>((GameObject)Resources.Load("Yandere/npc"), this.Spawn2.transform.position + Vector3.right * this.chIndex * 0.4f, this.Spawn2.transform.rotation);
 				gameObject2 = UnityEngine.Object.Instantiate<GameObject>((GameObject)Resources.Load("Yandere/m01_h_noRag"), Vector3.zero, Quaternion.identity, gameObject.transform);
 				gameObject2.transform.localPosition = Vector3.zero;
 				gameObject2.transform.localRotation = Quaternion.identity;
@@ -95,14 +95,14 @@ namespace Yandere
 			}
 			else if (this.chIndex == 7 || this.chIndex == 14 || this.chIndex == 22 || this.chIndex == 30 || this.chIndex == 45 || this.chIndex == 34 || this.chIndex == 36 || this.chIndex == 40 || this.chIndex == 38 || this.chIndex == 44 || type == 5)
 			{
-				gameObject = UnityEngine.Object.Instantiate<GameObject>((GameObject)Resources.Load("Yandere/npc"), this.Spawn2.transform.position + Vector3.right * (float)this.chIndex * 0.4f, this.Spawn2.transform.rotation);
+				gameObject = UnityEngine.Object.Instantiate<GameObject>((GameObject)Resources.Load("Yandere/npc"), this.Spawn2.transform.position + Vector3.right * this.chIndex * 0.4f, this.Spawn2.transform.rotation);
 				gameObject2 = UnityEngine.Object.Instantiate<GameObject>((GameObject)Resources.Load("Yandere/m01_h_noRag"), Vector3.zero, Quaternion.identity, gameObject.transform);
 				gameObject2.transform.localPosition = Vector3.zero;
 				gameObject2.transform.localRotation = Quaternion.identity;
 			}
 			else
 			{
-				gameObject = UnityEngine.Object.Instantiate<GameObject>((GameObject)Resources.Load("Yandere/npc"), this.Spawn2.transform.position + Vector3.right * (float)this.chIndex * 0.4f, this.Spawn2.transform.rotation);
+				gameObject = UnityEngine.Object.Instantiate<GameObject>((GameObject)Resources.Load("Yandere/npc"), this.Spawn2.transform.position + Vector3.right * this.chIndex * 0.4f, this.Spawn2.transform.rotation);
 				if (this.chIndex == 31 || this.chIndex == 37 || this.chIndex == 41 || this.chIndex == 47)
 				{
 					gameObject2 = UnityEngine.Object.Instantiate<GameObject>((GameObject)Resources.Load("Yandere/f05_h_noRag"), Vector3.zero, Quaternion.identity, gameObject.transform);
@@ -297,14 +297,14 @@ namespace Yandere
 			}
 			else if (this.chIndex == 7 || this.chIndex == 14 || this.chIndex == 22 || this.chIndex == 30 || this.chIndex == 45 || this.chIndex == 34 || this.chIndex == 36 || this.chIndex == 40 || this.chIndex == 38 || this.chIndex == 44 || type == 5)
 			{
-				gameObject = UnityEngine.Object.Instantiate<GameObject>((GameObject)Resources.Load("Yandere/npc"), this.Spawn2.transform.position + Vector3.right * (float)this.chIndex * 0.4f, this.Spawn2.transform.rotation);
+				gameObject = UnityEngine.Object.Instantiate<GameObject>((GameObject)Resources.Load("Yandere/npc"), this.Spawn2.transform.position + Vector3.right * this.chIndex * 0.4f, this.Spawn2.transform.rotation);
 				gameObject2 = UnityEngine.Object.Instantiate<GameObject>((GameObject)Resources.Load("Yandere/m01_h_noRag"), Vector3.zero, Quaternion.identity, gameObject.transform);
 				gameObject2.transform.localPosition = Vector3.zero;
 				gameObject2.transform.localRotation = Quaternion.identity;
 			}
 			else
 			{
-				gameObject = UnityEngine.Object.Instantiate<GameObject>((GameObject)Resources.Load("Yandere/npc"), this.Spawn2.transform.position + Vector3.right * (float)this.chIndex * 0.4f, this.Spawn2.transform.rotation);
+				gameObject = UnityEngine.Object.Instantiate<GameObject>((GameObject)Resources.Load("Yandere/npc"), this.Spawn2.transform.position + Vector3.right * this.chIndex * 0.4f, this.Spawn2.transform.rotation);
 				gameObject2 = UnityEngine.Object.Instantiate<GameObject>((GameObject)Resources.Load("Yandere/f02_h_noRag"), Vector3.zero, Quaternion.identity, gameObject.transform);
 				gameObject2.transform.localPosition = Vector3.zero;
 				gameObject2.transform.localRotation = Quaternion.identity;
@@ -359,10 +359,9 @@ namespace Yandere
 					string text2 = "Chair";
 					if (i % Main.classStudentMax >= 1)
 					{
-						string text3 = text2;
 						text2 = string.Concat(new object[]
 						{
-							text3,
+							text2,
 							" (",
 							i % Main.classStudentMax,
 							")"
@@ -370,10 +369,9 @@ namespace Yandere
 					}
 					if (i / Main.classStudentMax >= 1)
 					{
-						string text3 = text;
 						text = string.Concat(new object[]
 						{
-							text3,
+							text,
 							" (",
 							i / Main.classStudentMax,
 							")"

@@ -563,7 +563,7 @@ namespace Yandere{
 								{
 									yield break;
 								}
-								rec.localPosition = Vector3.Slerp(pos, pos + Vector3.up * 2f, (float)i / speed);
+								rec.localPosition = Vector3.Slerp(pos, pos + Vector3.up * 2f, i / speed);
 								yield return null;
 							}
 							for (int i = 0; i < speed; i++)
@@ -572,7 +572,7 @@ namespace Yandere{
 								{
 									yield break;
 								}
-								rec.localPosition = Vector3.Slerp(pos + Vector3.up * 2f, pos, (float)i / speed);
+								rec.localPosition = Vector3.Slerp(pos + Vector3.up * 2f, pos, i / speed);
 								yield return null;
 							}
 							if (null==rec)
@@ -677,7 +677,7 @@ namespace Yandere{
 					{
 						this.AVGEval,
 						this.main.zanKnife,
-						(float)this.money / 100f,
+						this.money / 100f,
 						this.hp
 					}) + str;
 				}
@@ -687,7 +687,7 @@ namespace Yandere{
 					{
 						this.AVGEval,
 						this.mp,
-						(float)this.money / 100f,
+						this.money / 100f,
 						this.hp
 					}) + str;
 				}
@@ -697,7 +697,7 @@ namespace Yandere{
 					{
 						this.AVGEval,
 						this.main.zanKnife,
-						(float)this.money / 100f,
+						this.money / 100f,
 						this.hp
 					}) + str;
 				}
@@ -708,7 +708,7 @@ namespace Yandere{
 						this.AVGEval,
 						this.reload,
 						this.magazine,
-						(float)this.money / 100f,
+						this.money / 100f,
 						this.hp
 					}) + str;
 				}
@@ -717,7 +717,7 @@ namespace Yandere{
 					this.StatusText2.text = string.Format("HP{2:f1} 饥饿{3:f1} ${1:f1} 评价{0:f1}", new object[]
 					{
 						this.AVGEval,
-						(float)this.money / 100f,
+						this.money / 100f,
 						this.hp,
 						this.hungry
 					}) + str;
@@ -731,7 +731,7 @@ namespace Yandere{
 					{
 						this.AVGEval,
 						this.main.zanKnife,
-						(float)this.money / 100f,
+						this.money / 100f,
 						this.hp
 					}) + str;
 				}
@@ -741,7 +741,7 @@ namespace Yandere{
 					{
 						this.AVGEval,
 						this.mp,
-						(float)this.money / 100f,
+						this.money / 100f,
 						this.hp
 					}) + str;
 				}
@@ -751,7 +751,7 @@ namespace Yandere{
 					{
 						this.AVGEval,
 						this.main.zanKnife,
-						(float)this.money / 100f,
+						this.money / 100f,
 						this.hp
 					}) + str;
 				}
@@ -762,7 +762,7 @@ namespace Yandere{
 						this.AVGEval,
 						this.reload,
 						this.magazine,
-						(float)this.money / 100f,
+						this.money / 100f,
 						this.hp
 					}) + str;
 				}
@@ -771,7 +771,7 @@ namespace Yandere{
 					this.StatusText2.text = string.Format("HP{2:f1} 饥饿{3:f1} ${1:f1} 评价{0:f1}", new object[]
 					{
 						this.AVGEval,
-						(float)this.money / 100f,
+						this.money / 100f,
 						this.hp,
 						this.hungry
 					}) + str;

@@ -775,7 +775,7 @@ namespace Yandere
 			{
 				if (this.env1.fpsMode == 1)
 				{
-					float num = (float)this.frameCount / (Time.realtimeSinceStartup - this.nextTime + 1f);
+					float num = this.frameCount / (Time.realtimeSinceStartup - this.nextTime + 1f);
 					this.fpsText.text = string.Format("{0:f1}fps", num);
 				}
 				this.frameCount = 0;

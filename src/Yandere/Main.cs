@@ -430,8 +430,8 @@ namespace Yandere
             {
                 RenderSettings.skybox = rainSkyBox;
             }
-            Quaternion hourHandRot = Quaternion.Euler(new Vector3(0f, 0, ((float)t1 + (float)m1 / 60f) * 180f / 6f));
-            Quaternion minuteHandRot = Quaternion.Euler(new Vector3(0f, 0, (float)m1 * 180f / 30f));
+            Quaternion hourHandRot = Quaternion.Euler(new Vector3(0f, 0, (t1 + m1 / 60f) * 180f / 6f));
+            Quaternion minuteHandRot = Quaternion.Euler(new Vector3(0f, 0, m1 * 180f / 30f));
             ClockShort.transform.localRotation = hourHandRot;
             ClockLong.transform.localRotation = minuteHandRot;
             for (int n = 0; n < ClockLong2.Length; n++)

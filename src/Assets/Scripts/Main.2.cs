@@ -98,28 +98,28 @@ namespace Yandere
 			int z;
 			z = minZ;
 			for (x = minX; x <= maxX; x++) {
-				Vector3 loc = new Vector3 ((float)(x * 3), 0, (float)(z * 3 - 1));
+				Vector3 loc = new Vector3 (x * 3, 0, z * 3 - 1);
 				GameObject g = (GameObject)Instantiate (fence_prefab, Vector3.zero, q2, fence.transform);
 				g.name = g.name.Replace ("(Clone)", string.Empty);
 				g.transform.localPosition = loc;
 			}
 			z = maxZ;
 			for (x = minX; x <= maxX; x++) {
-				Vector3 loc = new Vector3 ((float)(x * 3), 0, (float)(z * 3));
+				Vector3 loc = new Vector3 (x * 3, 0, z * 3);
 				GameObject g = (GameObject)Instantiate (fence_prefab, Vector3.zero, q2, fence.transform);
 				g.name = g.name.Replace ("(Clone)", string.Empty);
 				g.transform.localPosition = loc;
 			}
 			x = minX - 1;
 			for (z = minZ; z <= maxZ - 1; z++) {
-				Vector3 loc = new Vector3 ((float)(x * 3 + 1), 0, (float)(z * 3 + 1));
+				Vector3 loc = new Vector3 (x * 3 + 1, 0, z * 3 + 1);
 				GameObject g = (GameObject)Instantiate (fence_prefab, Vector3.zero, q1, fence.transform);
 				g.name = g.name.Replace ("(Clone)", string.Empty);
 				g.transform.localPosition = loc;
 			}
 			x = maxX + 1;
 			for (z = minZ; z <= maxZ - 1; z++) {
-				Vector3 loc = new Vector3 ((float)(x * 3 - 1), 0, (float)(z * 3 + 1));
+				Vector3 loc = new Vector3 (x * 3 - 1, 0, z * 3 + 1);
 				GameObject g = (GameObject)Instantiate (fence_prefab, Vector3.zero, q1, fence.transform);
 				g.name = g.name.Replace ("(Clone)", string.Empty);
 				g.transform.localPosition = loc;

@@ -5472,7 +5472,7 @@ namespace Yandere
 
                 if (toycraw >= 0 && toycraw <= 2)
                 {
-                    if (main.craw[toycraw].crawState == (float)2)
+                    if (main.craw[toycraw].crawState == 2)
                     {
                         if (Main.English)
                         {
@@ -5491,7 +5491,7 @@ namespace Yandere
 
                         return;
                     }
-                    else if (main.craw[toycraw].crawState == (float)1)
+                    else if (main.craw[toycraw].crawState == 1)
                     {
                         if (Main.English)
                         {
@@ -5510,7 +5510,7 @@ namespace Yandere
 
                         return;
                     }
-                    else if (main.craw[toycraw].crawState == (float)0 && Main.chcc[playerNo].money >= 50)
+                    else if (main.craw[toycraw].crawState == 0 && Main.chcc[playerNo].money >= 50)
                     {
                         if (Main.English)
                         {
@@ -5530,7 +5530,7 @@ namespace Yandere
 
                         return;
                     }
-                    else if (main.craw[toycraw].crawState == (float)0 && Main.chcc[playerNo].money < 50)
+                    else if (main.craw[toycraw].crawState == 0 && Main.chcc[playerNo].money < 50)
                     {
                         if (Main.English)
                         {

@@ -1457,7 +1457,7 @@ namespace Yandere
 			this.lastCommunicateNo = no2;
 			this.isCommunicate = true;
 			this.talkingNo = no2;
-			this.timer2 = (float)UnityEngine.Random.Range(40, 100);
+			this.timer2 = UnityEngine.Random.Range(40, 100);
 			this.reputation[this.no]++;
 			if (text == string.Empty)
 			{
