@@ -634,7 +634,7 @@ namespace Yandere
         //メインデータ---------------------------
 
         //世界データ
-#if DUPLICATE_COPY // older save classes; the Yandere/Main.4.cs copies of envData, missionData, user, user2 are kept
+#if DUPLICATE_COPY // older save classes; the Yandere/Main.SaveClasses.cs copies of envData, missionData, user, user2 are kept
         [System.Serializable]
         public class envData
         {

@@ -12,7 +12,7 @@ namespace UnityEngine
 		{
 			// Main.krutil, the ride: the player within 2 m of it boards it and takes everyone within 5 m along (Yandere.Character.cs)
 			{ "/krutil", new Vector3(-60f, 0f, 60f) },
-			// the zombies' spawn points: zombies appear there (Yandere_Assets/Scripts/Yandere/Main.cs, Main.3.cs)
+			// the zombies' spawn points: zombies appear there (Yandere_Assets/Scripts/Yandere/Main.cs, Main.Spawning.cs)
 			{ "/WayPoint/SpawnZ", new Vector3(90f, 0f, -60f) },
 			{ "/WayPoint/SpawnZ2", new Vector3(-90f, 0f, -60f) },
 			// and ten more when the player comes within 1 m of the third (Assets/Scripts/Yandere/Character.cs)

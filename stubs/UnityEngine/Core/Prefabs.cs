@@ -8,7 +8,7 @@ namespace UnityEngine
 {
 	internal static class Prefabs
 	{
-		// the characters Main spawns (Main.3.cs, spawn), and the ones of them the player is
+		// the characters Main spawns (Main.Spawning.cs, spawn), and the ones of them the player is
 		const string Characters = "^Yandere/(npc|f02_h_tomoka|f05_h_satomi|m01_h_satosi|p_Naoko|p_Sakura|sakura|naoko)$";
 		const string Players = "^Yandere/(f02_h_tomoka|f05_h_satomi|m01_h_satosi|p_Naoko|p_Sakura)$";
 
@@ -27,7 +27,7 @@ namespace UnityEngine
 			new Part("^fire$", p => { Add(p, "", "fire"); Trigger(p, "", 0.5f, Vector3.zero); }),
 			// bullet2: a rocket explodes on what it meets (bullet2.OnTriggerEnter)
 			new Part("^Rocket$", p => { Add(p, "", "bullet2"); Trigger(p, "", 0.2f, Vector3.zero); }),
-			// fish: the sea's fish that Main spawns swim (Yandere/Main.2.cs)
+			// fish: the sea's fish that Main spawns swim (Yandere/Main.GameLoop.cs)
 			new Part("^foods/(Tuna|Shark|Orca|Dolphin|Turtle)$", p => Add(p, "", "fish")),
 			// fastFood: an ingredient put on the tray settles on it (Assets/Scripts/Yandere/Character.cs, fastFood.Update)
 			new Part("^fastFood/(?!tray$)", p => Add(p, "", "fastFood")),

@@ -451,7 +451,7 @@ namespace Yandere
             this.newGoalTanomu = true;
         }
 
-#if DUPLICATE_COPY // escape2 stands also in Assets/Scripts/Yandere/Character.5.cs; that public copy is kept
+#if DUPLICATE_COPY // escape2 stands also in Assets/Scripts/Yandere/Character.NpcChat.cs; that public copy is kept
         private IEnumerator escape2()
         {
             if (this.targetNo < 0)
