@@ -6,7 +6,7 @@ using Xunit;
 
 namespace Yandere.Tests
 {
-	// The café with the scene's part set up as the README does from play (issue 23).
+	// The café with the scene's part set up as the README does from play.
 	public class CafeTests
 	{
 		static readonly Vector3 CafeChair = new Vector3(20, 0, 20), FastFoodChair = new Vector3(24, 0, 20);

@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Yandere.Tests
 {
-	// Bombs, bullets, attacks and praise: what hurts or pleases the characters (issues 4 and 8).
+	// Bombs, bullets, attacks and praise: what hurts or pleases the characters.
 	public class CombatTests
 	{
 		static readonly Vector3 Spot = new Vector3(40, 0, 40);

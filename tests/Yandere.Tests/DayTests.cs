@@ -5,7 +5,7 @@ using Xunit;
 namespace Yandere.Tests
 {
 	// The school day: students talking to each other, zombie mode, "come here", club time, the
-	// student council and the card game's players (issue 18).
+	// student council and the card game's players.
 	public class DayTests
 	{
 		// a quiet spot away from the crowd at the spawn, where the player stands (the zombies far off)

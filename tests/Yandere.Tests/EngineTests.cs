@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Yandere.Tests
 {
-	// Jobs that rest on the engine behaving as Unity does (issue 14).
+	// Jobs that rest on the engine behaving as Unity does.
 	public class EngineTests
 	{
 		static readonly Vector3 Spot = new Vector3(40, 0, 40);

@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Yandere.Tests
 {
-	// What the prefab parts of the stand-in's table let the player do (issue 15).
+	// What the prefab parts of the stand-in's table let the player do.
 	public class PrefabTests
 	{
 		// an object as the scene holds it, with a collider, in front of the player
