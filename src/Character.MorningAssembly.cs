@@ -28,7 +28,6 @@ namespace Yandere
                 yield break;
             }
 
-            //section1
             if (Main.English)
             {
                 showTalkText("I'll go to my locker");
@@ -91,7 +90,6 @@ namespace Yandere
 
                 isGoal = isGoal2 = false;
 
-                //section2
                 while (!isGoal && !isGoal2)
                 {
                     yield return null;
@@ -111,7 +109,6 @@ namespace Yandere
             door.transform.localRotation = Quaternion.Euler(new Vector3(0f, 90f, 0f));
             door.transform.localPosition = new Vector3(0.015f, 0f, 0.523f);
 
-            //section3
             yield return new WaitForSeconds(5f / Main.speed4 + 1f);
 
             //外見チェンジ
@@ -128,7 +125,6 @@ namespace Yandere
                     showTalkText("バスタオルにチェンジ");
                 }
 
-                //section4
                 yield return new WaitForSeconds(5f / Main.speed4 + 1f);
             }
 
@@ -218,7 +214,6 @@ namespace Yandere
 
                 isGoal = isGoal2 = false;
 
-                //section2
                 while (!isGoal && !isGoal2)
                 {
                     yield return null;
@@ -463,7 +458,6 @@ namespace Yandere
                     speed = 1f;
                 }
 
-                //section2
                 while (!isGoal && !isGoal2)
                 {
                     yield return null;
