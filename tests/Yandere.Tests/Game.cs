@@ -10,8 +10,10 @@ namespace Yandere.Tests
 	// Opens the main scene as the start does (play/), on a save folder of its own.
 	static class Game
 	{
-		public static Main Open()
+		// The system's language is Japanese unless one is named (LANG, as the start reads it).
+		public static Main Open(string language = "ja_JP.UTF-8")
 		{
+			Environment.SetEnvironmentVariable("LANG", language);
 			Host.Reset();
 			string data = Path.Combine(Path.GetTempPath(), "yandere-tests", Guid.NewGuid().ToString("N"));
 			Environment.SetEnvironmentVariable("YANDERE_DATA", data);

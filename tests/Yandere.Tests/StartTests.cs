@@ -1,5 +1,6 @@
 using System.Linq;
 using System.Text.RegularExpressions;
+using System.Threading;
 using UnityEngine;
 using Xunit;
 
@@ -15,6 +16,30 @@ namespace Yandere.Tests
 			Assert.Contains("/Canvas/TopMenu/Button12/Text: (B)New Game", screen);
 			Assert.Contains("/Canvas/TopMenu/Button19/Text: 帽子", screen);
 			Assert.True(Main.isTopMenu);
+		}
+
+		[Fact]
+		public void TheGameSpeaksTheSystemsLanguage()
+		{
+			Game.Open("en_US.UTF-8");
+			Assert.True(Main.English);
+			Assert.False(Main.Spanish);
+			Game.Open("es_ES.UTF-8"); // the Spanish table, over the English texts
+			Assert.True(Main.English);
+			Assert.True(Main.Spanish);
+			Game.Open("ja_JP.UTF-8");
+			Assert.False(Main.English);
+			Assert.False(Main.Spanish);
+		}
+
+		[Fact]
+		public void TheStudentsAtTheTitleAreDrawnAnewAtEachStart()
+		{
+			Game.Open();
+			string first = string.Join(", ", Main.chcc.Select(c => c.lname + " " + c.fname));
+			Thread.Sleep(1100); // the draw follows the clock's second
+			Game.Open();
+			Assert.NotEqual(first, string.Join(", ", Main.chcc.Select(c => c.lname + " " + c.fname)));
 		}
 
 		[Fact]

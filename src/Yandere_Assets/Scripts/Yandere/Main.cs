@@ -155,13 +155,13 @@ namespace Yandere
 
 			if(Lang == 0)
 			{
-				English = true;
+				English = false;
 				Spanish = false;
 			}
 
 			if(Lang == 1)
 			{
-				English = false;
+				English = true;
 				Spanish = false;
 			}
 
@@ -317,7 +317,7 @@ namespace Yandere
 
 			studentChair = new List<GameObject>();
 
-			UnityEngine.Random.seed = (int)(Time.time % 100);
+			UnityEngine.Random.seed = (int)(DateTime.Now.TimeOfDay.TotalSeconds % 100);
 
 			#region populateChList();
 			for(int i = 0; i < 3; i++)
